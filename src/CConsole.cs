@@ -160,6 +160,18 @@ namespace xrServerManager
          logLengthLabel_Len = 3;
         }
 
+        /// <summary>
+        /// Writes "[N]", N the number of logged lines, into the label that CRender draws. It is
+        /// called under the log lock.
+        /// </summary>
+        [MethodImpl( MethodImplOptions.NoInlining )]
+        internal void UpdateLogLenLabel()
+        {
+         string label = "[" + LogBufferSize + "]";
+         label.CopyTo( 0, logLengthLabel, 0, label.Length );
+         logLengthLabel_Len = label.Length;
+        }
+
         [MethodImpl( MethodImplOptions.NoInlining )]
         protected override bool IsInputKey( Keys keyData )
         {

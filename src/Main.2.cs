@@ -31,9 +31,11 @@ namespace xrServerManager
 
             // Sections are counted before parsing so that every per-server list can be sized up
             // front and indexed by ID.
+            ServersCount = 0;
             foreach (string line in CfgFileLines)
                 if (line.Trim().StartsWith("[server_")) ServersCount++;
             fm = new SortedList<int, int>();
+            Server = new List<CServer>();
 
             xrServers = new List<Process>();
             ServerTypes = new List<string>();
@@ -597,17 +599,17 @@ namespace xrServerManager
         {
             if (ServersCount == 0) return;
             // The selected grid row index is used directly as the server ID.
-            using (ProcessorAffinityWindow PAW = new ProcessorAffinityWindow(p.SelectedRows[0].Index, p.SelectedRows[0].Cells[0].Value.ToString()))
+            using (ProcessorAffinityWindow PAW = new ProcessorAffinityWindow(ServerListBox.SelectedRows[0].Index, ServerListBox.SelectedRows[0].Cells[0].Value.ToString()))
             {
                 PAW.StartPosition = FormStartPosition.CenterParent;
                 PAW.ShowDialog();
                 if (PAW.PADialogResult())
                 {
-                    B8AAA.Value = PAW.GetProcessorAffinity();
+                    ProcessorAffinityNum.Value = PAW.GetProcessorAffinity();
                     // The affinity mask passes through a 32-bit int, as the settings file stores
                     // it.
-                    IntPtr Buffer = new IntPtr(Convert.ToInt32(B8AAA.Value));
-                    ServerCPUAffinities[p.SelectedRows[0].Index] = Buffer.ToInt32();
+                    IntPtr Buffer = new IntPtr(Convert.ToInt32(ProcessorAffinityNum.Value));
+                    ServerCPUAffinities[ServerListBox.SelectedRows[0].Index] = Buffer.ToInt32();
                 }
             }
         }
@@ -617,13 +619,13 @@ namespace xrServerManager
             // This toggles whichever form is active at the moment, which is this window when its
             // own button is clicked.
             Form.ActiveForm.TopMost = !Form.ActiveForm.TopMost;
-            B1AAA.Checked = !B1AAA.Checked;
+            SetAlwaysOnTopButton.Checked = !SetAlwaysOnTopButton.Checked;
         }
 
         private void SetHideMinimizedButton_Click(object sender, EventArgs e)
         {
             HideMinimized = !HideMinimized;
-            C1AA1.Checked = !C1AA1.Checked;
+            SetHideMinimizedButton.Checked = !SetHideMinimizedButton.Checked;
         }
 
         private void xrsNotifyIcon_DoubleClick(object Sender, EventArgs e)
@@ -657,7 +659,6 @@ namespace xrServerManager
         }
 
         //Заглушки для изменения видимости окна в taskbar'е
-        private delegate void ShowInTaskBarCallback();
 
         private void SetShowInTaskBar()
         {
@@ -719,7 +720,6 @@ namespace xrServerManager
         }
 
         //Заглушки для изменения потребления ресурсов
-        private delegate void ResUsageUpdateCallback();
 
         private void ResUsageUpdated(EventArgs c)
         {
@@ -740,7 +740,7 @@ namespace xrServerManager
             }
             else
             {
-                s.Text = "Загрузка ЦП: " + CpuUsageValue + "%";
+                TotalProcessorUsing.Text = "Загрузка ЦП: " + CpuUsageValue + "%";
                 string CharBuf;
                 // The byte total is turned into KB and grouped in threes with spaces. For example,
                 // 1264128000 bytes gives 1234500 KB, shown as "1 234 500". Less than 1 KB shows
@@ -757,7 +757,7 @@ namespace xrServerManager
                     }
                 }
                 else CharBuf = "0";
-                r.Text = "Выделение памяти: " + CharBuf + " KB";
+                TotalMemoryUsing.Text = "Выделение памяти: " + CharBuf + " KB";
             }
         }
 
@@ -766,7 +766,7 @@ namespace xrServerManager
         /// </summary>
         private int GetServerIndex()
         {
-            if (p.SelectedRows.Count != 0) return p.SelectedRows[0].Index; else if (p.CurrentRow != null) return p.CurrentRow.Index; else return -1;
+            if (ServerListBox.SelectedRows.Count != 0) return ServerListBox.SelectedRows[0].Index; else if (ServerListBox.CurrentRow != null) return ServerListBox.CurrentRow.Index; else return -1;
         }
 
         #endregion

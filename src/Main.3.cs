@@ -28,6 +28,7 @@ namespace xrServerManager
             // fm maps the row position to a stable key that does not change when rows before it
             // are deleted. The running server threads use this key to find their row again.
             fm.Add(ServersCount - 1, GetNewKey());
+            Server.Add(new CServer(this, fm[ServersCount - 1]));
             // Every per-server list must stay parallel to the grid rows. Add and remove an entry
             // in each of them in the same order as the others.
             xrServers.Add(null);
@@ -48,17 +49,17 @@ namespace xrServerManager
             MapNamesNeedsUpdate.Add(true);
             ServerMaps.Add("");
             ServerMapLists.Add("");
-            ServerConfigs.Add(NullArrayList);
+            ServerConfigs.Add(new List<string>(NullArrayList));
             ServerCpuUsages.Add(new CpuUsage());
             // Shrinks the capacity of every list to its count after each add or delete.
             TrimListsCapacity();
 
             string[] x = new string[] { "New server", "N/A", "Остановлен"};
 
-            p.Rows.Add(x);
+            ServerListBox.Rows.Add(x);
 
             AddNewEvent("New server (name : \"New server\", id : " + (ServersCount - 1).ToString() + ") added.");
-            dd.SelectTab(0);
+            tabServerSettings.SelectTab(0);
             ServerListBox_CellEnter(null, null);
         }
 
@@ -84,7 +85,7 @@ namespace xrServerManager
 
         private void ServerListBox_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            p.Rows[p.Rows.Count - 1].Selected = true;
+            ServerListBox.Rows[ServerListBox.Rows.Count - 1].Selected = true;
             ServerListBox_CellEnter(null, null);
         }
 
@@ -105,15 +106,15 @@ namespace xrServerManager
                     switch (GetServerType(bin))
                     {
                         case "soc":
-                            cn.Text = bin;
+                            ServerPathTextBox.Text = bin;
                             break;
 
                         case "cs":
-                            cn.Text = bin;
+                            ServerPathTextBox.Text = bin;
                             break;
 
                         case "cop":
-                            cn.Text = bin;
+                            ServerPathTextBox.Text = bin;
                             break;
 
                         case "":
@@ -132,14 +133,14 @@ namespace xrServerManager
         {
             if (ServersCount == 0) return;
 
-            PrevControllerPathValue = eg.Text;
+            PrevControllerPathValue = ControllerPathTextBox.Text;
             GetServerIndex();
 
             using (OpenFileDialog ofd = new OpenFileDialog())
             {
                 ofd.Filter = "Приложения|*.exe";
                 if (ofd.ShowDialog() == DialogResult.OK)
-                    eg.Text = ofd.FileName;
+                    ControllerPathTextBox.Text = ofd.FileName;
             }
 
             ControllerPathTextBox_Leave(null, null);
@@ -147,34 +148,34 @@ namespace xrServerManager
 
         private void ControllerPathTextBox_Enter(object sender, EventArgs e)
         {
-            PrevControllerPathValue = eg.Text;
+            PrevControllerPathValue = ControllerPathTextBox.Text;
         }
 
         private void ControllerPathTextBox_Leave(object sender, EventArgs e)
         {
-            if (eg.Text.Trim() == "")
+            if (ControllerPathTextBox.Text.Trim() == "")
                 return;
 
             int localServerIndex = GetServerIndex();
 
-            if (File.Exists(eg.Text))
+            if (File.Exists(ControllerPathTextBox.Text))
             {
                 FileInfo fi = new FileInfo(ServerPathes[localServerIndex]);
                 // The controller must sit in the parent folder of the server's folder. For
                 // example, a server at X\dedicated\xrEngine.exe requires the controller in X.
-                if ((eg.Text != "")
-                    && (new FileInfo(eg.Text).DirectoryName != Directory.GetParent(fi.DirectoryName).FullName))
+                if ((ControllerPathTextBox.Text != "")
+                    && (new FileInfo(ControllerPathTextBox.Text).DirectoryName != Directory.GetParent(fi.DirectoryName).FullName))
                 {
                     System.Windows.Forms.MessageBox.Show("Выбранный исполняемый файл STALKER-CONTROLLER не может использоваться для запуска выделенного сервера.", "xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
-                    eg.Text = PrevControllerPathValue;
+                    ControllerPathTextBox.Text = PrevControllerPathValue;
                 }
                 fi = null;
-                ControllerPathes[localServerIndex] = eg.Text;
+                ControllerPathes[localServerIndex] = ControllerPathTextBox.Text;
             }
             else
             {
                 System.Windows.Forms.MessageBox.Show("Выбранный файл не найден.", "xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
-                eg.Text = "";
+                ControllerPathTextBox.Text = "";
             }
         }
         private string GetServerType(string ServerPath)
@@ -216,12 +217,12 @@ namespace xrServerManager
 
             PrevBinPathValue = ServerPathes[localServerIndex];
 
-            if (File.Exists(cn.Text))
+            if (File.Exists(ServerPathTextBox.Text))
             {
-                switch (GetServerType(cn.Text))
+                switch (GetServerType(ServerPathTextBox.Text))
                 {
                     case "soc":
-                        ServerPathes[localServerIndex] = cn.Text;
+                        ServerPathes[localServerIndex] = ServerPathTextBox.Text;
                         ServerTypes[localServerIndex] = "soc";
                         if (PrevBinPathValue != ServerPathes[localServerIndex])
                         {
@@ -236,13 +237,13 @@ namespace xrServerManager
                                 // For "soc" the leading "..\" is removed from the fsltx path. The
                                 // +7 skips "-fsltx " and 3 is the length of "..\".
                                 ServerArgs[localServerIndex] = ServerArgs[localServerIndex].Remove(ServerArgs[localServerIndex].IndexOf("-fsltx " + @"..\" + fsfile) + 7, 3);
-                                B0AAA.Text = ServerArgs[localServerIndex];
+                                ServerArgsTextBox.Text = ServerArgs[localServerIndex];
                             }
                         }
                         break;
 
                     case "cs":
-                        ServerPathes[localServerIndex] = cn.Text;
+                        ServerPathes[localServerIndex] = ServerPathTextBox.Text;
                         ServerTypes[localServerIndex] = "cs";
                         if (PrevBinPathValue != ServerPathes[localServerIndex])
                         {
@@ -257,13 +258,13 @@ namespace xrServerManager
                                 // For "cs" and "cop" the "..\" prefix is inserted back in front of
                                 // the fsltx file name, the reverse of the "soc" case.
                                 ServerArgs[localServerIndex] = ServerArgs[localServerIndex].Insert(ServerArgs[localServerIndex].IndexOf("-fsltx " + fsfile) + 7, @"..\");
-                                B0AAA.Text = ServerArgs[localServerIndex];
+                                ServerArgsTextBox.Text = ServerArgs[localServerIndex];
                             }
                         }
                         break;
 
                     case "cop":
-                        ServerPathes[localServerIndex] = cn.Text;
+                        ServerPathes[localServerIndex] = ServerPathTextBox.Text;
                         ServerTypes[localServerIndex] = "cop";
                         if (PrevBinPathValue != ServerPathes[localServerIndex])
                         {
@@ -276,18 +277,18 @@ namespace xrServerManager
                             if (ServerArgs[localServerIndex].Contains("-fsltx " + fsfile))
                             {
                                 ServerArgs[localServerIndex] = ServerArgs[localServerIndex].Insert(ServerArgs[localServerIndex].IndexOf("-fsltx " + fsfile) + 7, @"..\");
-                                B0AAA.Text = ServerArgs[localServerIndex];
+                                ServerArgsTextBox.Text = ServerArgs[localServerIndex];
                             }
                         }
                         break;
 
                     case "":
                         System.Windows.Forms.MessageBox.Show("Исполняемый файл выделенного сервера не найден.", "xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
-                        cn.Text = "";
+                        ServerPathTextBox.Text = "";
                         break;
                 }
 
-                String ffn = GetRootFolder(ServerPathes[localServerIndex]) + @"\" + co.Text;
+                String ffn = GetRootFolder(ServerPathes[localServerIndex]) + @"\" + FSLTXTextBox.Text;
                 if (!File.Exists(ffn))
                 {
                     CreateFsLtx(localServerIndex);
@@ -295,10 +296,10 @@ namespace xrServerManager
                 }
             }
             else
-                if (cn.Text.Trim() != "")
+                if (ServerPathTextBox.Text.Trim() != "")
                 {
                     System.Windows.Forms.MessageBox.Show("Не указан путь к исполняемому файлу выделенного сервера.", "xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
-                    cn.Text = "";
+                    ServerPathTextBox.Text = "";
                 }
 
             if (File.Exists(ServerPathes[localServerIndex]))
@@ -306,21 +307,21 @@ namespace xrServerManager
                 FileInfo fi = new FileInfo(ServerPathes[localServerIndex]);
                 // If the new server path no longer contains the controller's root, the controller
                 // path is cleared and controller use is switched off.
-                if ((eg.Text != "")
-                    && (!eg.Text.Contains(Directory.GetParent(fi.DirectoryName).FullName)))
+                if ((ControllerPathTextBox.Text != "")
+                    && (!ControllerPathTextBox.Text.Contains(Directory.GetParent(fi.DirectoryName).FullName)))
                 {
-                    eg.Text = "";
+                    ControllerPathTextBox.Text = "";
                     ControllerPathes[localServerIndex] = "";
-                    ef.Checked = false;
+                    UseControllerCBox.Checked = false;
                 }
                 fi = null;
                 // When no map is selected yet, the first available map is added automatically and
                 // then deselected.
-                if (ds.Items.Count == 0 && dr.Items.Count > 0)
+                if (SelectedMapsListBox.Items.Count == 0 && AvailableMapsListBox.Items.Count > 0)
                 {
-                    dr.SetSelected(0, true);
+                    AvailableMapsListBox.SetSelected(0, true);
                     AddMapButton_Click(null, null);
-                    dr.SetSelected(0, false);
+                    AvailableMapsListBox.SetSelected(0, false);
                 }
             }
             Application.UseWaitCursor = false;
@@ -329,33 +330,33 @@ namespace xrServerManager
         private void RefreshServerTypes()
         {
             int localServerIndex = GetServerIndex();
-            if (File.Exists(cn.Text))
+            if (File.Exists(ServerPathTextBox.Text))
             {
-                switch (GetServerType(cn.Text))
+                switch (GetServerType(ServerPathTextBox.Text))
                 {
                     case "soc":
-                        ServerPathes[localServerIndex] = cn.Text;
+                        ServerPathes[localServerIndex] = ServerPathTextBox.Text;
                         ServerTypes[localServerIndex] = "soc";
                         break;
 
                     case "cs":
-                        ServerPathes[localServerIndex] = cn.Text;
+                        ServerPathes[localServerIndex] = ServerPathTextBox.Text;
                         ServerTypes[localServerIndex] = "cs";
                         break;
 
                     case "cop":
-                        ServerPathes[localServerIndex] = cn.Text;
+                        ServerPathes[localServerIndex] = ServerPathTextBox.Text;
                         ServerTypes[localServerIndex] = "cop";
                         break;
 
                     case "":
                         System.Windows.Forms.MessageBox.Show("Исполняемый файл выделенного сервера не найден.", "xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
-                        cn.Text = "";
+                        ServerPathTextBox.Text = "";
                         break;
                 }
             }
             else
-                if (cn.Text != "")
+                if (ServerPathTextBox.Text != "")
                     System.Windows.Forms.MessageBox.Show("Не указан путь к исполняемому файлу выделенного сервера.", "xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
 
             GC.Collect();
@@ -368,31 +369,31 @@ namespace xrServerManager
 
         private void SwitchMainControlsStatus()
         {
-            bool Status = !cn.Enabled;
+            bool Status = !ServerPathTextBox.Enabled;
             // Flips the enabled state of the editing controls through Invoke because this is
             // called from the server threads. The state is read before invoking, so calls must
             // come in start and stop pairs.
             this.Invoke(new Action(() =>
             {
-                cn.Enabled = Status;
-                cm.Enabled = Status;
-                co.Enabled = Status;
-                ct.Enabled = Status;
-                ef.Enabled = Status;
-                eg.Enabled = Status;
-                ee.Enabled = Status;
+                ServerPathTextBox.Enabled = Status;
+                SetServerPathButton.Enabled = Status;
+                FSLTXTextBox.Enabled = Status;
+                SetFSLTXButton.Enabled = Status;
+                UseControllerCBox.Enabled = Status;
+                ControllerPathTextBox.Enabled = Status;
+                SetControllerPathButton.Enabled = Status;
             }));
         }
 
         private void SLCM_StartServer_Click(object sender, EventArgs e)
         {
-        if (p.CurrentRow == null) return;
-            if ((dd.SelectedTab.Name == "tabPage2") && (!RadminsTableLeft))
+        if (ServerListBox.CurrentRow == null) return;
+            if ((tabServerSettings.SelectedTab.Name == "tabPage2") && (!RadminsTableLeft))
                 RadminTable_Leave(null, null);
             int localServerIndex = GetServerIndex();
 
             if (ServerUsesController[localServerIndex] && (ControllerPathes[localServerIndex] == ""))
-                ef.Checked = false;
+                UseControllerCBox.Checked = false;
 
             SaveServerConfig(localServerIndex);
             SaveServerMapList(localServerIndex);
@@ -404,14 +405,14 @@ namespace xrServerManager
 
             DisallowStartReason = "Запустить";
 
-            ab.Enabled = false;
-            ac.Enabled = true;
-            ej.Enabled = true;
+            SLCM_StartServer.Enabled = false;
+            SLCM_StopServer.Enabled = true;
+            SLCM_SWChange.Enabled = true;
         }
 
         private void SLCM_StopServer_Click(object sender, EventArgs e)
         {
-            if (p.CurrentRow != null)
+            if (ServerListBox.CurrentRow != null)
                 ServerStatusQueues[GetServerIndex()] = false;
         }
 
@@ -426,7 +427,7 @@ namespace xrServerManager
             // saved handles are shown again with ShowWindow 5.
             if (xrServers[localServerIndex].MainWindowHandle != IntPtr.Zero)
             {
-                p.Rows[localServerIndex].Tag = fh;
+                ServerListBox.Rows[localServerIndex].Tag = fh;
                 foreach (IntPtr WHnd in fh)
                 {
                     ShowWindow(WHnd, 0);
@@ -434,7 +435,7 @@ namespace xrServerManager
             }
             else
             {
-                foreach (IntPtr WHnd in (List<IntPtr>)p.Rows[localServerIndex].Tag)
+                foreach (IntPtr WHnd in (List<IntPtr>)ServerListBox.Rows[localServerIndex].Tag)
                 {
                     ShowWindow(WHnd, 5);
                 }
@@ -449,7 +450,7 @@ namespace xrServerManager
 
         private void SLCM_DeleteServer_Click(object sender, EventArgs e)
         {
-            if (p.CurrentRow == null) return;
+            if (ServerListBox.CurrentRow == null) return;
             if (ServersCount == 0) return;
             int localServerIndex = GetServerIndex();
             if (ServerStatuses[localServerIndex])
@@ -473,10 +474,11 @@ namespace xrServerManager
 
                 fm = tempSL;
 
-                string currentServerName = p.Rows[localServerIndex].Cells[0].Value.ToString();
+                string currentServerName = ServerListBox.Rows[localServerIndex].Cells[0].Value.ToString();
                 ServersCount--;
-                p.Rows.RemoveAt(localServerIndex);
+                ServerListBox.Rows.RemoveAt(localServerIndex);
                 xrServers.RemoveAt(localServerIndex);
+                Server.RemoveAt(localServerIndex);
                 ServerPathes.RemoveAt(localServerIndex);
                 ServerArgs.RemoveAt(localServerIndex);
                 ServerUsesController.RemoveAt(localServerIndex);
@@ -499,9 +501,9 @@ namespace xrServerManager
                     // Selects the row that moved into the deleted position, or the new last row if
                     // the deleted one was last.
                     if (localServerIndex <= ServersCount - 1)
-                        p.Rows[localServerIndex].Selected = true;
+                        ServerListBox.Rows[localServerIndex].Selected = true;
                     else
-                        p.Rows[ServersCount - 1].Selected = true;
+                        ServerListBox.Rows[ServersCount - 1].Selected = true;
                 }
                 ServerListBox_CellEnter(null, null);
             }
@@ -511,7 +513,6 @@ namespace xrServerManager
             RemoveMapButton_Click(sender, e);
         }
 
-        private delegate void AddEventCallback(string EventString);
 
         public void AddNewEvent(string EventString)
         {
@@ -530,14 +531,14 @@ namespace xrServerManager
 
         private void SetStartTimeStamp(int ID)
         {
-            p.Rows[ID].Cells[1].Value = ServerStartTimeStamps[ID];
+            ServerListBox.Rows[ID].Cells[1].Value = ServerStartTimeStamps[ID];
         }
 
         private void SetStatus(int ID)
         {
             if (ServerStatuses[ID])
-                p.Rows[ID].Cells[2].Value = "Работает";
-            else p.Rows[ID].Cells[2].Value = "Остановлен";
+                ServerListBox.Rows[ID].Cells[2].Value = "Работает";
+            else ServerListBox.Rows[ID].Cells[2].Value = "Остановлен";
         }
 
         private string GetWorkingDirectory(int ID, bool Controller)
@@ -595,7 +596,7 @@ namespace xrServerManager
                 StartServer_Host(localServerIndex);
         }
 
-        private int CTableID(int CKey)
+        internal int CTableID(int CKey)
         {
             // Reverse lookup that returns the current row position of a stable key. If the key has
             // been removed from fm, IndexOfValue returns -1 and Keys[-1] throws.
@@ -656,7 +657,7 @@ namespace xrServerManager
                         if ((time < 60000) && (rCount == AutostopCrashLim))
                         {
                             ServerStatusQueues[CTableID(LKey)] = false;
-                            AddNewEvent("Server (name : \"" + p.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") crashed at least " + AutostopCrashLim + " times during last minute and was stopped.");
+                            AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") crashed at least " + AutostopCrashLim + " times during last minute and was stopped.");
                         }
 
                         // Resets the counters so the next crash sums from zero. They are shared
@@ -664,11 +665,15 @@ namespace xrServerManager
                         time = 0;
                         rCount = 0;
                     }
+                    // A crashed server is started again after the restart delay.
+                    if (ServerStatusQueues[CTableID(LKey)])
+                        Thread.Sleep(RestartDelay);
                 }
             }
             // Reaches this point after a stop request. If the process is still alive it is killed,
             // and WaitForExit then makes sure ExitTime can be read for the log line.
-            if (!xrServers[CTableID(LKey)].HasExited)
+            // An unlinked server is left running, and a server that never started has no process.
+            if (xrServers[CTableID(LKey)] != null && !Server[CTableID(LKey)].Unlinked && !xrServers[CTableID(LKey)].HasExited)
             {
                 try
                 {
@@ -676,19 +681,20 @@ namespace xrServerManager
                 }
                 catch (Exception e)
                 {
-                    AddNewEvent("! ERROR: Failed to terminate server (name : \"" + p.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") : " + e.Message);
+                    AddNewEvent("! ERROR: Failed to terminate server (name : \"" + ServerListBox.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") : " + e.Message);
                 }
                 xrServers[CTableID(LKey)].WaitForExit();
-                AddNewEvent("Server (name : \"" + p.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") terminated by user at " + xrServers[CTableID(LKey)].ExitTime.ToString("dd.MM.yyyy HH:mm:ss"));
+                AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") terminated by user at " + xrServers[CTableID(LKey)].ExitTime.ToString("dd.MM.yyyy HH:mm:ss"));
                 xrServers[CTableID(LKey)].Dispose();
             }
-            ab.Enabled = true;
-            ac.Enabled = false;
-                        ej.Enabled = false;
+            SLCM_StartServer.Enabled = true;
+            SLCM_StopServer.Enabled = false;
+                        SLCM_SWChange.Enabled = false;
             
             // Resets the queue flag to true so the next start is not immediately cancelled, then
             // marks the server as stopped and refreshes its row.
             ServerStatusQueues[CTableID(LKey)] = true;
+            Server[CTableID(LKey)].Unlinked = false;
             ServerStatuses[CTableID(LKey)] = false;
             ServerStartTimeStamps[CTableID(LKey)] = "N/A";
             RefreshServerStatus(CTableID(LKey));
@@ -734,15 +740,19 @@ namespace xrServerManager
                         if ((time < 60000) && (rCount == AutostopCrashLim))
                         {
                             ServerStatusQueues[CTableID(LKey)] = false;
-                            AddNewEvent("Server (name : \"" + p.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") crashed at least " + AutostopCrashLim + " times during last minute and was stopped.");
+                            AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") crashed at least " + AutostopCrashLim + " times during last minute and was stopped.");
                         }
 
                         time = 0;
                         rCount = 0;
                     }
+                    // A crashed server is started again after the restart delay.
+                    if (ServerStatusQueues[CTableID(LKey)])
+                        Thread.Sleep(RestartDelay);
                 }
             }
-            if (!xrServers[CTableID(LKey)].HasExited)
+            // An unlinked server is left running, and a server that never started has no process.
+            if (xrServers[CTableID(LKey)] != null && !Server[CTableID(LKey)].Unlinked && !xrServers[CTableID(LKey)].HasExited)
             {
                 try
                 {
@@ -750,16 +760,17 @@ namespace xrServerManager
                 }
                 catch (Exception e)
                 {
-                    AddNewEvent("! ERROR: Failed to terminate server (name : \"" + p.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") : " + e.Message);
+                    AddNewEvent("! ERROR: Failed to terminate server (name : \"" + ServerListBox.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") : " + e.Message);
                 }
                 xrServers[CTableID(LKey)].WaitForExit();
-                AddNewEvent("Server (name : \"" + p.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") terminated by user at " + xrServers[CTableID(LKey)].ExitTime.ToString("dd.MM.yyyy HH:mm:ss"));
+                AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") terminated by user at " + xrServers[CTableID(LKey)].ExitTime.ToString("dd.MM.yyyy HH:mm:ss"));
                 xrServers[CTableID(LKey)].Dispose();
             }
-            ab.Enabled = true;
-            ac.Enabled = false;
-            ej.Enabled = false;
+            SLCM_StartServer.Enabled = true;
+            SLCM_StopServer.Enabled = false;
+            SLCM_SWChange.Enabled = false;
             ServerStatusQueues[CTableID(LKey)] = true;
+            Server[CTableID(LKey)].Unlinked = false;
             ServerStatuses[CTableID(LKey)] = false;
             ServerStartTimeStamps[CTableID(LKey)] = "N/A";
             RefreshServerStatus(CTableID(LKey));

@@ -39,7 +39,7 @@ namespace xrServerManager
                 Controller.StartInfo.Arguments = ServerPathes[CTableID(CKey)].Remove(0, ServerPathes[CTableID(CKey)].IndexOf(@"\dedicated\")) + " " + ServerArgs[CTableID(CKey)];
                 Controller.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
                 Controller.StartInfo.WorkingDirectory = GetWorkingDirectory(CTableID(CKey),true);
-                AddNewEvent("Starting server (name : \"" + p.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : "+ CTableID(CKey)+")...");
+                AddNewEvent("Starting server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : "+ CTableID(CKey)+")...");
                 AddNewEvent("* Used STALKER CONTROLLER.");
                 Controller.Start();
                 // фиксируем время запуска контроллера
@@ -49,7 +49,7 @@ namespace xrServerManager
                 Thread.Sleep(1500);
                 // получаем pid запущенного xrEngine
                 int xrEnginePid = -1;
-                PROCESSENTRY32 xrEngine = new PROCESSENTRY32();
+                WindowInfo xrEngine = new WindowInfo();
                 // Реальную ID сервера ищем пока используем сравнение с PID контроллера
                 IntPtr handle = System.IntPtr.Zero;
                 // The Toolhelp snapshot is the source of parent PIDs, which Process does not
@@ -149,7 +149,7 @@ namespace xrServerManager
                 // The engine writes its log under the app-data root as logs\xray_<Windows user
                 // name>.log. The crash handling reads this file and derives its folders from it.
                 string DefLogFile = AppDataRoot + @"logs\xray_" + Environment.UserName + ".log";
-                AddNewEvent("Server (name : \"" + p.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") started at " + xrServers[CTableID(CKey)].StartTime.ToString("dd.MM.yyyy HH:mm:ss"));
+                AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") started at " + xrServers[CTableID(CKey)].StartTime.ToString("dd.MM.yyyy HH:mm:ss"));
 
                 int ExitCode = -1;
                 System.Runtime.InteropServices.ComTypes.FILETIME ftCreation, ftExit, ftKernel, ftUser;
@@ -190,12 +190,12 @@ namespace xrServerManager
                     // process is already gone, and as a handle error otherwise.
                     if (xrServers[CTableID(CKey)].HasExited)
                     {
-                        AddNewEvent("! ERROR: Server (name : \"" + p.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") exited unexpectedly.");
-                        MessageBox.Show("Сервер \"" + p.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\" завершил работу неожиданно.", @"xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        AddNewEvent("! ERROR: Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") exited unexpectedly.");
+                        MessageBox.Show("Сервер \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\" завершил работу неожиданно.", @"xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     }
                     else
                     {
-                        AddNewEvent("! ERROR: Unable to get server (name : \"" + p.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") process handle.");
+                        AddNewEvent("! ERROR: Unable to get server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") process handle.");
                         MessageBox.Show("Ошибка при получении дескриптора процесса: \n" + ee.Message, @"xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     }
                     ServerStartTimeStamps[CTableID(CKey)] = "N/A";
@@ -225,7 +225,7 @@ namespace xrServerManager
                         // crash.
                         if (ExitCode == 0)
                         {
-                            AddNewEvent("Server (name : \"" + p.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") terminated by user at " + exitTime.ToString("dd.MM.yyyy HH:mm:ss"));
+                            AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") terminated by user at " + exitTime.ToString("dd.MM.yyyy HH:mm:ss"));
                             ServerStatuses[CTableID(CKey)] = false;
                             ServerStartTimeStamps[CTableID(CKey)] = "N/A";
                             ServerStatusQueues[CTableID(CKey)] = false;
@@ -236,7 +236,7 @@ namespace xrServerManager
                         }
                         else
                         {
-                            AddNewEvent("Server (name : \"" + p.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") crashed at " + exitTime.ToString("dd.MM.yyyy HH:mm:ss"));
+                            AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") crashed at " + exitTime.ToString("dd.MM.yyyy HH:mm:ss"));
                             // The folder cleanup runs only when the crash is identified as a stack
                             // overflow. That result can come only from the clipboard check in
                             // ProcessCrashLog.
@@ -327,7 +327,7 @@ namespace xrServerManager
                     // A WerFault process anywhere on the host, together with a non-responding
                     // server, starts the hang timer. After RespondingLim seconds the server is
                     // killed.
-                    if (Process.GetProcessesByName("werfault").Length != 0 && !xrServers[CTableID(CKey)].Responding)
+                    if (Process.GetProcessesByName("werfault").Length != 0 && !IsResponding(xrServers[CTableID(CKey)]))
                     {
                         if (!RespondingFlag)
                         {
@@ -344,10 +344,10 @@ namespace xrServerManager
                         {
                             if (RespondingFlag)
                             {
-                                AddNewEvent("Server (name : \"" + p.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") not responded within " + RespondingTimeDelta + " seconds.");
+                                AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") not responded within " + RespondingTimeDelta + " seconds.");
                                 xrServers[CTableID(CKey)].Kill();
                                 xrServers[CTableID(CKey)].WaitForExit();
-                                AddNewEvent("Server (name : \"" + p.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") terminated at " + xrServers[CTableID(CKey)].ExitTime.ToString("dd.MM.yyyy HH:mm:ss"));
+                                AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") terminated at " + xrServers[CTableID(CKey)].ExitTime.ToString("dd.MM.yyyy HH:mm:ss"));
                                 ServerStatuses[CTableID(CKey)] = false;
                                 ServerStartTimeStamps[CTableID(CKey)] = "N/A";
                                 RefreshServerStatus(CTableID(CKey));
@@ -376,7 +376,7 @@ namespace xrServerManager
                                 if (ErrProc.Id == pid)
                                 {
                                     AddNewEvent("WerFault detected");
-                                    AddNewEvent("Server (name : \"" + p.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") crashed at " + ErrProc.StartTime.ToString("dd.MM.yyyy HH:mm:ss"));
+                                    AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") crashed at " + ErrProc.StartTime.ToString("dd.MM.yyyy HH:mm:ss"));
                                     if (ProcessCrashLog(DefLogFile) == "stackoverflow")
                                     {
                                         // Если вильнул вылет, то организуем папку для хранения логов краша и очищаем корневую папку сервера.
@@ -464,7 +464,7 @@ namespace xrServerManager
                     // This is the second check, for plain hangs without WerFault; it uses the same
                     // timer and limit.
                     xrServers[CTableID(CKey)].Refresh();
-                    if (!xrServers[CTableID(CKey)].Responding)
+                    if (!IsResponding(xrServers[CTableID(CKey)]))
                     {
                         if (!RespondingFlag)
                         {
@@ -477,10 +477,10 @@ namespace xrServerManager
                         }
                         if (RespondingTimeDelta > RespondingLim && RespondingFlag)
                         {
-                            AddNewEvent("Server (name : \"" + p.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") not responded within " + RespondingTimeDelta + " seconds.");
+                            AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") not responded within " + RespondingTimeDelta + " seconds.");
                             xrServers[CTableID(CKey)].Kill();
                             xrServers[CTableID(CKey)].WaitForExit();
-                            AddNewEvent("Server (name : \"" + p.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") terminated at " + xrServers[CTableID(CKey)].ExitTime.ToString("dd.MM.yyyy HH:mm:ss"));
+                            AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") terminated at " + xrServers[CTableID(CKey)].ExitTime.ToString("dd.MM.yyyy HH:mm:ss"));
                             ServerStatuses[CTableID(CKey)] = false;
                             ServerStartTimeStamps[CTableID(CKey)] = "N/A";
                             RefreshServerStatus(CTableID(CKey));
@@ -649,9 +649,9 @@ namespace xrServerManager
             else
             {
                 if (ServerStatuses[ID])
-                    p.Rows[ID].Cells[2].Value = "Работает";
+                    ServerListBox.Rows[ID].Cells[2].Value = "Работает";
                 else
-                    p.Rows[ID].Cells[2].Value = "Остановлен";
+                    ServerListBox.Rows[ID].Cells[2].Value = "Остановлен";
             }
         }
         /// <summary>
@@ -667,7 +667,7 @@ namespace xrServerManager
             }
             else
             {
-                p.Rows[ID].Cells[1].Value = ServerStartTimeStamps[ID];
+                ServerListBox.Rows[ID].Cells[1].Value = ServerStartTimeStamps[ID];
             }
         }
         // Обработка текущего выставленного значения выбора карты голосования.
@@ -676,25 +676,25 @@ namespace xrServerManager
             // Возвращаемое значение.
             int Vote = 0;
             // В варианте, когда разрешено голосование, чтобы карта раунда стартовая всегда была.
-            if (!cbGreenLight.Checked)
+            if (!AllowVoteCB.Checked)
                 Vote = 0;
-            else if (cbGreenLight.Checked)
+            else if (AllowVoteCB.Checked)
                 Vote = 1;
             // Each checkbox adds its own bit, so the sum is a bitmask from 0 to 255. For example,
             // the green-light box plus Jupiter plus Azotnii gives 1 + 4 + 128 = 133.
-            if (cbZATON.Checked)
+            if (VoteRestartCB.Checked)
                 Vote += 2;
-            if (cbJupiter.Checked)
+            if (VoteFastRestartCB.Checked)
                 Vote += 4;
-            if (cbDamLite.Checked)
+            if (VoteKickCB.Checked)
                 Vote += 8;
-            if (C5AA1.Checked)
+            if (VoteBanCB.Checked)
                 Vote += 16;
-            if (B5AAA.Checked)
+            if (VoteChangeMapCB.Checked)
                 Vote += 32;
-            if (cbDeNavi.Checked)
+            if (VoteWeatherCB.Checked)
                 Vote += 64;
-            if (cbAzotnii.Checked)
+            if (VoteChangeGameTypeCB.Checked)
                 Vote += 128;
             return Vote;
         }

@@ -77,7 +77,7 @@ namespace xrServerManager
         private static EnumWindowsCallback ewcb = new EnumWindowsCallback(EnumThreadWindowsCallback);
         private static List<IntPtr> MainTLWindows = new List<IntPtr>();
         private static EnumWindowsCallback ewcb2 = new EnumWindowsCallback(MainEnumThreadWindowsCallback);
-        private static string ServerName = "X-Ray 1.6 Engine";
+        private static string ServerEngineName = "X-Ray 1.6 Engine";
         private static string engineexe = "xrEngine.exe";
         private static int MaxHeapSize = 0;
         #endregion
@@ -114,20 +114,20 @@ namespace xrServerManager
         {
             // No selected server row or no servers at all means there is no index to store the
             // setting under.
-            if((p.CurrentRow == null) || (ServersCount == 0))
+            if((ServerListBox.CurrentRow == null) || (ServersCount == 0))
                 return;
             int index = GetServerIndex();
             // A "soc" server never gets the controller flag stored; its checkbox is disabled
             // instead.
             if(ServerTypes[index] != "soc")
-                ServerUsesController[index] = ef.Checked;
+                ServerUsesController[index] = UseControllerCBox.Checked;
             else
-                ef.Enabled = false;
+                UseControllerCBox.Enabled = false;
             // These controls only make sense when the controller is in use, so they follow the
             // checkbox state.
-            em.Enabled = ef.Checked;
-            eg.Enabled = ef.Checked;
-            ee.Enabled = ef.Checked;
+            ControllerOptionsBtn.Enabled = UseControllerCBox.Checked;
+            ControllerPathTextBox.Enabled = UseControllerCBox.Checked;
+            SetControllerPathButton.Enabled = UseControllerCBox.Checked;
         }
         #endregion
         #region #ViewLogLinkLabel-Clicked;
@@ -171,16 +171,16 @@ namespace xrServerManager
         {
             // While starting is blocked, the menu item shows the reason in place of its label. The
             // collapse handler puts the label back.
-            if(!ab.Enabled)
+            if(!SLCM_StartServer.Enabled)
             {
-                ab.Text = DisallowStartReason;
+                SLCM_StartServer.Text = DisallowStartReason;
             }
         }
         #endregion
         #region #SLCM-Collapse;
         private void SLCM_Collapse(object sender, EventArgs e)
         {
-            ab.Text = "Запустить";
+            SLCM_StartServer.Text = "Запустить";
         }
         #endregion
         #region #ExtendedSettingsBtn-Click;
@@ -195,15 +195,15 @@ namespace xrServerManager
         {
             string ccfg = "";
             // For "cs" and "cop" the controller ini sits two directory levels above the path in
-            // cn. Any other type leaves ccfg empty, so the existence check below fails and the
+            // ServerPathTextBox. Any other type leaves ccfg empty, so the existence check below fails and the
             // error box is shown.
             switch(ServerTypes[GetServerIndex()])
             {
                 case "cs":
-                    ccfg = Directory.GetParent(Directory.GetParent(cn.Text).FullName).FullName + "\\stalker_ccs.ini";
+                    ccfg = Directory.GetParent(Directory.GetParent(ServerPathTextBox.Text).FullName).FullName + "\\stalker_ccs.ini";
                     break;
                 case "cop":
-                    ccfg = Directory.GetParent(Directory.GetParent(cn.Text).FullName).FullName + "\\stalker_ccop.ini";
+                    ccfg = Directory.GetParent(Directory.GetParent(ServerPathTextBox.Text).FullName).FullName + "\\stalker_ccop.ini";
                     break;
             }
             if(!File.Exists(ccfg))
@@ -225,7 +225,7 @@ namespace xrServerManager
                 // The mouse location is relative to the table, which matches the control passed to
                 // Show.
                 Point RelPoint = new Point(e.Location.X, e.Location.Y);
-                CEAA1.ContextMenu.Show(CEAA1, RelPoint);
+                RadminTable.ContextMenu.Show(RadminTable, RelPoint);
             }
         }
         #endregion
@@ -234,69 +234,69 @@ namespace xrServerManager
         {
             // An entry without both a name and a password cannot be enabled, so its checkbox is
             // forced off and locked.
-            if(CEAA1.Rows[e.RowIndex].Cells[1].Value == null || CEAA1.Rows[e.RowIndex].Cells[2].Value == null)
+            if(RadminTable.Rows[e.RowIndex].Cells[1].Value == null || RadminTable.Rows[e.RowIndex].Cells[2].Value == null)
             {
-                CEAA1.Rows[e.RowIndex].Cells[0].Value = false;
-                CEAA1.Rows[e.RowIndex].Cells[0].ReadOnly = true;
+                RadminTable.Rows[e.RowIndex].Cells[0].Value = false;
+                RadminTable.Rows[e.RowIndex].Cells[0].ReadOnly = true;
                 return;
             }
-            if(CEAA1.Rows[e.RowIndex].Cells[1].Value.ToString() == "" || CEAA1.Rows[e.RowIndex].Cells[2].Value.ToString() == "")
+            if(RadminTable.Rows[e.RowIndex].Cells[1].Value.ToString() == "" || RadminTable.Rows[e.RowIndex].Cells[2].Value.ToString() == "")
             {
-                CEAA1.Rows[e.RowIndex].Cells[0].Value = false;
-                CEAA1.Rows[e.RowIndex].Cells[0].ReadOnly = true;
+                RadminTable.Rows[e.RowIndex].Cells[0].Value = false;
+                RadminTable.Rows[e.RowIndex].Cells[0].ReadOnly = true;
                 return;
             }
-            CEAA1.Rows[e.RowIndex].Cells[0].ReadOnly = false;
+            RadminTable.Rows[e.RowIndex].Cells[0].ReadOnly = false;
         }
         #endregion
         #region #RadminTable-CellValueChanged;
         private void RadminTable_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if(e.ColumnIndex == 0 && CEAA1.Rows.Count > 0)
+            if(e.ColumnIndex == 0 && RadminTable.Rows.Count > 0)
             {
-                if(CEAA1.Rows[e.RowIndex].Cells[1].Value == null || CEAA1.Rows[e.RowIndex].Cells[2].Value == null)
+                if(RadminTable.Rows[e.RowIndex].Cells[1].Value == null || RadminTable.Rows[e.RowIndex].Cells[2].Value == null)
                 {
-                    CEAA1.Rows[e.RowIndex].Cells[0].Value = false;
-                    CEAA1.Rows[e.RowIndex].Cells[0].ReadOnly = true;
+                    RadminTable.Rows[e.RowIndex].Cells[0].Value = false;
+                    RadminTable.Rows[e.RowIndex].Cells[0].ReadOnly = true;
                     return;
                 }
-                if(CEAA1.Rows[e.RowIndex].Cells[1].Value.ToString() == "" || CEAA1.Rows[e.RowIndex].Cells[2].Value.ToString() == "")
+                if(RadminTable.Rows[e.RowIndex].Cells[1].Value.ToString() == "" || RadminTable.Rows[e.RowIndex].Cells[2].Value.ToString() == "")
                 {
-                    CEAA1.Rows[e.RowIndex].Cells[0].Value = false;
-                    CEAA1.Rows[e.RowIndex].Cells[0].ReadOnly = true;
+                    RadminTable.Rows[e.RowIndex].Cells[0].Value = false;
+                    RadminTable.Rows[e.RowIndex].Cells[0].ReadOnly = true;
                     return;
                 }
-                if((bool)CEAA1.Rows[e.RowIndex].Cells[0].Value)
-                    CEAA1.Rows[e.RowIndex].Cells[0].Value = true;
-                CEAA1.Rows[e.RowIndex].Cells[0].ReadOnly = false;
+                if((bool)RadminTable.Rows[e.RowIndex].Cells[0].Value)
+                    RadminTable.Rows[e.RowIndex].Cells[0].Value = true;
+                RadminTable.Rows[e.RowIndex].Cells[0].ReadOnly = false;
             }
         }
         #endregion
         #region #RT_Add_Click;
         private void RT_Add_Click(object sender, EventArgs e)
         {
-            CEAA1.Rows.Add(false, "", "");
+            RadminTable.Rows.Add(false, "", "");
             // A new row starts disabled and locked until both text cells are filled in by
             // CellEndEdit.
-            CEAA1.Rows[(CEAA1.Rows.Count - 1)].Cells[0].ReadOnly = true;
-            CEAA1.Rows[(CEAA1.Rows.Count - 1)].Cells[1].Selected = true;
+            RadminTable.Rows[(RadminTable.Rows.Count - 1)].Cells[0].ReadOnly = true;
+            RadminTable.Rows[(RadminTable.Rows.Count - 1)].Cells[1].Selected = true;
         }
         #endregion
         #region #RT_Remove_Click;
         private void RT_Remove_Click(object sender, EventArgs e)
         {
-            CEAA1.Rows.RemoveAt(CEAA1.SelectedCells[0].RowIndex);
+            RadminTable.Rows.RemoveAt(RadminTable.SelectedCells[0].RowIndex);
         }
         #endregion
         #region #RadminTableContextMenu-Popup;
         private void RadminTableContextMenu_Popup(object sender, EventArgs e)
         {
-            if(CEAA1.SelectedCells.Count == 0)
+            if(RadminTable.SelectedCells.Count == 0)
             {
-                ev.Enabled = false;
+                RTCM_Delete.Enabled = false;
                 return;
             }
-            ev.Enabled = true;
+            RTCM_Delete.Enabled = true;
         }
         #endregion
         #region #RadminTable-Enter;
@@ -306,7 +306,7 @@ namespace xrServerManager
             // lines commented out with a leading ';', the same form the file uses.
             RadminsTableLeft = false;
             CurrentRadminsConfig = new List<string>();
-            foreach(DataGridViewRow row in CEAA1.Rows)
+            foreach(DataGridViewRow row in RadminTable.Rows)
             {
                 if((bool)row.Cells[0].Value)
                     CurrentRadminsConfig.Add(row.Cells[1].Value.ToString() + "=" + row.Cells[2].Value.ToString());
@@ -320,24 +320,24 @@ namespace xrServerManager
         {
             if(e.RowIndex >= 0)
             {
-                CEAA1.Rows[e.RowIndex].Cells[e.ColumnIndex].Selected = true;
+                RadminTable.Rows[e.RowIndex].Cells[e.ColumnIndex].Selected = true;
             }
         }
         #endregion
         #region #RadminTable-Leave;
         private void RadminTable_Leave(object sender, EventArgs e)
         {
-            if(CEAA1.Rows.Count >= 1)
+            if(RadminTable.Rows.Count >= 1)
             {
-                CEAA1.Rows[0].Cells[1].Selected = true;
-                CEAA1.Update();
+                RadminTable.Rows[0].Cells[1].Selected = true;
+                RadminTable.Update();
             }
             // The whole radmins.ltx file is rewritten: the section header comes first, then one
             // name=password line per row. Disabled rows are written with a ';' prefix.
             CurrentRadminsConfig.Clear();
             CurrentRadminsConfig.Add("[radmins]");
             string fullpath = GetAppDataRoot(GetFsltx(GetServerIndex())) + "radmins.ltx";
-            foreach(DataGridViewRow row in CEAA1.Rows)
+            foreach(DataGridViewRow row in RadminTable.Rows)
             {
                 if((bool)row.Cells[0].Value)
                     CurrentRadminsConfig.Add(row.Cells[1].Value.ToString() + "=" + row.Cells[2].Value.ToString());
@@ -366,7 +366,7 @@ namespace xrServerManager
         private void RefillRadminsTable()
         {
             Application.UseWaitCursor = true;
-            CEAA1.Rows.Clear();
+            RadminTable.Rows.Clear();
 
             string AppDataRoot = GetAppDataRoot(GetFsltx(GetServerIndex()));
             string fullpath = AppDataRoot + "radmins.ltx";
@@ -398,10 +398,10 @@ namespace xrServerManager
                     // A leading ';' marks a disabled entry. For example, ";admin=pw" gives name
                     // "admin" and password "pw" with the checkbox off.
                     if(radmins[i].StartsWith(";"))
-                        CEAA1.Rows.Add(false, radmins[i].Substring(1, radmins[i].IndexOf('=') - 1).Trim(),
+                        RadminTable.Rows.Add(false, radmins[i].Substring(1, radmins[i].IndexOf('=') - 1).Trim(),
                             radmins[i].Substring(radmins[i].IndexOf('=') + 1).Trim());
                     else
-                        CEAA1.Rows.Add(true, radmins[i].Substring(0, radmins[i].IndexOf('=')).Trim(),
+                        RadminTable.Rows.Add(true, radmins[i].Substring(0, radmins[i].IndexOf('=')).Trim(),
                             radmins[i].Substring(radmins[i].IndexOf('=') + 1).Trim());
                 }
             }
@@ -414,7 +414,7 @@ namespace xrServerManager
         #region #Menu-Options-Click;
         private void Menu_Options_Click(object sender, EventArgs e)
         {
-            Options optionsForm = new Options();
+            WndSettings optionsForm = new WndSettings();
             optionsForm.ShowDialog();
         }
         #endregion

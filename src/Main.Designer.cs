@@ -32,7 +32,7 @@ namespace xrServerManager
             TotalProcessorUsing = new System.Windows.Forms.ToolStripStatusLabel();
             label1 = new System.Windows.Forms.Label();
             MainMenu = new System.Windows.Forms.MainMenu(this.components);
-            File = new MenuItem();
+            Menu_File = new MenuItem();
             Menu_New = new MenuItem();
             Menu_Save = new MenuItem();
             Menu_Sep1 = new MenuItem();
@@ -420,19 +420,19 @@ namespace xrServerManager
             // MainMenu
             // 
             MainMenu.MenuItems.AddRange(new MenuItem[] {
-            File,
+            Menu_File,
             Settings,
             ShowAboutWindowButton});
             // 
             // File
             // 
-            File.Index = 0;
-            File.MenuItems.AddRange(new MenuItem[] {
+            Menu_File.Index = 0;
+            Menu_File.MenuItems.AddRange(new MenuItem[] {
             Menu_New,
             Menu_Save,
             Menu_Sep1,
             Menu_Exit});
-            File.Text = "Файл";
+            Menu_File.Text = "Файл";
             // 
             // Menu_New
             // 
@@ -2457,5 +2457,176 @@ namespace xrServerManager
             ResumeLayout(false);
             PerformLayout();
         }
+    
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.DataGridView ServerListBox;
+        private System.Windows.Forms.DataGridViewTextBoxColumn ServerName;
+        private System.Windows.Forms.DataGridViewTextBoxColumn ServerStartTimeStamp;
+        private System.Windows.Forms.DataGridViewTextBoxColumn ServerStatus;
+        private System.Windows.Forms.DataGridViewTextBoxColumn StubColumn;
+        private ContextMenu SLCM;
+        private MenuItem SLCM_StartServer;
+        private MenuItem SLCM_StopServer;
+        private MenuItem SLCM_Sep1;
+        private MenuItem SLCM_SWChange;
+        private MenuItem SLCM_GotoAppData;
+        private MenuItem SLCM_Sep2;
+        private MenuItem SLCM_DeleteServer;
+        private System.Windows.Forms.TextBox ServerArgsTextBox;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.StatusStrip StatsBar;
+        private System.Windows.Forms.ToolStripStatusLabel TotalMemoryUsing;
+        private System.Windows.Forms.ToolStripStatusLabel TotalProcessorUsing;
+        private System.Windows.Forms.MainMenu MainMenu;
+        private System.Windows.Forms.Label label1;
+        private MenuItem Menu_File;
+        private MenuItem Menu_New;
+        private MenuItem Menu_Save;
+        private MenuItem Menu_Sep1;
+        private MenuItem Menu_Exit;
+        private MenuItem Settings;
+        private MenuItem SetAlwaysOnTopButton;
+        private MenuItem SetHideMinimizedButton;
+        private MenuItem Menu_Options;
+        private MenuItem ShowAboutWindowButton;
+        private System.Windows.Forms.TabPage tabPage4;
+        private System.Windows.Forms.Button ExtendedSettingsBtn;
+        private System.Windows.Forms.GroupBox StatsGroupBox;
+        private System.Windows.Forms.Label label37;
+        private System.Windows.Forms.CheckBox ExtendedStats;
+        private System.Windows.Forms.NumericUpDown DumpStatsDelta;
+        private System.Windows.Forms.GroupBox MoneyGroupBox;
+        private System.Windows.Forms.Label label35;
+        private System.Windows.Forms.NumericUpDown StartMoneyMerc;
+        private System.Windows.Forms.Label label34;
+        private System.Windows.Forms.NumericUpDown StartMoneyFreedom;
+        private System.Windows.Forms.Label label33;
+        private System.Windows.Forms.NumericUpDown StartMoneyGeneric;
+        private System.Windows.Forms.GroupBox SpectratorGroupBox;
+        private System.Windows.Forms.CheckBox SpectratorFreeLookCB;
+        private System.Windows.Forms.CheckBox SpectratorLookAtCB;
+        private System.Windows.Forms.CheckBox SpectratorFirstEyeCB;
+        private System.Windows.Forms.CheckBox SpectratorFreeFlyCB;
+        private System.Windows.Forms.CheckBox SpectratorTeamCameraCB;
+        private System.Windows.Forms.GroupBox WeaterGroupBox;
+        private System.Windows.Forms.NumericUpDown TimeOfDayNum;
+        private System.Windows.Forms.NumericUpDown WeatherScaleNum;
+        private System.Windows.Forms.Label label20;
+        private System.Windows.Forms.Label label19;
+        private System.Windows.Forms.GroupBox SpawnGroupBox;
+        private System.Windows.Forms.Label Spawn_Time_Label;
+        private System.Windows.Forms.NumericUpDown ArtefactReturningNum;
+        private System.Windows.Forms.Label label32;
+        private System.Windows.Forms.CheckBox ArtefactActivatedRetCB;
+        private System.Windows.Forms.CheckBox DmgBLockIndicatorCB;
+        private System.Windows.Forms.NumericUpDown DmgBlockNum;
+        private System.Windows.Forms.Label label31;
+        private System.Windows.Forms.NumericUpDown Spawn_TimeNum;
+        private System.Windows.Forms.NumericUpDown Spawn_DeltaNum;
+        private System.Windows.Forms.RadioButton Spawn_CaptureRadio;
+        private System.Windows.Forms.RadioButton Spawn_DeltaRadio;
+        private System.Windows.Forms.TabPage tabPage3;
+        private System.Windows.Forms.Label WarmUpLabel;
+        private System.Windows.Forms.NumericUpDown WarmupNum;
+        private System.Windows.Forms.NumericUpDown AnomalyTimeNum;
+        private System.Windows.Forms.Label AnomalyTimeLabel;
+        private System.Windows.Forms.NumericUpDown FriendlyFireNum;
+        private System.Windows.Forms.NumericUpDown FraglimitNum;
+        private System.Windows.Forms.NumericUpDown TimelimitNum;
+        private System.Windows.Forms.NumericUpDown ArtefactTimeNum;
+        private System.Windows.Forms.NumericUpDown ArtefactCountNum;
+        private System.Windows.Forms.NumericUpDown ArtefactDeltaNum;
+        private System.Windows.Forms.Label ArtDeltaLabel;
+        private System.Windows.Forms.Label ArtCountLabel;
+        private System.Windows.Forms.Label ArtTimeLabel;
+        private System.Windows.Forms.Label TimeLimLabel;
+        private System.Windows.Forms.Label FragLimLabel;
+        private System.Windows.Forms.Label FriendlyFireLabel;
+        private System.Windows.Forms.CheckBox AnomalyEnabledCB;
+        private System.Windows.Forms.CheckBox FriendlyNamesCB;
+        private System.Windows.Forms.CheckBox FriendlyIndicatorsCB;
+        private System.Windows.Forms.CheckBox ASwapCB;
+        private System.Windows.Forms.CheckBox ABalanceCB;
+        private System.Windows.Forms.GroupBox VoteGroupBox;
+        private System.Windows.Forms.CheckBox VoteParticipantsCB;
+        private System.Windows.Forms.Label VoteQuotaLabel;
+        private System.Windows.Forms.NumericUpDown VoteQuotaNum;
+        private System.Windows.Forms.Label VoteTimeLabel;
+        private System.Windows.Forms.CheckBox VoteChangeGameTypeCB;
+        private System.Windows.Forms.NumericUpDown VoteTimeNum;
+        private System.Windows.Forms.CheckBox VoteChangeMapCB;
+        private System.Windows.Forms.CheckBox VoteBanCB;
+        private System.Windows.Forms.CheckBox VoteKickCB;
+        private System.Windows.Forms.CheckBox VoteWeatherCB;
+        private System.Windows.Forms.CheckBox VoteFastRestartCB;
+        private System.Windows.Forms.CheckBox VoteRestartCB;
+        private System.Windows.Forms.CheckBox AllowVoteCB;
+        private System.Windows.Forms.CheckBox PDAHuntCB;
+        private System.Windows.Forms.TabPage tabPage2;
+        private System.Windows.Forms.GroupBox groupBox2;
+        private System.Windows.Forms.DataGridView RadminTable;
+        private System.Windows.Forms.DataGridViewCheckBoxColumn RadminTable_Status;
+        private System.Windows.Forms.DataGridViewTextBoxColumn RadminTable_Name;
+        private System.Windows.Forms.DataGridViewTextBoxColumn RadminTable_Password;
+        private ContextMenu RadminTableContextMenu;
+        private MenuItem RTCM_Add;
+        private MenuItem RTCM_Delete;
+        private System.Windows.Forms.TextBox ClientIPBox;
+        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.Label PortSetup_hint1_Label;
+        private System.Windows.Forms.Label PortSetup_hint2_Label;
+        private System.Windows.Forms.Label PortSV_Label;
+        private System.Windows.Forms.NumericUpDown PortSVNum;
+        private System.Windows.Forms.NumericUpDown PortGSNum;
+        private System.Windows.Forms.NumericUpDown PortCLNum;
+        private System.Windows.Forms.Label PortGS_Label;
+        private System.Windows.Forms.Label PortCL_Label;
+        private System.Windows.Forms.Label PendingLimLabel;
+        private System.Windows.Forms.NumericUpDown PendingLimitNum;
+        private System.Windows.Forms.Label ReconnectTimeLabel;
+        private System.Windows.Forms.NumericUpDown ReconnectTimeNum;
+        private System.Windows.Forms.Label ClientIpLabel;
+        private System.Windows.Forms.TextBox AdminNameBox;
+        private System.Windows.Forms.CheckBox Con_SpectratorCB;
+        private System.Windows.Forms.Label AdminNameLabel;
+        private System.Windows.Forms.NumericUpDown Con_SpectratorNum;
+        private System.Windows.Forms.Label label6;
+        private System.Windows.Forms.NumericUpDown MaxPingLimitNum;
+        private System.Windows.Forms.CheckBox BattlEyeCB;
+        private System.Windows.Forms.CheckBox PublicServerCB;
+        private System.Windows.Forms.TabPage tabPage1;
+        private System.Windows.Forms.LinkLabel ControllerOptionsBtn;
+        private System.Windows.Forms.Button SetControllerPathButton;
+        private System.Windows.Forms.CheckBox UseControllerCBox;
+        private System.Windows.Forms.TextBox ControllerPathTextBox;
+        private System.Windows.Forms.Button SetServerPathButton;
+        private System.Windows.Forms.TextBox ServerPathTextBox;
+        private System.Windows.Forms.TextBox FSLTXTextBox;
+        private System.Windows.Forms.Button SetProcessorAffinityButton;
+        private System.Windows.Forms.Label PriorityLabel;
+        private System.Windows.Forms.TextBox ServerPasswordBox;
+        private System.Windows.Forms.ComboBox PriorityCBox;
+        private System.Windows.Forms.TextBox ServerNameBox;
+        private System.Windows.Forms.Label ProcAffinityLabel;
+        private System.Windows.Forms.Label ServerPathLabel;
+        private System.Windows.Forms.NumericUpDown ProcessorAffinityNum;
+        private System.Windows.Forms.Label FsLtxConfigLabel;
+        private System.Windows.Forms.Button SetFSLTXButton;
+        private System.Windows.Forms.Button MoveMapDownButton;
+        private System.Windows.Forms.Button MoveMapUpButton;
+        private System.Windows.Forms.Button RemoveMapButton;
+        private System.Windows.Forms.Button AddMapButton;
+        private System.Windows.Forms.Label label25;
+        private System.Windows.Forms.Label label24;
+        private System.Windows.Forms.ListBox AvailableMapsListBox;
+        private System.Windows.Forms.ListBox SelectedMapsListBox;
+        private System.Windows.Forms.Label GameModeLabel;
+        private System.Windows.Forms.ComboBox GameModeCBox;
+        private System.Windows.Forms.Label MaxplayersLabel;
+        private System.Windows.Forms.Label PswLabel;
+        private System.Windows.Forms.NumericUpDown MaxPlayersNum;
+        private System.Windows.Forms.Label ServerNameLabel;
+        private TabControl tabServerSettings;
+        private System.Windows.Forms.LinkLabel ViewLogLinkLabel;
     }
 }

@@ -143,7 +143,7 @@ namespace xrServerManager {
 
             // The splash window stays up across InitializeComponent and Init. The using block
             // disposes it even if Init throws.
-            using (Splash SplashWindow = new Splash())
+            using (WndSplash SplashWindow = new WndSplash())
             {
                 SplashWindow.Show();
                 SplashWindow.Refresh();
@@ -173,8 +173,8 @@ namespace xrServerManager {
         public void Init() {
 
             //Set dropdown ComboBoxes drop styles
-            this.cv.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.db.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.PriorityCBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.GameModeCBox.DropDownStyle = ComboBoxStyle.DropDownList;
 
             //Window and NotifyIcon initialization
             xrsNotifyIcon.Icon = xrServerManager.Properties.Resources.xrServerManager;
@@ -211,7 +211,7 @@ namespace xrServerManager {
             // so different users of the same folder keep separate logs.
             File.WriteAllText(SelfPath + "xrServerManager_" + Environment.UserName + ".log", "");
 
-            B8AAA.Maximum = DefaultAffinity;
+            ProcessorAffinityNum.Maximum = DefaultAffinity;
 
             #region Init SOC standard maps
 
@@ -270,6 +270,7 @@ namespace xrServerManager {
                 // apart. They are only created here when no config exists; otherwise CfgLoad is
                 // expected to have filled them.
                 fm = new SortedList<Int32, Int32>();
+                Server = new List<CServer>();
 
                 xrServers = new List<Process>();
 
@@ -306,6 +307,28 @@ namespace xrServerManager {
 
             #endregion Some pre-preocessing
 
+            FillServerList();
+
+            TrimListsCapacity();
+
+            AddNewEvent("UI Initialization completed.");
+            // Set only after the lists, rows and keys are all built. Code that checks this flag
+            // can tell startup apart from user changes.
+            InitCompleted = true;
+
+            Thread CheckUpdateThread = new Thread(StartUpdateChecker);
+            CheckUpdateThread.IsBackground = true;
+            CheckUpdateThread.Start();
+
+            // Called directly with null sender and args, to fill the detail controls for the row
+            // selected above. The handler must accept nulls.
+            ServerListBox_CellEnter(null, null);
+        }
+
+        /// <summary>
+        /// Builds the grid rows, the stable keys and the server objects from the loaded lists.
+        /// </summary>
+        private void FillServerList() {
             #region Add data to listview
 
             String[] DataRow = { "New Server", "N/A", "Остановлен" };
@@ -325,36 +348,22 @@ namespace xrServerManager {
                     DataRow[2] = "Остановлен";
                 else DataRow[2] = "Работает";
 
-                p.Rows.Add(DataRow);
+                ServerListBox.Rows.Add(DataRow);
 
                 // Each row gets a key from GetNewKey, stored under its server index.
                 fm.Add(i, GetNewKey());
+                Server.Add(new CServer(this, fm[i]));
             }
 
-            // With no servers, dd is disabled, since it would need a selected row. Otherwise the
+            // With no servers, tabServerSettings is disabled, since it would need a selected row. Otherwise the
             // first row is selected, so the handler called at the end has a row to show.
-            if (p.Rows.Count == 0) {
-                dd.Enabled = false;
+            if (ServerListBox.Rows.Count == 0) {
+                tabServerSettings.Enabled = false;
             }
             else {
-                p.Rows[0].Selected = true;
+                ServerListBox.Rows[0].Selected = true;
             }
             #endregion Add data to listview
-
-            TrimListsCapacity();
-
-            AddNewEvent("UI Initialization completed.");
-            // Set only after the lists, rows and keys are all built. Code that checks this flag
-            // can tell startup apart from user changes.
-            InitCompleted = true;
-
-            Thread CheckUpdateThread = new Thread(StartUpdateChecker);
-            CheckUpdateThread.IsBackground = true;
-            CheckUpdateThread.Start();
-
-            // Called directly with null sender and args, to fill the detail controls for the row
-            // selected above. The handler must accept nulls.
-            ServerListBox_CellEnter(null, null);
         }
 
         private void SaveLog(String Path) {
