@@ -226,6 +226,9 @@ namespace xrServerManager
         [MethodImpl( MethodImplOptions.NoInlining )]
         private void CConsole_Resize( object sender, EventArgs e )
         {
+         // Mono scales the form inside InitializeComponent, before Render exists.
+         if ( Render == null )
+          return;
          // The drawing region is recomputed before the redraw so the text lays out to the new
          // client size.
          Render.UpdateRenderingRegion();

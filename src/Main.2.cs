@@ -179,6 +179,20 @@ namespace xrServerManager
                         }
                         Buf = "";
                     }
+                    else if (CfgFileLines[i].StartsWith("restart_delay"))
+                    {
+                        // Milliseconds before a crashed server is started again, as the options
+                        // window sets it: 0 to 5000.
+                        Buf = CfgFileLines[i].Substring(CfgFileLines[i].IndexOf('=') + 1).Trim();
+                        int _buf;
+                        if (Int32.TryParse(Buf, out _buf) && _buf >= 0 && _buf <= 5000) RestartDelay = _buf;
+                        else
+                        {
+                            AddNewEvent("~ Invalid syntax in call to \"restart_delay\"");
+                            AddNewEvent("~ Valid arguments: integer value in range [0,5000]");
+                        }
+                        Buf = "";
+                    }
                     //Секции серверов
                     else if (CfgFileLines[i].StartsWith("[server_"))
                     {
@@ -431,6 +445,7 @@ namespace xrServerManager
             // bool.ToString writes "True"/"False". CfgLoad reads these back because it lowercases
             // values before comparing.
             Buffer += "fast_maps_detection = " + FastMapsDetection + "\r\n";
+            Buffer += "restart_delay = " + RestartDelay + "\r\n";
             while (ID < ServersCount - 1)
             {
                 ID++;

@@ -5,7 +5,8 @@
  * killed or "crashed".
  *
  * Command line: any arguments; only "-fsltx <path>" is used. The path is taken
- * relative to the working directory; '\' becomes '/', and "..name" (Mono drops
+ * relative to the working directory (a bare name not found there is looked for
+ * one folder up, in the game root); '\' becomes '/', and "..name" (Mono drops
  * the backslash of "..\name") is read as "../name".
  *
  * App-data root: from the fs-ltx, the last line that (trimmed, lower-cased,
@@ -109,7 +110,13 @@ int main(int argc, char **argv)
         if (strcmp(argv[i], "-fsltx") == 0) snprintf(fsltx, sizeof fsltx, "%s", argv[i + 1]);
     if (!fsltx[0]) { fprintf(stderr, "stand-in server: no -fsltx argument\n"); return 2; }
     fix_path(fsltx);
-    if (!(f = fopen(fsltx, "r"))) { fprintf(stderr, "stand-in server: cannot open %s\n", fsltx); return 2; }
+    /* a bare name (SoC's "-fsltx fsgame.ltx") is looked for in the game root above bin too */
+    if (!(f = fopen(fsltx, "r")) && fsltx[0] != '/' && strncmp(fsltx, "../", 3) != 0) {
+        snprintf(p, sizeof p, "../%s", fsltx);
+        snprintf(fsltx, sizeof fsltx, "%s", p);
+        f = fopen(fsltx, "r");
+    }
+    if (!f) { fprintf(stderr, "stand-in server: cannot open %s\n", fsltx); return 2; }
     while (fgets(line, sizeof line, f)) {
         char *s = trim(line), *c, *last;
         for (c = s; *c; c++) *c = (char)tolower((unsigned char)*c);

@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using xrServerManager;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace xrServerManager.Tests
+{
+    /// <summary>
+    /// Starts the program behind the licence check: the steps of Root.Main after
+    /// LicenseManager.Validate and StartupGuard.Checker.Run, nothing else.
+    /// </summary>
+    public static class ProgramStart
+    {
+        public static Main Start(params string[] args)
+        {
+            CCommandManager cmdmgr = new CCommandManager();
+            Root.Console = new CConsole(ref cmdmgr);
+            typeof(Root).GetMethod("RegisterConsoleCommands", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Root.Console.Log(Root.GetBuildString());
+            Root.g_Main = new Main(args);
+            Root.g_Main.Initialize();
+            return Root.g_Main;
+        }
+    }
+
+    /// <summary>
+    /// One running program for the whole test run, on a UI thread of its own, with copies of the
+    /// stand-in game folders under /tmp/xrsm_tests/game (or $XRSM_TESTS/game) and a settings file that names two
+    /// servers: a CS server (row 0) and a SoC server (row 1).
+    /// </summary>
+    public static class TestProgram
+    {
+        // XRSM_TESTS names another lower-case folder, so that two test runs don't share one.
+        public static readonly string GameRoot = (Environment.GetEnvironmentVariable("XRSM_TESTS") ?? "/tmp/xrsm_tests") + "/game";
+        public static readonly string WinGameRoot = GameRoot.Replace('/', '\\');
+        public static readonly string CfgFile = Path.Combine(Path.GetDirectoryName(typeof(Main).Assembly.Location), "xrservermanager.ini");
+
+        public static string Settings()
+        {
+            return
+                "responding_lim = 60\r\nautostop_crash_lim = 0\r\nfast_maps_detection = False\r\n" +
+                "[server_0]\r\n\tpath = " + WinGameRoot + @"\cs\bin\dedicated\xrEngine.exe" + "\r\n" +
+                "\targuments = -i -nosound -$sv_status -fsltx ..\\fsgame_s0.ltx -start server(mp_pool/dm/public=1/hname=First/maxplayers=16/battleye=1/spectr=0/portgs=-1/portsv=-1) client(localhost/portcl=-1/name=ServerAdmin)\r\n" +
+                "\tuse_controller = False\r\n\tpriority = 3\r\n\tprocessor_affinity = 1\r\n" +
+                "[server_1]\r\n\tpath = " + WinGameRoot + @"\soc\bin\dedicated\XR_3DA.exe" + "\r\n" +
+                "\targuments = -i -nosound -$sv_status -fsltx fsgame_s1.ltx -start server(testers_mp_pool/tdm/public=0/hname=Second/maxplayers=32/battleye=0/spectr=0/portgs=-1/portsv=-1) client(localhost/portcl=-1/name=ServerAdmin)\r\n" +
+                "\tuse_controller = False\r\n\tpriority = 4\r\n\tprocessor_affinity = 1\r\n";
+        }
+
+        static Thread ui;
+
+        public static Main Program
+        {
+            get { return Root.g_Main; }
+        }
+
+        /// <summary>
+        /// Fresh game folders and settings file; the program is started once, later calls reload
+        /// the settings as the program's own LoadConfig does.
+        /// </summary>
+        public static Main Reset(string settings = null)
+        {
+            if (Directory.Exists(GameRoot)) Directory.Delete(GameRoot, true);
+            string Out = FindStandIns();
+            foreach (string Dir in Directory.GetDirectories(Out, "*", SearchOption.AllDirectories))
+                Directory.CreateDirectory(Dir.Replace(Out, GameRoot));
+            foreach (string File1 in Directory.GetFiles(Out, "*", SearchOption.AllDirectories))
+                File.Copy(File1, File1.Replace(Out, GameRoot));
+            File.WriteAllText(CfgFile, settings ?? Settings());
+            if (ui == null)
+            {
+                ManualResetEvent started = new ManualResetEvent(false);
+                ui = new Thread(() =>
+                {
+                    ProgramStart.Start();
+                    Root.g_Main.Shown += (s, e) => started.Set();
+                    Application.Run(Root.g_Main);
+                });
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.IsBackground = true;
+                ui.Start();
+                started.WaitOne(30000);
+            }
+            else
+                Run(() => Program.LoadConfig());
+            return Program;
+        }
+
+        static string FindStandIns()
+        {
+            string Dir = Path.GetDirectoryName(typeof(TestProgram).Assembly.Location);
+            while (!Directory.Exists(Path.Combine(Dir, "stubs/game/out")))
+                Dir = Path.GetDirectoryName(Dir);
+            return Path.Combine(Dir, "stubs/game/out");
+        }
+
+        public static T Run<T>(Func<T> f)
+        {
+            return (T)Program.Invoke(f);
+        }
+
+        public static void Run(Action a)
+        {
+            Program.Invoke(a);
+        }
+
+        public static T Field<T>(string name)
+        {
+            return (T)typeof(Main).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).GetValue(Program);
+        }
+
+        public static T Control<T>(string name)
+        {
+            return Field<T>(name);
+        }
+
+        public static void Call(string name, params object[] args)
+        {
+            Run(() => typeof(Main).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).Invoke(Program, args));
+        }
+
+        public static void Select(int row)
+        {
+            Run(() =>
+            {
+                DataGridView grid = Control<DataGridView>("ServerListBox");
+                grid.CurrentCell = grid.Rows[row].Cells[0];
+                grid.ClearSelection();
+                grid.Rows[row].Selected = true;
+                typeof(Main).GetMethod("ServerListBox_CellEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Program, new object[] { null, null });
+            });
+        }
+
+        /// <summary>
+        /// Waits until the condition holds, checking it on the UI thread.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int seconds = 20)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (DateTime.Now < end)
+            {
+                if (Run(condition)) return true;
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Answers the modal window (a message box or a dialog) that the UI thread shows.
+        /// </summary>
+        public static void Answer(DialogResult result, Func<Form, bool> which = null)
+        {
+            Assert.True(WaitFor(() => Application.OpenForms.Cast<Form>().Any(f => f.Modal && (which == null || which(f))), 10), "no modal window");
+            Run(() => Application.OpenForms.Cast<Form>().Last(f => f.Modal && (which == null || which(f))).DialogResult = result);
+        }
+    }
+}
