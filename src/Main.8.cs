@@ -40,8 +40,15 @@ namespace xrServerManager
             }
             xrServers[CTableID(CKey)] = xrServer;
             sStartTime = xrServer.StartTime;
-            xrServer.ProcessorAffinity = (IntPtr)ServerCPUAffinities[CTableID(CKey)];
-            SetPriorityClass(CTableID(CKey));
+            try
+            {
+                xrServer.ProcessorAffinity = (IntPtr)ServerCPUAffinities[CTableID(CKey)];
+                SetPriorityClass(CTableID(CKey));
+            }
+            catch (InvalidOperationException)
+            {
+                // The server has already exited; the loop below reports how.
+            }
             ServerStatuses[CTableID(CKey)] = true;
             ServerStartTimeStamps[CTableID(CKey)] = xrServer.StartTime.ToString("dd.MM.yyyy HH:mm:ss");
             RefreshServerStatus(CTableID(CKey));
@@ -54,6 +61,7 @@ namespace xrServerManager
                 xrServer.Refresh();
                 if (xrServer.HasExited)
                 {
+                    xrServer.WaitForExit();
                     sExitTime = xrServer.ExitTime;
                     ServerStatuses[CTableID(CKey)] = false;
                     ServerStartTimeStamps[CTableID(CKey)] = "N/A";

@@ -5,7 +5,7 @@
 # runner's summary, not from its exit code. Prints "N passed, N failed".
 set -u
 cd "$(dirname "$0")/.."
-dotnet build tests -nologo -v q || exit 1
+dotnet build tests -nologo -v q -clp:ErrorsOnly || exit 1
 log=$(mktemp)
 xvfb-run -a env MONO_IOMAP=all mono tests/bin/Debug/net48/runner/xunit.console.exe \
     tests/bin/Debug/net48/xrServerManager.Tests.dll -noshadow -noappdomain "$@" > "$log" 2>&1
