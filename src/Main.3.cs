@@ -423,11 +423,12 @@ namespace xrServerManager
             fh.Clear();
             _EnumDesktopWindows(IntPtr.Zero, fi, IntPtr.Zero);
             // A non-zero main window handle means the server's windows are visible, so they are
-            // hidden with ShowWindow 0 and the handles are saved in the row's Tag. Otherwise the
-            // saved handles are shown again with ShowWindow 5.
+            // hidden with ShowWindow 0 and a copy of the handles is saved in the row's Tag.
+            // Otherwise the saved handles are shown again with ShowWindow 5; with none saved
+            // (a server that was never hidden here), the windows just found are shown.
             if (xrServers[localServerIndex].MainWindowHandle != IntPtr.Zero)
             {
-                ServerListBox.Rows[localServerIndex].Tag = fh;
+                ServerListBox.Rows[localServerIndex].Tag = new List<IntPtr>(fh);
                 foreach (IntPtr WHnd in fh)
                 {
                     ShowWindow(WHnd, 0);
@@ -435,7 +436,7 @@ namespace xrServerManager
             }
             else
             {
-                foreach (IntPtr WHnd in (List<IntPtr>)ServerListBox.Rows[localServerIndex].Tag)
+                foreach (IntPtr WHnd in (List<IntPtr>)ServerListBox.Rows[localServerIndex].Tag ?? fh)
                 {
                     ShowWindow(WHnd, 5);
                 }
@@ -445,7 +446,15 @@ namespace xrServerManager
 
         private void SLCM_GotoAppData_Click(object sender, EventArgs e)
         {
-            Process.Start("file:\\" + GetAppDataRoot(GetFsltx(GetServerIndex())));
+            // Without a program that opens folders (a desktop's file manager), Start throws.
+            try
+            {
+                Process.Start("file:\\" + GetAppDataRoot(GetFsltx(GetServerIndex())));
+            }
+            catch (Exception ex)
+            {
+                AddNewEvent("! ERROR: Failed to open folder [" + GetAppDataRoot(GetFsltx(GetServerIndex())) + "] : " + ex.Message);
+            }
         }
 
         private void SLCM_DeleteServer_Click(object sender, EventArgs e)

@@ -256,18 +256,20 @@ namespace xrServerManager
             {
                 if(RadminTable.Rows[e.RowIndex].Cells[1].Value == null || RadminTable.Rows[e.RowIndex].Cells[2].Value == null)
                 {
-                    RadminTable.Rows[e.RowIndex].Cells[0].Value = false;
+                    // Mono raises CellValueChanged for an unchanged value too: set it only when it
+                    // changes, as Windows raises it.
+                    if(!false.Equals(RadminTable.Rows[e.RowIndex].Cells[0].Value))
+                        RadminTable.Rows[e.RowIndex].Cells[0].Value = false;
                     RadminTable.Rows[e.RowIndex].Cells[0].ReadOnly = true;
                     return;
                 }
                 if(RadminTable.Rows[e.RowIndex].Cells[1].Value.ToString() == "" || RadminTable.Rows[e.RowIndex].Cells[2].Value.ToString() == "")
                 {
-                    RadminTable.Rows[e.RowIndex].Cells[0].Value = false;
+                    if(!false.Equals(RadminTable.Rows[e.RowIndex].Cells[0].Value))
+                        RadminTable.Rows[e.RowIndex].Cells[0].Value = false;
                     RadminTable.Rows[e.RowIndex].Cells[0].ReadOnly = true;
                     return;
                 }
-                if((bool)RadminTable.Rows[e.RowIndex].Cells[0].Value)
-                    RadminTable.Rows[e.RowIndex].Cells[0].Value = true;
                 RadminTable.Rows[e.RowIndex].Cells[0].ReadOnly = false;
             }
         }
@@ -380,6 +382,9 @@ namespace xrServerManager
             }
             List<string> radmins = new List<string>(File.ReadAllLines(fullpath));
             bool SectionFound = false;
+            // Mono raises CellValueChanged inside Rows.Add, before the row's other cells are
+            // filled; Windows doesn't. The handler is off while the rows are added.
+            RadminTable.CellValueChanged -= RadminTable_CellValueChanged;
             for(int i = 0; i < radmins.Count; i++)
             {
                 radmins[i] = radmins[i].Trim();
@@ -406,6 +411,7 @@ namespace xrServerManager
                 }
             }
             radmins.Clear();
+            RadminTable.CellValueChanged += RadminTable_CellValueChanged;
 
             Application.UseWaitCursor = false;
         }

@@ -259,8 +259,10 @@ namespace xrServerManager
             ShowNum(StartMoneyMerc, GetLtxParameterValue("sv_startmoney_merc", ID));
             ShowCheck(ExtendedStats, GetLtxParameterValue("sv_statistic_collect", ID));
             ShowNum(DumpStatsDelta, GetLtxParameterValue("sv_dump_online_statistics_period", ID));
-            string EnvTime = GetServerArg(ID, "server", "estime");
-            ShowNum(TimeOfDayNum, EnvTime == null ? null : EnvTime.Replace(':', '.'));
+            string[] EnvTime = (GetServerArg(ID, "server", "estime") ?? "").Split(':');
+            int Hours, Minutes;
+            ShowNum(TimeOfDayNum, EnvTime.Length == 2 && Int32.TryParse(EnvTime[0], out Hours) && Int32.TryParse(EnvTime[1], out Minutes)
+                ? (Hours + Minutes / 60m).ToString(CultureInfo.InvariantCulture) : null);
             ShowNum(WeatherScaleNum, GetServerArg(ID, "server", "etimef"));
             ShowNum(DmgBlockNum, GetLtxParameterValue("sv_dmgblocktime", ID));
             ShowCheck(DmgBLockIndicatorCB, GetLtxParameterValue("sv_dmgblockindicator", ID));

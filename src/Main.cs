@@ -175,6 +175,9 @@ namespace xrServerManager {
             //Set dropdown ComboBoxes drop styles
             this.PriorityCBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.GameModeCBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            // Mono raises no TextChanged when a drop-down list's selection changes.
+            this.PriorityCBox.SelectedIndexChanged += PriorityCBox_TextChanged;
+            this.GameModeCBox.SelectedIndexChanged += GameModeCBox_TextChanged;
 
             //Window and NotifyIcon initialization
             xrsNotifyIcon.Icon = xrServerManager.Properties.Resources.xrServerManager;
