@@ -86,14 +86,17 @@ namespace xrServerManager
                 else if (save_line > 0)
                     str_line = str_line.Substring(0, save_line).Trim();
 
-                // Prefix match: key "port" also matches "port_max=5", so the first line starting
-                // with the key wins.
+                // The section ends where the next section's header begins.
+                if (line > sections[section] && str_line.StartsWith("["))
+                    break;
+
                 if (str_line.StartsWith(key))
                 {
                     temp1 = str_line.IndexOf('=');
-                    // Index 0 means the line starts with '=' and has no name; such lines are
-                    // treated as non-matching and the scan goes on.
-                    if (temp1 > 0)
+                    // The whole name before '=' must be the key, so key "port" doesn't match
+                    // "port_max=5". Index 0 means the line starts with '=' and has no name; such
+                    // lines are treated as non-matching and the scan goes on.
+                    if (temp1 > 0 && str_line.Substring(0, temp1).Trim() == key)
                     {
                         str_line = str_line.Substring(temp1 + 1).Trim();
 
