@@ -75,7 +75,13 @@ public static class XRSMAPI {
 	{
 		uint dwTime = 0;
 		if(dwLimit == 0) dwLimit = uint.MaxValue;
-		IntPtr hWnd = target.Handle;
+		// IsHandleCreated is read rather than Handle, which would create the window on this thread.
+		while(!target.IsHandleCreated)
+		{
+			Thread.Sleep(20);
+			dwTime += 20;
+			if(dwTime >= dwLimit) return false;
+		}
 		return true;
 	}
 	/// <summary>
@@ -92,6 +98,18 @@ public static class XRSMAPI {
 		// not remembered, so the pulsing side has to run after this call has started waiting.
 		Monitor.Enter(sync);
 		Monitor.Wait(sync);
+		Monitor.Exit(sync);
+	}
+	/// <summary>
+	/// Разблокирует поток, ожидающий на объекте синхронизации
+	/// в методе WaitForSyncObject.
+	/// </summary>
+	/// <param name="sync">Объект синхронизации.</param>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static void PulseObject(object sync)
+	{
+		Monitor.Enter(sync);
+		Monitor.Pulse(sync);
 		Monitor.Exit(sync);
 	}
 	#endregion
