@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Runtime.InteropServices;
+using static xrServerManager.WinAPI;
 
 namespace xrServerManager
 {
@@ -14,13 +15,6 @@ namespace xrServerManager
 		static List<IntPtr> lWndHandles;
 		static EnumDelegate WndEnum;
 		static int CServerId;
-
-		[DllImport("user32.dll", CharSet = CharSet.Auto, SetLastError = true)]
-		static extern bool EnumDesktopWindows(IntPtr hDesktop, EnumDelegate lpEnumCallbackFunction, IntPtr lParam);
-		[DllImport("user32.dll", CharSet = CharSet.Auto, SetLastError = true)]
-		static extern Int32 GetWindowText(IntPtr hWnd, StringBuilder lpString, Int32 nMaxCount);
-		[DllImport("user32.dll", CharSet = CharSet.Auto, SetLastError = true)]
-		static extern unsafe Int32 GetWindowThreadProcessId(IntPtr hWnd, int* lpdwProcessId);
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static unsafe private bool GetServerWndHandles(IntPtr hWnd, int lParam)

@@ -1,7 +1,7 @@
-// Stand-in for the Windows API (user32, gdi32, kernel32) that CRender, CConsole and XRSMAPI
-// call. There is no Windows here: drawing calls draw nothing and no desktop window is found.
-// What can be done here is done: fonts are measured with System.Drawing, error texts come from
-// Win32Exception, and process times are read through Mono's own process handles.
+// Stand-in for the Windows API (user32, gdi32, kernel32) that CRender, CConsole, XRSMAPI and
+// WndEnumerator call. There is no Windows here: drawing calls draw nothing and no desktop window
+// is found. What can be done here is done: fonts are measured with System.Drawing, error texts
+// come from Win32Exception, and process times are read through Mono's own process handles.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -103,13 +103,17 @@ namespace xrServerManager
 
         public static IntPtr FindWindow(string lpClassName, string lpWindowName) { return IntPtr.Zero; }
         public static bool ShowWindow(IntPtr hWnd, int nCmdShow) { return false; }
+        public static bool EnumDesktopWindows(IntPtr hDesktop, Delegate lpEnumCallbackFunction, IntPtr lParam) { return true; }
+        public static int GetWindowText(IntPtr hWnd, StringBuilder lpString, int nMaxCount) { return 0; }
+        public static unsafe int GetWindowThreadProcessId(IntPtr hWnd, int* lpdwProcessId) { *lpdwProcessId = 0; return 0; }
 
         public static int FormatMessage(int dwFlags, IntPtr lpSource, int dwMessageId, int dwLanguageId,
             StringBuilder lpBuffer, int nSize, IntPtr Arguments)
         {
-            if (dwMessageId == 0)
-                return 0;
             string text = new System.ComponentModel.Win32Exception(dwMessageId).Message;
+            // No text (0) for code 0, as XRSMAPI expects, nor for a code unknown to Mono, as on Windows.
+            if (dwMessageId == 0 || text == "mono-io-layer-error (" + dwMessageId + ")")
+                return 0;
             if (text.Length > nSize - 1)
                 text = text.Substring(0, nSize - 1);
             lpBuffer.Clear().Append(text);
