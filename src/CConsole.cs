@@ -524,7 +524,6 @@ namespace xrServerManager
       }
       
       GC.Collect();
-      GC.WaitForFullGCComplete();
       
       timer.Stop();
       
@@ -546,7 +545,6 @@ namespace xrServerManager
                 LineIndex = 0;      
          }
       GC.Collect();
-      GC.WaitForFullGCComplete();
      }
      
       Log( "Console Cleared." );
