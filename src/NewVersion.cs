@@ -34,7 +34,11 @@ namespace xrServerManager
         private void GotoDownloadBtn_Click(object sender, EventArgs e)
         {
             // Process.Start hands the link to the shell's default handler, then the dialog closes.
-            System.Diagnostics.Process.Start(Link);
+            // Under Mono it hands a link to no handler: xdg-open is that handler there.
+            if (Type.GetType("Mono.Runtime") != null)
+                System.Diagnostics.Process.Start("xdg-open", "\"" + Link + "\"");
+            else
+                System.Diagnostics.Process.Start(Link);
             Close();
         }
 
