@@ -106,7 +106,7 @@ namespace xrServerManager
          
          // The log file is opened before rendering starts, because rendering reads lines through
          // LogStorage.
-         LogStorage = new CLogStorage( Root.LogFileName );
+         LogStorage = new CLogStorage( Root.SelfPath + Root.LogFileName );
          
          fullScreen = false;
          

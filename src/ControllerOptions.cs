@@ -313,9 +313,9 @@ namespace xrServerManager
                     {
                         try
                         {
-                            // The file writes the decimal with '.'. It is changed to ',' before
-                            // being parsed, and the closing code changes it back to '.'.
-                            StrongSyncValue = Convert.ToDecimal(sNum.Substring(sNum.IndexOf('=') + 1).Trim().Replace('.', ','));
+                            // The file writes the decimal with '.', so it is parsed in the
+                            // invariant culture, and the closing code changes ',' back to '.'.
+                            StrongSyncValue = Convert.ToDecimal(sNum.Substring(sNum.IndexOf('=') + 1).Trim(), System.Globalization.CultureInfo.InvariantCulture);
                         }
                         catch { AddNewEvent("~ Invalid syntax in call to \"strongsync\""); AddNewEvent("~ Valid arguments: float value in range [0,10]"); }
                     }
@@ -640,7 +640,7 @@ namespace xrServerManager
                 if (Lines[i].Trim().ToLower().StartsWith("serverrules"))
                 {
                     if (Lines[i].Contains(';'))
-                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';') + 1);
+                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                     // Keeps the key and the '=' exactly as written, including their case and
                     // spacing, and replaces only the value.
@@ -650,7 +650,7 @@ namespace xrServerManager
                 else if (Lines[i].Trim().ToLower().StartsWith("activaterules"))
                 {
                     if (Lines[i].Contains(';'))
-                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';') + 1);
+                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                     Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
                     Lines[i] = Lines[i] + PrintRulesDeltaNum.Value.ToString() + buf;
@@ -658,7 +658,7 @@ namespace xrServerManager
                 else if (Lines[i].Trim().ToLower().StartsWith("strongsync"))
                 {
                     if (Lines[i].Contains(';'))
-                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';') + 1);
+                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                     Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
                     // Changes ',' back to '.' so the file keeps the format the constructor parses.
@@ -667,7 +667,7 @@ namespace xrServerManager
                 else if (Lines[i].Trim().ToLower().StartsWith("disablerename"))
                 {
                     if (Lines[i].Contains(';'))
-                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';') + 1);
+                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                     Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
 
@@ -679,7 +679,7 @@ namespace xrServerManager
                 else if (Lines[i].Trim().ToLower().StartsWith("forceanticheat"))
                 {
                     if (Lines[i].Contains(';'))
-                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';') + 1);
+                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                     Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
 
@@ -691,7 +691,7 @@ namespace xrServerManager
                 else if (Lines[i].Trim().ToLower().StartsWith("autocheckenable"))
                 {
                     if (Lines[i].Contains(';'))
-                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';') + 1);
+                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                     Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
 
@@ -703,7 +703,7 @@ namespace xrServerManager
                 else if (Lines[i].Trim().ToLower().StartsWith("freezetime"))
                 {
                     if (Lines[i].Contains(';'))
-                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';') + 1);
+                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                     Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
 
@@ -715,7 +715,7 @@ namespace xrServerManager
                 else if (Lines[i].Trim().ToLower().StartsWith("initialmoney"))
                 {
                     if (Lines[i].Contains(';'))
-                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';') + 1);
+                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                     Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
 
@@ -728,7 +728,7 @@ namespace xrServerManager
                 else if (Lines[i].Trim().ToLower().StartsWith("settimeban"))
                 {
                     if (Lines[i].Contains(';'))
-                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';') + 1);
+                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                     Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
                     Lines[i] = Lines[i] + BanTimePresetTBox.Text + buf;
@@ -736,7 +736,7 @@ namespace xrServerManager
                 else if (Lines[i].Trim().ToLower().StartsWith("denyobject"))
                 {
                     if (Lines[i].Contains(';'))
-                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';') + 1);
+                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                     Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
                     Lines[i] = Lines[i] + GetDenyObjectsConfig() + buf;
@@ -744,7 +744,7 @@ namespace xrServerManager
                 else if (Lines[i].Trim().ToLower().StartsWith("highlightclients"))
                 {
                     if (Lines[i].Contains(';'))
-                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';') + 1);
+                        buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                     Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
 
@@ -769,7 +769,7 @@ namespace xrServerManager
                         i1++;
 
                         if (Lines[i].Contains(';'))
-                            buf = Lines[i].Remove(0, Lines[i].IndexOf(';') + 1);
+                            buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                         Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
                         // Reuses existing KickReason lines in order, one reason each. Each reason
@@ -828,11 +828,12 @@ namespace xrServerManager
         }
 
         /// <summary>
-        /// Runs the log update through Invoke on the form's thread.
+        /// Runs the log update through Invoke on the main form's thread; the constructor reports
+        /// here before this window has a handle.
         /// </summary>
         private void AddNewEvent(string Message)
         {
-            this.Invoke(new Action(() => 
+            Root.g_Main.Invoke(new Action(() => 
             {
                 Main.EventLog.Add(Message);
                 Main.RefreshLogBox(Message);

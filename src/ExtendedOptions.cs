@@ -20,7 +20,7 @@ namespace xrServerManager
 			this.RemoveCorpseCBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.ExtOps_ServerIndex = ServerIndex;
 			string ParameterValue;
-			ParameterValue = Main.GetLtxParameterValue("sv_remove_weapon", ServerIndex);
+			ParameterValue = Main.GetLtxParameterValue("sv_remove_weapon", ServerIndex) ?? " ";
 			// Any value other than " ", "0", "1" or "-1" leaves the selection unset, and
 			// FormClosing then writes nothing for this key.
 			if (ParameterValue != null)
@@ -45,7 +45,7 @@ namespace xrServerManager
 						break;
 				}
 			}
-			ParameterValue = Main.GetLtxParameterValue("sv_remove_corpse", ServerIndex);
+			ParameterValue = Main.GetLtxParameterValue("sv_remove_corpse", ServerIndex) ?? " ";
 			if (ParameterValue != null)
 			{
 				switch (ParameterValue)
@@ -68,7 +68,7 @@ namespace xrServerManager
 						break;
 				}
 			}
-			ParameterValue = Main.GetLtxParameterValue("sv_dedicated_server_update_rate", ServerIndex);
+			ParameterValue = Main.GetLtxParameterValue("sv_dedicated_server_update_rate", ServerIndex) ?? " ";
 			if (ParameterValue == " ")
 			{
 				Main.SetLtxParameterValue("sv_dedicated_server_update_rate", "100", ServerIndex);
@@ -76,11 +76,12 @@ namespace xrServerManager
 			}
 			else
 			{
-				// Only " " gets a default here. A null or non-numeric value makes Convert throw,
-				// and a number outside the control's 1..1000 range makes the Value setter throw.
+				// An absent key reads as " " and gets the default. A non-numeric value makes
+				// Convert throw, and a number outside the control's 1..1000 range makes the Value
+				// setter throw.
 				this.ServerUpdateRateNum.Value = Convert.ToInt32(ParameterValue);
 			}
-			ParameterValue = Main.GetLtxParameterValue("net_compressor_enabled", ServerIndex);
+			ParameterValue = Main.GetLtxParameterValue("net_compressor_enabled", ServerIndex) ?? " ";
 			if (ParameterValue == " ")
 			{
 				Main.SetLtxParameterValue("net_compressor_enabled", "0", ServerIndex);
@@ -99,7 +100,7 @@ namespace xrServerManager
 			// touched.
 			if (Main.ServerTypes[ServerIndex] == "cop")
 			{
-				ParameterValue = Main.GetLtxParameterValue("sv_traffic_optimization_level", ServerIndex);
+				ParameterValue = Main.GetLtxParameterValue("sv_traffic_optimization_level", ServerIndex) ?? " ";
 				if (ParameterValue == " ")
 				{
 					Main.SetLtxParameterValue("sv_traffic_optimization_level", "0", ServerIndex);
@@ -115,7 +116,7 @@ namespace xrServerManager
 			{
 				this.TrafficOptLevelNum.Enabled = false;
 			}
-			ParameterValue = Main.GetLtxParameterValue("sv_teamkill_punish", ServerIndex);
+			ParameterValue = Main.GetLtxParameterValue("sv_teamkill_punish", ServerIndex) ?? " ";
 			if (ParameterValue == " ")
 			{
 				Main.SetLtxParameterValue("sv_teamkill_punish", "0", ServerIndex);
@@ -129,7 +130,7 @@ namespace xrServerManager
 			{
 				this.KickTeamkillersCBox.Checked = false;
 			}
-			ParameterValue = Main.GetLtxParameterValue("sv_teamkill_limit", ServerIndex);
+			ParameterValue = Main.GetLtxParameterValue("sv_teamkill_limit", ServerIndex) ?? " ";
 			if (ParameterValue == " ")
 			{
 				Main.SetLtxParameterValue("sv_teamkill_limit", "3", ServerIndex);
@@ -141,7 +142,7 @@ namespace xrServerManager
 				// the hail time below the range is 0..60.
 				this.TeamkillLimNum.Value = Convert.ToInt32(ParameterValue);
 			}
-			ParameterValue = Main.GetLtxParameterValue("sv_hail_to_winner_time", ServerIndex);
+			ParameterValue = Main.GetLtxParameterValue("sv_hail_to_winner_time", ServerIndex) ?? " ";
 			if (ParameterValue == " ")
 			{
 				Main.SetLtxParameterValue("sv_hail_to_winner_time", "7", ServerIndex);
@@ -151,7 +152,7 @@ namespace xrServerManager
 			{
 				this.HailToWinnerNum.Value = Convert.ToInt32(ParameterValue);
 			}
-			ParameterValue = Main.GetLtxParameterValue("sv_bearercantsprint", ServerIndex);
+			ParameterValue = Main.GetLtxParameterValue("sv_bearercantsprint", ServerIndex) ?? " ";
 			if (ParameterValue == " ")
 			{
 				Main.SetLtxParameterValue("sv_bearercantsprint", "1", ServerIndex);
@@ -165,7 +166,7 @@ namespace xrServerManager
 			{
 				this.BearerCantSprintCBox.Checked = false;
 			}
-			ParameterValue = Main.GetLtxParameterValue("sv_shieldedbases", ServerIndex);
+			ParameterValue = Main.GetLtxParameterValue("sv_shieldedbases", ServerIndex) ?? " ";
 			if (ParameterValue == " ")
 			{
 				Main.SetLtxParameterValue("sv_shieldedbases", "1", ServerIndex);

@@ -46,33 +46,33 @@ namespace xrServerManager
         {
             if(Main.EventLog[i].StartsWith("!"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(0xFF0000);
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(0xFF0000);
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0xFF0000));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0xFF0000));
             }
             else if(Main.EventLog[i].StartsWith("*"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(0x808080);
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(0x808080);
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0x808080));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0x808080));
             }
             else if(Main.EventLog[i].StartsWith("@"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(0x6464FF);
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(0x6464FF);
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0x6464FF));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0x6464FF));
             }
             else if(Main.EventLog[i].StartsWith("-"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(0x00FF00);
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(0x00FF00);
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0x00FF00));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0x00FF00));
             }
             else if(Main.EventLog[i].StartsWith("~"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(0xFFE400);
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(0xFFE400);
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0xFFE400));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0xFFE400));
             }
             else
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(0xFFFFFF);
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(0xFFFFFF);
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0xFFFFFF));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0xFFFFFF));
             }
         }
 

@@ -631,9 +631,9 @@ namespace xrServerManager
 
         private void SetAlwaysOnTopButton_Click(object sender, EventArgs e)
         {
-            // This toggles whichever form is active at the moment, which is this window when its
-            // own button is clicked.
-            Form.ActiveForm.TopMost = !Form.ActiveForm.TopMost;
+            // The menu item is this window's own, so this window is the one toggled (without a
+            // window manager there may be no active form).
+            TopMost = !TopMost;
             SetAlwaysOnTopButton.Checked = !SetAlwaysOnTopButton.Checked;
         }
 

@@ -481,9 +481,9 @@ namespace xrServerManager {
         }
 
         public static void RefreshLogBox(String Entry) {
-            // Entries are dropped while gk is null or has no text, for example before the UI
-            // exists. That is why events raised early are kept only in the event list.
-            if (gk != null && gk.Text != null && gk.Text != "")
+            // Entries are dropped while gk is null, closed or has no text, for example before the
+            // UI exists. That is why events raised early are kept only in the event list.
+            if (gk != null && !gk.IsDisposed && gk.Text != null && gk.Text != "")
                 gk.AddEntry(Entry);
         }
     }
