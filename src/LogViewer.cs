@@ -34,6 +34,8 @@ namespace xrServerManager
         {
             LogBox.Rows.Add(Entry);
             SetColor(LogBox.Rows.Count - 1);
+            // Mono fits the column to its cells only when the grid is built, not for added rows.
+            LogBox.AutoResizeColumns();
             LogBox.FirstDisplayedScrollingRowIndex = LogBox.Rows.Count - 1;
         }
 

@@ -147,6 +147,8 @@ namespace xrServerManager {
             {
                 SplashWindow.Show();
                 SplashWindow.Refresh();
+                // Under Mono the window is mapped and painted only when its messages are handled.
+                Application.DoEvents();
 
                 AddNewEvent("xrServerManager build " + xrsmver.Build + ", Dec 31 2010");
 

@@ -152,6 +152,23 @@ namespace xrServerManager.Tests
         }
 
         [Fact]
+        public void ControllerOptionsOfCopKeepTheStrongSyncFraction()
+        {
+            Reset(Settings().Replace(@"\cs\bin", @"\cop\bin"));
+            string Ini = GameRoot + "/cop/bin/stalker_ccop.ini";
+            File.WriteAllText(Ini, File.ReadAllText(Ini).Replace("StrongSync=0.0", "StrongSync=1.5"));
+            ControllerOptions f = OpenControllerOptions();
+            Run(() =>
+            {
+                Assert.True(Get<CheckBox>(f, "StrongSyncCbox").Checked);
+                Assert.Equal(1.5m, Get<NumericUpDown>(f, "StrongSyncNum").Value);
+                Get<NumericUpDown>(f, "StrongSyncNum").Value = 2.5m;
+            });
+            Answer(DialogResult.OK, x => x is ControllerOptions);
+            Assert.Contains("StrongSync=2.5", File.ReadAllLines(Ini));
+        }
+
+        [Fact]
         public void OptionsAreSavedToAndLoadedFromTheSettingsFile()
         {
             Reset();
@@ -254,6 +271,8 @@ namespace xrServerManager.Tests
             Run(() => Get<MenuItem>(f, "LBCM_ClearLog").PerformClick());
             Assert.Equal(new[] { "* Log file successfully cleaned." }, Run(() => Main.EventLog.ToArray()));
             Assert.Equal(1, Run(() => Box.Rows.Count));
+            // the whole line shows: the column is as wide as its text
+            Assert.True(Run(() => Box.Columns[0].Width >= TextRenderer.MeasureText(Main.EventLog[0], Box.RowsDefaultCellStyle.Font).Width));
             Run(() => f.Close());
             Run(() => Program.Log("after the window is closed"));
         }
