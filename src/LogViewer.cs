@@ -34,6 +34,8 @@ namespace xrServerManager
         {
             LogBox.Rows.Add(Entry);
             SetColor(LogBox.Rows.Count - 1);
+            // Mono fits the column to its cells only when the grid is built, not for added rows.
+            LogBox.AutoResizeColumns();
             LogBox.FirstDisplayedScrollingRowIndex = LogBox.Rows.Count - 1;
         }
 
@@ -46,33 +48,33 @@ namespace xrServerManager
         {
             if(Main.EventLog[i].StartsWith("!"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(0xFF0000);
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(0xFF0000);
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0xFF0000));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0xFF0000));
             }
             else if(Main.EventLog[i].StartsWith("*"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(0x808080);
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(0x808080);
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0x808080));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0x808080));
             }
             else if(Main.EventLog[i].StartsWith("@"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(0x6464FF);
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(0x6464FF);
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0x6464FF));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0x6464FF));
             }
             else if(Main.EventLog[i].StartsWith("-"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(0x00FF00);
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(0x00FF00);
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0x00FF00));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0x00FF00));
             }
             else if(Main.EventLog[i].StartsWith("~"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(0xFFE400);
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(0xFFE400);
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0xFFE400));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0xFFE400));
             }
             else
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(0xFFFFFF);
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(0xFFFFFF);
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0xFFFFFF));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0xFFFFFF));
             }
         }
 
