@@ -158,6 +158,9 @@ namespace xrServerManager
 
             CurGraph = Graphics.FromImage(bmp);
             hDC_Cursor = CurGraph.GetHdc();
+            // The HDC stays out for the renderer's whole life. Mono's finalizer can't delete a
+            // graphics whose HDC is out and throws as the process ends, so it doesn't run.
+            GC.SuppressFinalize(CurGraph);
             // White is only the background for pixels that are transparent in the new bitmap. The
             // blank 6x1 bitmap becomes the underline cursor.
             hCursor = bmp.GetHbitmap(Color.White);

@@ -527,7 +527,7 @@ namespace xrServerManager
         {
             // Events may come from server threads, so they are marshalled onto the log control's
             // UI thread.
-            if (gk != null)
+            if (gk != null && !gk.IsDisposed)
                 if (gk.InvokeRequired) { gk.Invoke(new AddEventCallback(this.AddEventInvoke), new object[] { EventString }); return; }
             AddEventInvoke(EventString);
         }
@@ -771,7 +771,7 @@ namespace xrServerManager
                 {
                     AddNewEvent("! ERROR: Failed to terminate server (name : \"" + ServerListBox.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") : " + e.Message);
                 }
-                xrServers[CTableID(LKey)].WaitForExit();
+                WaitForServerExit(xrServers[CTableID(LKey)]);
                 AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(LKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(LKey).ToString() + ") terminated by user at " + xrServers[CTableID(LKey)].ExitTime.ToString("dd.MM.yyyy HH:mm:ss"));
                 xrServers[CTableID(LKey)].Dispose();
             }

@@ -101,7 +101,7 @@ namespace xrServerManager
                                 if (!xrServers[CTableID(CKey)].HasExited)
                                 {
                                     xrServers[CTableID(CKey)].Kill();
-                                    xrServers[CTableID(CKey)].WaitForExit();
+                                    WaitForServerExit(xrServers[CTableID(CKey)]);
                                     sExitTime = xrServers[CTableID(CKey)].ExitTime;
                                 }
                                 else
@@ -128,7 +128,7 @@ namespace xrServerManager
                     if (!xrServers[CTableID(CKey)].HasExited)
                     {
                         xrServers[CTableID(CKey)].Kill();
-                        xrServers[CTableID(CKey)].WaitForExit();
+                        WaitForServerExit(xrServers[CTableID(CKey)]);
                         sExitTime = xrServers[CTableID(CKey)].ExitTime;
                     }
                     else
@@ -180,7 +180,7 @@ namespace xrServerManager
                     RefreshServerStatus(CTableID(CKey));
                     ServerStatusQueues[CTableID(CKey)] = false;
                     xrServers[CTableID(CKey)].Kill();
-                    xrServers[CTableID(CKey)].WaitForExit();
+                    WaitForServerExit(xrServers[CTableID(CKey)]);
                     sExitTime = xrServers[CTableID(CKey)].ExitTime;
                     return false;
                 }
@@ -346,7 +346,7 @@ namespace xrServerManager
                             {
                                 AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") not responded within " + RespondingTimeDelta + " seconds.");
                                 xrServers[CTableID(CKey)].Kill();
-                                xrServers[CTableID(CKey)].WaitForExit();
+                                WaitForServerExit(xrServers[CTableID(CKey)]);
                                 AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") terminated at " + xrServers[CTableID(CKey)].ExitTime.ToString("dd.MM.yyyy HH:mm:ss"));
                                 ServerStatuses[CTableID(CKey)] = false;
                                 ServerStartTimeStamps[CTableID(CKey)] = "N/A";
@@ -479,7 +479,7 @@ namespace xrServerManager
                         {
                             AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") not responded within " + RespondingTimeDelta + " seconds.");
                             xrServers[CTableID(CKey)].Kill();
-                            xrServers[CTableID(CKey)].WaitForExit();
+                            WaitForServerExit(xrServers[CTableID(CKey)]);
                             AddNewEvent("Server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : " + CTableID(CKey) + ") terminated at " + xrServers[CTableID(CKey)].ExitTime.ToString("dd.MM.yyyy HH:mm:ss"));
                             ServerStatuses[CTableID(CKey)] = false;
                             ServerStartTimeStamps[CTableID(CKey)] = "N/A";

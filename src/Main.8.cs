@@ -119,6 +119,18 @@ namespace xrServerManager
         }
 
         /// <summary>
+        /// Waits for the end of a server that the controller started. Such a server is not this
+        /// program's child: Mono's WaitForExit may return while it still counts as running (until
+        /// the controller reaps it), and its exit time is known only after that.
+        /// </summary>
+        private static void WaitForServerExit(Process Proc)
+        {
+            Proc.WaitForExit();
+            while (!Proc.HasExited)
+                Thread.Sleep(20);
+        }
+
+        /// <summary>
         /// The update check at start: it waits for the main window, which shows its result.
         /// </summary>
         private void StartUpdateChecker()

@@ -34,7 +34,7 @@ namespace xrServerManager.Tests
         /// </summary>
         static string[] ConsoleLog()
         {
-            using (FileStream fs = new FileStream(Root.LogFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (FileStream fs = new FileStream(Root.SelfPath + Root.LogFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             using (StreamReader r = new StreamReader(fs, Encoding.Default))
                 return r.ReadToEnd().Replace("\r", "").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
@@ -105,7 +105,8 @@ namespace xrServerManager.Tests
         public void RunTestLogsCountTimesHundredLinesAndTheSummary()
         {
             Reset();
-            Assert.Equal(new[] { "> " + RunTest + " 2", "s61006" }, Exec(RunTest + " 2"));
+            // The lines come from a thread of their own: the command's lines are the first two.
+            Assert.Equal(new[] { "> " + RunTest + " 2", "s61006" }, Exec(RunTest + " 2").Take(2));
             Assert.True(WaitFor(() => ConsoleLog().Any(l => l.StartsWith("s62922200s62960"))), "no summary line");
             string[] log = ConsoleLog();
             int start = Array.LastIndexOf(log, "s61006");
@@ -323,7 +324,7 @@ namespace xrServerManager.Tests
                 Assert.Equal(0, runner.ExitCode);
                 Assert.DoesNotContain("Total:", output);
             }
-            Assert.Equal(new[] { "> " + Quit, "s60732" }, File.ReadAllLines(Path.Combine(copy, Root.LogFileName)).Skip(1));
+            Assert.Equal(new[] { "> " + Quit, "s60732" }, File.ReadAllLines(copy + Root.SelfPath.Substring(Path.GetDirectoryName(CfgFile).Length) + Root.LogFileName).Skip(1));
             Assert.Contains("[server_1]", File.ReadAllText(Path.Combine(copy, Path.GetFileName(CfgFile))));
             Assert.Contains("UI Initialization completed.", File.ReadAllLines(Path.Combine(copy, Path.GetFileName(savedLog))));
         }

@@ -124,5 +124,21 @@ namespace xrServerManager.Tests
             Assert.True(WaitFor(() => Status(0) == "Остановлен"));
             Assert.True(WaitFor(() => !Directory.Exists("/proc/" + pid)));
         }
+    
+        [Fact]
+        public void ServerWindowHideShowAndAppDataFolderKeepTheServerRunning()
+        {
+            Reset();
+            Start(0);
+            int logged = Main.EventLog.Count;
+            // No desktop windows here: the menu items run through the Win32 stand-ins.
+            Call("SLCM_SWChange_Click", null, null);
+            Call("SLCM_SWChange_Click", null, null);
+            Call("SLCM_GotoAppData_Click", null, null);
+            Assert.All(Main.EventLog.Skip(logged), l => Assert.StartsWith("! ERROR: Failed to open folder [" + GameRoot.Replace('/', '\\'), l));
+            Assert.Equal("Работает", Status(0));
+            Call("SLCM_StopServer_Click", null, null);
+            Assert.True(WaitFor(() => Status(0) == "Остановлен"));
+        }
     }
 }
