@@ -100,18 +100,6 @@ public static class XRSMAPI {
 		Monitor.Wait(sync);
 		Monitor.Exit(sync);
 	}
-	/// <summary>
-	/// Разблокирует поток, ожидающий на объекте синхронизации
-	/// в методе WaitForSyncObject.
-	/// </summary>
-	/// <param name="sync">Объект синхронизации.</param>
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public static void PulseObject(object sync)
-	{
-		Monitor.Enter(sync);
-		Monitor.Pulse(sync);
-		Monitor.Exit(sync);
-	}
 	#endregion
 
 	#region Работа с Win-32 (получение различных данных).

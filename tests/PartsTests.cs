@@ -205,7 +205,8 @@ namespace xrServerManager.Tests
             waiter.Start();
             Assert.True(SpinWait.SpinUntil(() => (waiter.ThreadState & System.Threading.ThreadState.WaitSleepJoin) != 0, 5000));
             Assert.False(waiter.Join(200));
-            XRSMAPI.PulseObject(sync);
+            lock (sync)
+                Monitor.Pulse(sync);
             Assert.True(waiter.Join(5000));
         }
 
