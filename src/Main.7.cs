@@ -244,6 +244,7 @@ namespace xrServerManager
                 VoteBoxes[i].Enabled = AllowVoteCB.Checked;
             }
             VoteEventHandling = true;
+            VoteQuotaNum.Enabled = VoteTimeNum.Enabled = VoteParticipantsCB.Enabled = AllowVoteCB.Checked;
             ShowNum(VoteQuotaNum, GetLtxParameterValue("sv_vote_quota", ID));
             ShowNum(VoteTimeNum, GetLtxParameterValue("sv_vote_time", ID));
             ShowCheck(VoteParticipantsCB, GetLtxParameterValue("sv_vote_participants", ID));
@@ -673,7 +674,7 @@ namespace xrServerManager
 
         private void AllowVoteCB_CheckedChanged(object sender, EventArgs e)
         {
-            foreach (CheckBox Box in new CheckBox[] { VoteRestartCB, VoteFastRestartCB, VoteKickCB, VoteBanCB, VoteChangeMapCB, VoteWeatherCB, VoteChangeGameTypeCB })
+            foreach (Control Box in new Control[] { VoteRestartCB, VoteFastRestartCB, VoteKickCB, VoteBanCB, VoteChangeMapCB, VoteWeatherCB, VoteChangeGameTypeCB, VoteQuotaNum, VoteTimeNum, VoteParticipantsCB })
                 Box.Enabled = AllowVoteCB.Checked;
             SetConfigValue("sv_vote_enabled", GetVoteSum().ToString());
         }

@@ -391,7 +391,7 @@ namespace xrServerManager
             // 
             // TotalMemoryUsing
             // 
-            TotalMemoryUsing.AutoSize = false;
+            TotalMemoryUsing.AutoSize = true;
             TotalMemoryUsing.AutoToolTip = true;
             TotalMemoryUsing.Name = "TotalMemoryUsing";
             TotalMemoryUsing.Size = new System.Drawing.Size(200, 17);
@@ -400,7 +400,7 @@ namespace xrServerManager
             // 
             // TotalProcessorUsing
             // 
-            TotalProcessorUsing.AutoSize = false;
+            TotalProcessorUsing.AutoSize = true;
             TotalProcessorUsing.AutoToolTip = true;
             TotalProcessorUsing.Name = "TotalProcessorUsing";
             TotalProcessorUsing.Size = new System.Drawing.Size(120, 17);

@@ -297,7 +297,7 @@ namespace xrServerManager.Tests
             Reselect(0);
             Assert.Equal(1.5m, Num("FriendlyFireNum"));
             Assert.True(Checked("AnomalyEnabledCB"));
-            Assert.True(Checked("VoteKickCB") && !Checked("VoteBanCB") && Get("VoteBanCB", c => c.Enabled));
+            Assert.True(Checked("VoteKickCB") && !Checked("VoteBanCB") && Get("VoteBanCB", c => c.Enabled) && Get("VoteQuotaNum", c => c.Enabled));
             Assert.Equal(0.6m, Num("VoteQuotaNum"));
         }
 
