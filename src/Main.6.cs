@@ -60,7 +60,6 @@ namespace xrServerManager
         private long MemUsageValue;
         private string PrevBinPathValue;
         private string PrevControllerPathValue;
-        private string PrevFsLtxValue;
         private List<string> CurrentRadminsConfig = new List<string>();
         private List<string> SocStandardMaps;
         private List<IntPtr> apiWindowHandles = new List<IntPtr>();

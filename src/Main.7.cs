@@ -390,9 +390,10 @@ namespace xrServerManager
                 ServerCPUAffinities[ID] = Convert.ToInt32(ProcessorAffinityNum.Value);
         }
 
+        // Entering the box selects its text, as the port boxes do.
         private void FSLTXTextBox_Enter(object sender, EventArgs e)
         {
-            PrevFsLtxValue = FSLTXTextBox.Text;
+            FSLTXTextBox.SelectAll();
         }
 
         /// <summary>
@@ -433,7 +434,6 @@ namespace xrServerManager
         {
             int ID = GetEditedServerIndex();
             if (ID == -1 || !File.Exists(ServerPathes[ID])) return;
-            PrevFsLtxValue = FSLTXTextBox.Text;
             using (OpenFileDialog ofd = new OpenFileDialog())
             {
                 ofd.Filter = "Fs-ltx|*.ltx";
