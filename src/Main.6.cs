@@ -147,6 +147,12 @@ namespace xrServerManager
                 AddNewEvent("! WARNING: Config file [" + CfgFile + "] not found.");
                 return;
             }
+            // The lists are built anew, and a running server's thread would lose its row.
+            if (ServerStatuses.Contains(true))
+            {
+                AddNewEvent("! WARNING: Config file not loaded: stop the running servers first.");
+                return;
+            }
             InitCompleted = false;
             ServerListBox.Rows.Clear();
             AddNewEvent("Loading config file...");

@@ -45,7 +45,7 @@ namespace xrServerManager.Tests
             Assert.True(WaitFor(() => Status(0) == "Остановлен"));
             Assert.True(WaitFor(() => StartTime(0) == "N/A"));
             Assert.True(WaitFor(() => Control<MenuItem>("SLCM_StartServer").Enabled && !Control<MenuItem>("SLCM_StopServer").Enabled));
-            Assert.Contains(Main.EventLog, l => l.Contains("terminated by user"));
+            Assert.Contains(EventLog(), l => l.Contains("terminated by user"));
         }
     
         // The app-data folder that CreateFsLtx gives the CS server of the settings file.
@@ -58,10 +58,10 @@ namespace xrServerManager.Tests
             Start(0);
             int first = ServerProcess(0).Id;
             File.WriteAllText(AppData + "crash", "");
-            Assert.True(WaitFor(() => Main.EventLog.Any(l => l.Contains("crashed at"))));
+            Assert.True(WaitFor(() => EventLog().Any(l => l.Contains("crashed at"))));
             Assert.True(WaitFor(() => Status(0) == "Работает" && Program.xrServers[0].Id != first), "not restarted");
-            Assert.Contains("FATAL ERROR", Main.EventLog);
-            Assert.Contains("--- Crash log listing end ---", Main.EventLog);
+            Assert.Contains("FATAL ERROR", EventLog());
+            Assert.Contains("--- Crash log listing end ---", EventLog());
             Call("SLCM_StopServer_Click", null, null);
             Assert.True(WaitFor(() => Status(0) == "Остановлен"));
         }
@@ -71,14 +71,14 @@ namespace xrServerManager.Tests
         {
             Reset();
             Run(() => Program.g_autostop_crash_lim = 2);
-            int logged = Main.EventLog.Count;
+            int logged = EventLog().Length;
             Directory.CreateDirectory(AppData);
             File.WriteAllText(AppData + "crash_always", "");
             Select(0);
             Call("SLCM_StartServer_Click", null, null);
-            Assert.True(WaitFor(() => Main.EventLog.Any(l => l.Contains("crashed at least 2 times during last minute and was stopped."))));
+            Assert.True(WaitFor(() => EventLog().Any(l => l.Contains("crashed at least 2 times during last minute and was stopped."))));
             Assert.True(WaitFor(() => Status(0) == "Остановлен" && Control<MenuItem>("SLCM_StartServer").Enabled));
-            Assert.Equal(2, Main.EventLog.Skip(logged).Count(l => l == "--- Crash log listing end ---"));
+            Assert.Equal(2, EventLog().Skip(logged).Count(l => l == "--- Crash log listing end ---"));
         }
 
         [Fact]
@@ -119,7 +119,7 @@ namespace xrServerManager.Tests
             string stat = File.ReadAllText("/proc/" + server.Id + "/stat");
             int parent = int.Parse(stat.Substring(stat.LastIndexOf(')') + 2).Split(' ')[1]);
             Assert.EndsWith("controller.exe", File.ReadAllText("/proc/" + parent + "/cmdline").Split('\0')[0]);
-            Assert.Contains(Main.EventLog, l => l == "* Used STALKER CONTROLLER.");
+            Assert.Contains(EventLog(), l => l == "* Used STALKER CONTROLLER.");
             Call("SLCM_StopServer_Click", null, null);
             Assert.True(WaitFor(() => Status(0) == "Остановлен"));
             Assert.True(WaitFor(() => !Directory.Exists("/proc/" + pid)));
@@ -130,12 +130,12 @@ namespace xrServerManager.Tests
         {
             Reset();
             Start(0);
-            int logged = Main.EventLog.Count;
+            int logged = EventLog().Length;
             // No desktop windows here: the menu items run through the Win32 stand-ins.
             Call("SLCM_SWChange_Click", null, null);
             Call("SLCM_SWChange_Click", null, null);
             Call("SLCM_GotoAppData_Click", null, null);
-            Assert.All(Main.EventLog.Skip(logged), l => Assert.StartsWith("! ERROR: Failed to open folder [" + GameRoot.Replace('/', '\\'), l));
+            Assert.All(EventLog().Skip(logged), l => Assert.StartsWith("! ERROR: Failed to open folder [" + GameRoot.Replace('/', '\\'), l));
             Assert.Equal("Работает", Status(0));
             Call("SLCM_StopServer_Click", null, null);
             Assert.True(WaitFor(() => Status(0) == "Остановлен"));

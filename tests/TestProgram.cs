@@ -66,6 +66,8 @@ namespace xrServerManager.Tests
         /// </summary>
         public static Main Reset(string settings = null)
         {
+            if (ui != null)
+                StopServers();
             if (Directory.Exists(GameRoot)) Directory.Delete(GameRoot, true);
             string Out = FindStandIns();
             foreach (string Dir in Directory.GetDirectories(Out, "*", SearchOption.AllDirectories))
@@ -90,6 +92,25 @@ namespace xrServerManager.Tests
             else
                 Run(() => Program.LoadConfig());
             return Program;
+        }
+
+        /// <summary>
+        /// Stops what a test left running and waits until no server is watched any more: each
+        /// watch ends with SwitchMainControlsStatus, which gives the path box back.
+        /// </summary>
+        static void StopServers()
+        {
+            Run(() => { for (int i = 0; i < Program.ServerStatusQueues.Count; i++) Program.ServerStatusQueues[i] = false; });
+            Assert.True(WaitFor(() => !Program.ServerStatuses.Contains(true) && Control<TextBox>("ServerPathTextBox").Enabled, 30), "a server is still watched");
+            Thread.Sleep(200);
+        }
+
+        /// <summary>
+        /// The event log as it is now; server threads add to it while tests read it.
+        /// </summary>
+        public static string[] EventLog()
+        {
+            return Run(() => Main.EventLog.ToArray());
         }
 
         static string FindStandIns()
