@@ -101,7 +101,7 @@ namespace xrServerManager
                 ofd.Filter = "Приложения|*.exe";
                 if (ofd.ShowDialog() == DialogResult.OK)
                 {
-                    String bin = ofd.FileName;
+                    String bin = ofd.FileName.Replace('/', '\\');
 
                     switch (GetServerType(bin))
                     {
@@ -140,7 +140,7 @@ namespace xrServerManager
             {
                 ofd.Filter = "Приложения|*.exe";
                 if (ofd.ShowDialog() == DialogResult.OK)
-                    ControllerPathTextBox.Text = ofd.FileName;
+                    ControllerPathTextBox.Text = ofd.FileName.Replace('/', '\\');
             }
 
             ControllerPathTextBox_Leave(null, null);
@@ -308,7 +308,7 @@ namespace xrServerManager
                 // If the new server path no longer contains the controller's root, the controller
                 // path is cleared and controller use is switched off.
                 if ((ControllerPathTextBox.Text != "")
-                    && (!ControllerPathTextBox.Text.Contains(Directory.GetParent(fi.DirectoryName).FullName)))
+                    && (!new FileInfo(ControllerPathTextBox.Text).FullName.Contains(Directory.GetParent(fi.DirectoryName).FullName)))
                 {
                     ControllerPathTextBox.Text = "";
                     ControllerPathes[localServerIndex] = "";
