@@ -110,8 +110,7 @@ namespace xrServerManager.Tests
         [Fact]
         public void ControllerStartFindsAndWatchesItsServer()
         {
-            Reset(Settings().Replace("\tuse_controller = False\r\n\tpriority = 3",
-                "\tuse_controller = True\r\n\tcontroller_path = " + WinGameRoot + @"\cs\bin\controller.exe" + "\r\n\tpriority = 3"));
+            Reset(ControllerSettings());
             Start(0);
             Process server = ServerProcess(0);
             int pid = server.Id;

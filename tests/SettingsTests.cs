@@ -107,8 +107,7 @@ namespace xrServerManager.Tests
         [Fact]
         public void LeavingTheServerPathKeepsItsController()
         {
-            Reset(Settings().Replace("\tuse_controller = False\r\n\tpriority = 3",
-                "\tuse_controller = True\r\n\tcontroller_path = " + WinGameRoot + @"\cs\bin\controller.exe" + "\r\n\tpriority = 3"));
+            Reset(ControllerSettings());
             Select(0);
             Call("ServerPathTextBox_Leave", null, null);
             Assert.Equal(WinGameRoot + @"\cs\bin\controller.exe", Run(() => Program.ControllerPathes[0]));

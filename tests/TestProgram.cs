@@ -53,6 +53,15 @@ namespace xrServerManager.Tests
                 "\tuse_controller = False\r\n\tpriority = 4\r\n\tprocessor_affinity = 1\r\n";
         }
 
+        /// <summary>
+        /// The same settings with the first (CS) server started through the game folder's controller.
+        /// </summary>
+        public static string ControllerSettings()
+        {
+            return Settings().Replace("\tuse_controller = False\r\n\tpriority = 3",
+                "\tuse_controller = True\r\n\tcontroller_path = " + WinGameRoot + @"\cs\bin\controller.exe" + "\r\n\tpriority = 3");
+        }
+
         static Thread ui;
 
         public static Main Program
