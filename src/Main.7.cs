@@ -212,7 +212,7 @@ namespace xrServerManager
             ShowNum(MaxPingLimitNum, GetLtxParameterValue("sv_max_ping_limit", ID));
             ShowNum(PendingLimitNum, GetLtxParameterValue("net_sv_pending_lim", ID));
             ShowNum(ReconnectTimeNum, GetLtxParameterValue("sv_client_reconnect_time", ID));
-            if (File.Exists(ServerPathes[ID]))
+            if (File.Exists(GetFsltx(ID)))
                 RefillRadminsTable();
             else
                 RadminTable.Rows.Clear();

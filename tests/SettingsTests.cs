@@ -102,6 +102,7 @@ namespace xrServerManager.Tests
             Assert.True(File.Exists(GameRoot + "/cop/fsgame_s2.ltx"));
             Assert.Equal(new[] { "mp_atp", "mp_bath", "mp_pool" }, Get("AvailableMapsListBox", c => ((ListBox)c).Items.Cast<string>().ToArray()));
             Assert.Equal(new[] { "mp_atp" }, Get("SelectedMapsListBox", c => ((ListBox)c).Items.Cast<string>().ToArray()));
+            Assert.False(Directory.Exists("$fsltx_not_found$"));
         }
 
         [Fact]
