@@ -214,6 +214,13 @@ namespace xrServerManager
             }
         }
 
+        private void ServerListBox_SelectionChanged(object sender, EventArgs e)
+        {
+            // Mono raises CellEnter and CellClick on mouse-down and arrow keys before the selection
+            // changes, so the tabs are filled again once it has changed.
+            ServerListBox_CellEnter(null, null);
+        }
+
         private void ServerListBox_MouseUp(object sender, MouseEventArgs e)
         {
             // A click beside the rows leaves the selection as it is.

@@ -265,6 +265,7 @@ namespace xrServerManager
             ServerListBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ServerListBox_MouseUp);
             ServerListBox.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.ServerListBox_CellClick);
             ServerListBox.CellEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.ServerListBox_CellEnter);
+            ServerListBox.SelectionChanged += new System.EventHandler(this.ServerListBox_SelectionChanged);
             // 
             // ServerName
             // 

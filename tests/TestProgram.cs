@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -159,11 +160,12 @@ namespace xrServerManager.Tests
         {
             Run(() =>
             {
+                // A left click inside the row's first cell, through the grid's own mouse handling.
                 DataGridView grid = Control<DataGridView>("ServerListBox");
-                grid.CurrentCell = grid.Rows[row].Cells[0];
-                grid.ClearSelection();
-                grid.Rows[row].Selected = true;
-                typeof(Main).GetMethod("ServerListBox_CellEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Program, new object[] { null, null });
+                Rectangle cell = grid.GetCellDisplayRectangle(0, row, false);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
+                foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(DataGridView).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { click });
             });
         }
 
