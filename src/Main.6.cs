@@ -210,7 +210,6 @@ namespace xrServerManager
             {
                 ServerListBox.CurrentCell = ServerListBox.Rows[e.RowIndex].Cells[0];
                 ServerListBox.Rows[e.RowIndex].Selected = true;
-                ServerListBox_CellEnter(null, null);
             }
         }
 
