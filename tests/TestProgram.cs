@@ -116,11 +116,24 @@ namespace xrServerManager.Tests
         }
 
         /// <summary>
-        /// The event log as it is now; server threads add to it while tests read it.
+        /// The event log as it is now. Server threads add to it while tests read it, so a copy
+        /// can meet a list that grew (ArgumentException) or a slot not yet written (null): then
+        /// it is taken again.
         /// </summary>
         public static string[] EventLog()
         {
-            return Run(() => Main.EventLog.ToArray());
+            return Run(() =>
+            {
+                while (true)
+                {
+                    try
+                    {
+                        string[] Copy = Main.EventLog.ToArray();
+                        if (!Copy.Contains(null)) return Copy;
+                    }
+                    catch (ArgumentException) { }
+                }
+            });
         }
 
         static string FindStandIns()
