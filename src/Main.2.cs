@@ -197,21 +197,25 @@ namespace xrServerManager
                     else if (CfgFileLines[i].StartsWith("[server_"))
                     {
                         // Only the single character after the first underscore is read. For
-                        // example, "[server_3]" gives ID 3, and only IDs 0 to 9 can be expressed.
+                        // example, "[server_3]" gives section 3, and only 0 to 9 can be expressed.
                         Char _Char = Convert.ToChar(CfgFileLines[i][CfgFileLines[i].IndexOf('_') + 1]);
-                        ID = Convert.ToInt32(Char.GetNumericValue(_Char));
-                        // IDs already seen are kept as a space-separated string. A repeated
+                        int Section = Convert.ToInt32(Char.GetNumericValue(_Char));
+                        // Sections already seen are kept as a space-separated string. A repeated
                         // section is fatal: the log is saved and the process is killed at once.
-                        if (ServersFilledIn.Contains(ID.ToString()))
+                        if (ServersFilledIn.Contains(Section.ToString()))
                         {
-                            AddNewEvent("FATAL ERROR: Duplicate \"server_" + ID + "\" section found.");
-                            MessageBox.Show("Файл xrservermanager.ini содержит более одной секции \"[server_" + ID.ToString() + "]\"", "xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            AddNewEvent("FATAL ERROR: Duplicate \"server_" + Section + "\" section found.");
+                            MessageBox.Show("Файл xrservermanager.ini содержит более одной секции \"[server_" + Section.ToString() + "]\"", "xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             xrsNotifyIcon.Visible = false;
                             try { SaveLog(SelfPath + "xrServerManager_" + Environment.UserName + ".log"); }
                             catch { }
                             Process.GetCurrentProcess().Kill();
                         }
-                        else ServersFilledIn += " " + ID.ToString();
+                        else ServersFilledIn += " " + Section.ToString();
+                        // The lists hold one entry per section, so the ID is the section's place in
+                        // the file (a saved file leaves out servers without an executable, and its
+                        // numbers can have gaps).
+                        ID++;
                     }
                     //Параметры серверов
                     else if (CfgFileLines[i].IndexOf('=') != -1)
@@ -316,7 +320,7 @@ namespace xrServerManager
                                     ServerConfigs[ID] = _Buf;
                                 }
                             }
-                            else ServerArgs[ID] = "-i -nosound -$sv_status -fsltx ..\\fsgame_s" + (ServersCount - 1).ToString() + ".ltx -start server(mp_military_1/tdm/public=1/hname=Host #" + (ServersCount - 1) + "/maxplayers=32/battleye=1/portgs=-1/portsv=-1) client(localhost/portcl=-1/name=ServerAdmin)";
+                            else ServerArgs[ID] = "-i -nosound -$sv_status -fsltx ..\\fsgame_s" + ID.ToString() + ".ltx -start server(mp_military_1/tdm/public=1/hname=Host #" + ID + "/maxplayers=32/battleye=1/portgs=-1/portsv=-1) client(localhost/portcl=-1/name=ServerAdmin)";
                         }
                         else if (CfgFileLines[i].StartsWith("use_controller"))
                         {
@@ -524,9 +528,9 @@ namespace xrServerManager
         private string GetFsltx(int ID)
         {
             if (!File.Exists(ServerPathes[ID])) return "$path_not_exist$";
-            // Takes the text after "-fsltx" up to and including ".ltx". This relies on a space
-            // following ".ltx" in the arguments.
-            string ret = ServerArgs[ID].Remove(0, ServerArgs[ID].IndexOf("-fsltx") + 6).Trim();
+            // Takes the text after "-fsltx" up to and including ".ltx", followed by a space or by
+            // the end of the arguments.
+            string ret = ServerArgs[ID].Remove(0, ServerArgs[ID].IndexOf("-fsltx") + 6).Trim() + " ";
             ret = ret.Remove(ret.IndexOf(".ltx ") + 4);
             if (ret.StartsWith("..\\"))
                 ret = ret.Remove(0, 3);
