@@ -34,8 +34,11 @@ namespace xrServerManager
             xrServers.Add(null);
             ServerPathes.Add("");
             // Port placeholders are set to -1. The fsgame file name is suffixed with the
-            // zero-based id, for example fsgame_s0.ltx for the first server.
-            ServerArgs.Add("-i -nosound -$sv_status -fsltx ..\\fsgame_s" + (ServersCount - 1).ToString() +
+            // zero-based id, for example fsgame_s0.ltx for the first server, or with the next
+            // number that no other server's fsgame file has (after a delete).
+            int FsLtxNumber = ServersCount - 1;
+            while (ServerArgs.Exists(Args => Args.Contains("fsgame_s" + FsLtxNumber + ".ltx"))) FsLtxNumber++;
+            ServerArgs.Add("-i -nosound -$sv_status -fsltx ..\\fsgame_s" + FsLtxNumber.ToString() +
                 ".ltx -start server(mp_military_1/tdm/public=1/hname=New server/maxplayers=32/battleye=1/spectr=0/portgs=" 
                 + udpPortServer + "/portsv=" + udpPortServer1 + ") client(localhost/portcl=" + tcpPortClient + "/name=ServerAdmin)");
             ServerUsesController.Add(false);
@@ -160,11 +163,12 @@ namespace xrServerManager
 
             if (File.Exists(ControllerPathTextBox.Text))
             {
-                FileInfo fi = new FileInfo(ServerPathes[localServerIndex]);
+                FileInfo fi = ServerPathes[localServerIndex] == "" ? null : new FileInfo(ServerPathes[localServerIndex]);
                 // The controller must sit in the parent folder of the server's folder. For
                 // example, a server at X\dedicated\xrEngine.exe requires the controller in X.
+                // Without a server path no controller can be used yet.
                 if ((ControllerPathTextBox.Text != "")
-                    && (new FileInfo(ControllerPathTextBox.Text).DirectoryName != Directory.GetParent(fi.DirectoryName).FullName))
+                    && (fi == null || new FileInfo(ControllerPathTextBox.Text).DirectoryName != Directory.GetParent(fi.DirectoryName).FullName))
                 {
                     System.Windows.Forms.MessageBox.Show("Выбранный исполняемый файл STALKER-CONTROLLER не может использоваться для запуска выделенного сервера.", "xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     ControllerPathTextBox.Text = PrevControllerPathValue;
@@ -367,14 +371,15 @@ namespace xrServerManager
             ServerListBox_CellEnter(null, null);
         }
 
-        private void SwitchMainControlsStatus()
+        private void SwitchMainControlsStatus(int Change)
         {
-            bool Status = !ServerPathTextBox.Enabled;
-            // Flips the enabled state of the editing controls through Invoke because this is
-            // called from the server threads. The state is read before invoking, so calls must
-            // come in start and stop pairs.
+            // Sets the enabled state of the editing controls through Invoke because this is
+            // called from the server threads: each thread counts itself in (1) when it starts and
+            // out (-1) when it ends, and the controls are enabled while no server runs.
             this.Invoke(new Action(() =>
             {
+                RunningHosts += Change;
+                bool Status = RunningHosts == 0;
                 ServerPathTextBox.Enabled = Status;
                 SetServerPathButton.Enabled = Status;
                 FSLTXTextBox.Enabled = Status;
@@ -398,9 +403,9 @@ namespace xrServerManager
             SaveServerConfig(localServerIndex);
             SaveServerMapList(localServerIndex);
 
-            // The thread reads the selected row itself through GetServerIndex. If the selection
-            // changes before the thread runs, it may start a different server.
-            Thread mThread = new System.Threading.Thread(StartServerThread);
+            // The thread is handed the row selected now, so a selection change before it runs
+            // doesn't start a different server.
+            Thread mThread = new System.Threading.Thread(() => StartServerThread(localServerIndex));
             mThread.Start();
 
             DisallowStartReason = "Запустить";
@@ -585,9 +590,8 @@ namespace xrServerManager
             return s;
         }
 
-        private void StartServerThread()
+        private void StartServerThread(int localServerIndex)
         {
-            int localServerIndex = GetServerIndex();
             ServerStatusQueues[localServerIndex] = true;
             if (ServerUsesController[localServerIndex])
             {
@@ -614,7 +618,7 @@ namespace xrServerManager
 
         private void StartServer_Host(int ID)
         {
-            SwitchMainControlsStatus();
+            SwitchMainControlsStatus(1);
             // LKey is the stable key that fm holds for this server. ID is only its position at
             // start time, so everything after this line uses LKey and maps it back to the current
             // row.
@@ -645,11 +649,11 @@ namespace xrServerManager
                             LD.Dequeue();
                         }
 
-                        // Adds up the run times of the first AutostopCrashLim entries in the
-                        // queue, which are the oldest ones kept, not the newest. rCount stops at
-                        // the limit, so with a limit of 3 and runs of 10000, 20000 and 25000 ms
-                        // the sum is 55000, which is under 60000, and the server is stopped.
-                        foreach (double d in LD)
+                        // Adds up the run times of the last AutostopCrashLim entries in the
+                        // queue, the newest first. rCount stops at the limit, so with a limit of 3
+                        // and runs of 10000, 20000 and 25000 ms the sum is 55000, which is under
+                        // 60000, and the server is stopped.
+                        foreach (double d in LD.Reverse())
                         {
                             if (rCount == AutostopCrashLim)
                             {
@@ -708,12 +712,12 @@ namespace xrServerManager
             ServerStartTimeStamps[CTableID(LKey)] = "N/A";
             RefreshServerStatus(CTableID(LKey));
             RefreshStartTimeStamp(CTableID(LKey));
-            SwitchMainControlsStatus();
+            SwitchMainControlsStatus(-1);
         }
 
         private void StartServerWithController_Host(int ID)
         {
-            SwitchMainControlsStatus();
+            SwitchMainControlsStatus(1);
             int LKey = fm[ID];
 
             int rCount = 0;
@@ -735,7 +739,7 @@ namespace xrServerManager
                             LD.Dequeue();
                         }
 
-                        foreach (double d in LD)
+                        foreach (double d in LD.Reverse())
                         {
                             if (rCount == AutostopCrashLim)
                             {
@@ -784,7 +788,7 @@ namespace xrServerManager
             ServerStartTimeStamps[CTableID(LKey)] = "N/A";
             RefreshServerStatus(CTableID(LKey));
             RefreshStartTimeStamp(CTableID(LKey));
-            SwitchMainControlsStatus();
+            SwitchMainControlsStatus(-1);
         }
     }
 }

@@ -34,9 +34,8 @@ namespace xrServerManager
                 Controller.StartInfo.FileName = ControllerPathes[CTableID(CKey)];
                 // The controller gets the server path from "\dedicated\" onward plus the row's
                 // arguments. For example, "D:\srv\bin\dedicated\xr.exe" with args "-i" becomes
-                // "\dedicated\xr.exe -i". A path without "\dedicated\" makes IndexOf return -1,
-                // and Remove(0, -1) throws ArgumentOutOfRangeException.
-                Controller.StartInfo.Arguments = ServerPathes[CTableID(CKey)].Remove(0, ServerPathes[CTableID(CKey)].IndexOf(@"\dedicated\")) + " " + ServerArgs[CTableID(CKey)];
+                // "\dedicated\xr.exe -i". A path without "\dedicated\" is handed on whole.
+                Controller.StartInfo.Arguments = ServerPathes[CTableID(CKey)].Remove(0, Math.Max(0, ServerPathes[CTableID(CKey)].IndexOf(@"\dedicated\"))) + " " + ServerArgs[CTableID(CKey)];
                 Controller.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
                 Controller.StartInfo.WorkingDirectory = GetWorkingDirectory(CTableID(CKey),true);
                 AddNewEvent("Starting server (name : \"" + ServerListBox.Rows[CTableID(CKey)].Cells[0].Value.ToString() + "\", id : "+ CTableID(CKey)+")...");
@@ -110,6 +109,10 @@ namespace xrServerManager
                             }
                         }
                     }
+                    // An engine not found (none started within the wait) is the same failure as a
+                    // controller or server that did not run.
+                    if (xrEnginePid == -1)
+                        throw new IndexOutOfRangeException("xrEngine started by the controller not found.");
                     // Reached when no IndexOutOfRangeException was raised; the stamp here is
                     // replaced by the formatted one set after the try block.
                     ServerStartTimeStamps[CTableID(CKey)] = xrServers[CTableID(CKey)].StartTime.ToString();
@@ -125,7 +128,8 @@ namespace xrServerManager
                     RefreshStartTimeStamp(CTableID(CKey));
                     ServerStatuses[CTableID(CKey)] = false;
                     RefreshServerStatus(CTableID(CKey));
-                    if (!xrServers[CTableID(CKey)].HasExited)
+                    // The row holds no process yet, or the one of an earlier run.
+                    if (xrServers[CTableID(CKey)] != null && !xrServers[CTableID(CKey)].HasExited)
                     {
                         xrServers[CTableID(CKey)].Kill();
                         WaitForServerExit(xrServers[CTableID(CKey)]);
@@ -134,6 +138,10 @@ namespace xrServerManager
                     else
                         sExitTime = DateTime.Now;
                     return false;
+                }
+                finally
+                {
+                    CloseHandle(handle);
                 }
                 // ServerCPUAffinities holds a bitmask of allowed cores, so 5 (binary 101) pins the
                 // server to cores 0 and 2.
@@ -171,8 +179,8 @@ namespace xrServerManager
                     }
                     else
                     {
-                        AddNewEvent("! ERROR: xrServerManager caused exception with code " + exc.NativeErrorCode.ToString("0x00000000") + " on attempt to get process [" + xrServers[CTableID(CKey)].ProcessName + ", ID:" + xrServers[CTableID(CKey)].Id + "] handle.");
-                        MessageBox.Show("Ошибка при получении дескриптора процесса: "+exc.Message+". \nКод ошибки: "+exc.NativeErrorCode.ToString("0x00000000"), @"xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        AddNewEvent("! ERROR: xrServerManager caused exception with code " + "0x" + exc.NativeErrorCode.ToString("X8") + " on attempt to get process [" + xrServers[CTableID(CKey)].ProcessName + ", ID:" + xrServers[CTableID(CKey)].Id + "] handle.");
+                        MessageBox.Show("Ошибка при получении дескриптора процесса: "+exc.Message+". \nКод ошибки: "+"0x" + exc.NativeErrorCode.ToString("X8"), @"xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     }
                     ServerStartTimeStamps[CTableID(CKey)] = "N/A";
                     RefreshStartTimeStamp(CTableID(CKey));
@@ -303,8 +311,9 @@ namespace xrServerManager
                                     }
                                 }
                                 // The minidumps are also searched for in the parent of the folder
-                                // that holds the process's StartInfo file name.
-                                FileInfo xrEngineInfo = new FileInfo(xrServers[CTableID(CKey)].StartInfo.FileName);
+                                // that holds the server's executable (the engine was found by its
+                                // process id, so its StartInfo is empty).
+                                FileInfo xrEngineInfo = new FileInfo(ServerPathes[CTableID(CKey)]);
                                 string xrEngineDir = Directory.GetParent(xrEngineInfo.Directory.FullName).FullName;
                                 string[] dmps2 = Directory.GetFiles(xrEngineDir, "*.mdmp");
                                 if (dmps2.Length > 0)
@@ -435,7 +444,7 @@ namespace xrServerManager
                                                 File.Delete(dmpFile);
                                             }
                                         }
-                                        FileInfo xrEngineInfo = new FileInfo(xrServers[CTableID(CKey)].StartInfo.FileName);
+                                        FileInfo xrEngineInfo = new FileInfo(ServerPathes[CTableID(CKey)]);
                                         string xrEngineDir = Directory.GetParent(xrEngineInfo.Directory.FullName).FullName;
                                         string[] dmps2 = Directory.GetFiles(xrEngineDir, "*.mdmp");
                                         if (dmps2.Length > 0)
@@ -451,6 +460,11 @@ namespace xrServerManager
                                     // block later checks.
                                     AddNewEvent("Closing WerFault...");
                                     ErrProc.Kill();
+                                    // The server ends with its WerFault; one that still hangs is
+                                    // killed, so that its exit time can be read.
+                                    if (!xrServers[CTableID(CKey)].HasExited)
+                                        xrServers[CTableID(CKey)].Kill();
+                                    WaitForServerExit(xrServers[CTableID(CKey)]);
                                     ServerStatuses[CTableID(CKey)] = false;
                                     ServerStartTimeStamps[CTableID(CKey)] = "N/A";
                                     RefreshServerStatus(CTableID(CKey));

@@ -52,6 +52,9 @@ namespace xrServerManager
         public static List<List<string>> ServerConfigs;
         public ArrayList ServerCpuUsages;
 
+        // Server threads that run now (SwitchMainControlsStatus counts them on the UI thread).
+        private int RunningHosts = 0;
+
         public static string SelfPath;
         public string CfgFile;
         private List<string> CfgFileLines;

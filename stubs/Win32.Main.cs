@@ -44,6 +44,12 @@ namespace xrServerManager
             }
         }
 
+        private static bool CloseHandle(IntPtr hObject)
+        {
+            lock (snapshots)
+                return snapshots.Remove(hObject);
+        }
+
         private static bool Process32First(IntPtr hSnapshot, object lppe)
         {
             lock (snapshots)

@@ -81,6 +81,22 @@ namespace xrServerManager.Tests
             Assert.Equal(2, EventLog().Skip(logged).Count(l => l == "--- Crash log listing end ---"));
         }
 
+        /// <summary>
+        /// A run of over a minute, then crashes at once: the newest two run times count, so the
+        /// third crash stops the restarts.
+        /// </summary>
+        [Fact]
+        public void RapidCrashesAfterALongRunStopTheRestarts()
+        {
+            Reset();
+            Run(() => Program.g_autostop_crash_lim = 2);
+            Start(0);
+            System.Threading.Thread.Sleep(61000);
+            File.WriteAllText(AppData + "crash_always", "");
+            Assert.True(WaitFor(() => EventLog().Any(l => l.Contains("crashed at least 2 times during last minute and was stopped."))));
+            Assert.True(WaitFor(() => Status(0) == "Остановлен" && Control<MenuItem>("SLCM_StartServer").Enabled));
+        }
+
         [Fact]
         public void ServerPastTheHangLimitIsNotKilled()
         {
@@ -93,6 +109,21 @@ namespace xrServerManager.Tests
             Assert.Equal("Работает", Status(0));
             Call("SLCM_StopServer_Click", null, null);
             Assert.True(WaitFor(() => Status(0) == "Остановлен"));
+        }
+
+        [Fact]
+        public void EditingControlsStayOffWhileAnyServerRuns()
+        {
+            Reset();
+            Start(0);
+            Start(1);
+            Assert.False(Run(() => Control<TextBox>("ServerPathTextBox").Enabled));
+            Call("SLCM_StopServer_Click", null, null);
+            Assert.True(WaitFor(() => Status(1) == "Остановлен"));
+            Assert.False(Run(() => Control<TextBox>("ServerPathTextBox").Enabled));
+            Select(0);
+            Call("SLCM_StopServer_Click", null, null);
+            Assert.True(WaitFor(() => Status(0) == "Остановлен" && Control<TextBox>("ServerPathTextBox").Enabled));
         }
 
         [Fact]
@@ -122,6 +153,21 @@ namespace xrServerManager.Tests
             Call("SLCM_StopServer_Click", null, null);
             Assert.True(WaitFor(() => Status(0) == "Остановлен"));
             Assert.True(WaitFor(() => !Directory.Exists("/proc/" + pid)));
+        }
+
+        [Fact]
+        public void ControllerThatStartsNoServerIsReported()
+        {
+            Reset(ControllerSettings());
+            File.Copy("/bin/true", GameRoot + "/cs/bin/controller.exe", true);
+            Select(0);
+            Call("SLCM_StartServer_Click", null, null);
+            Assert.True(WaitFor(() => EventLog().Any(l => l.StartsWith("! ERROR: STALKER CONTROLLER or Stalker dedicated server was not running."))));
+            // No restart after the message: the start is stopped while it shows.
+            Run(() => Program.ServerStatusQueues[0] = false);
+            Answer(DialogResult.OK);
+            Assert.True(WaitFor(() => Control<MenuItem>("SLCM_StartServer").Enabled && Control<TextBox>("ServerPathTextBox").Enabled));
+            Assert.Equal("Остановлен", Status(0));
         }
     
         [Fact]
