@@ -420,8 +420,8 @@ namespace xrServerManager
         #region #Menu-Options-Click;
         private void Menu_Options_Click(object sender, EventArgs e)
         {
-            WndSettings optionsForm = new WndSettings();
-            optionsForm.ShowDialog();
+            using (WndSettings optionsForm = new WndSettings())
+                optionsForm.ShowDialog();
         }
         #endregion
     }

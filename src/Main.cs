@@ -248,7 +248,7 @@ namespace xrServerManager {
                     // at startup and not later when settings are saved.
                     File.WriteAllText(CfgFile, "");
                 }
-                catch (IOException er) {
+                catch (Exception er) {
                     AddNewEvent("FATAL ERROR: Can't create config file [" + CfgFile + "]");
 
                     MessageBox.Show("Ошибка при попытке создать файл xrservermanager.ini: \n\n" + er.Message,

@@ -303,27 +303,7 @@ namespace xrServerManager.Tests
                 Console.ExecuteCommand(Quit);
                 return;
             }
-            string bin = Path.GetDirectoryName(typeof(ConsoleTests).Assembly.Location);
-            string copy = Path.Combine(bin, "quit");
-            if (Directory.Exists(copy)) Directory.Delete(copy, true);
-            foreach (string file in Directory.GetFiles(bin, "*", SearchOption.AllDirectories).Where(f => !f.StartsWith(copy)))
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(file.Replace(bin, copy)));
-                File.Copy(file, file.Replace(bin, copy));
-            }
-            ProcessStartInfo start = new ProcessStartInfo("mono", "runner/xunit.console.exe xrServerManager.Tests.dll -noshadow -noappdomain -method " + typeof(ConsoleTests).FullName + "." + nameof(QuitSavesSettingsAndEventLogAndEndsTheProgram));
-            start.WorkingDirectory = copy;
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            start.EnvironmentVariables["XRSM_QUIT_RUN"] = "1";
-            start.EnvironmentVariables["XRSM_TESTS"] = Path.GetDirectoryName(GameRoot) + "/quit";
-            using (Process runner = Process.Start(start))
-            {
-                string output = runner.StandardOutput.ReadToEnd();
-                Assert.True(runner.WaitForExit(60000), "runner still running");
-                Assert.Equal(0, runner.ExitCode);
-                Assert.DoesNotContain("Total:", output);
-            }
+            string copy = RunInCopy("quit", typeof(ConsoleTests).FullName + "." + nameof(QuitSavesSettingsAndEventLogAndEndsTheProgram), "XRSM_QUIT_RUN", 0);
             Assert.Equal(new[] { "> " + Quit, "s60732" }, File.ReadAllLines(copy + Root.SelfPath.Substring(Path.GetDirectoryName(CfgFile).Length) + Root.LogFileName).Skip(1));
             Assert.Contains("[server_1]", File.ReadAllText(Path.Combine(copy, Path.GetFileName(CfgFile))));
             Assert.Contains("UI Initialization completed.", File.ReadAllLines(Path.Combine(copy, Path.GetFileName(savedLog))));

@@ -116,6 +116,20 @@ namespace xrServerManager.Tests
         }
 
         [Fact]
+        public void ControllerOfANewServerWithoutItsPathIsRefused()
+        {
+            Reset();
+            Call("Menu_New_Click", null, null);
+            Set<CheckBox>("UseControllerCBox", c => c.Checked = true);
+            Call("ControllerPathTextBox_Enter", null, null);
+            Set<TextBox>("ControllerPathTextBox", c => c.Text = WinGameRoot + @"\cs\bin\controller.exe");
+            Program.BeginInvoke(new System.Action(() => Call("ControllerPathTextBox_Leave", null, null)));
+            Answer(DialogResult.OK);
+            Assert.True(WaitFor(() => Control<TextBox>("ControllerPathTextBox").Text == ""));
+            Assert.Equal("", Run(() => Program.ControllerPathes[2]));
+        }
+
+        [Fact]
         public void DeletedServerLeavesListsAndGrid()
         {
             Reset();
@@ -128,6 +142,9 @@ namespace xrServerManager.Tests
             Assert.Equal(1, Run(() => Main.ServersCount));
             Assert.Equal(secondKey, Run(() => Program.Server[0].UID));
             Assert.Equal("Second", Get("ServerNameBox", c => c.Text));
+            // The server left uses fsgame_s1.ltx: a new one takes another file.
+            Call("Menu_New_Click", null, null);
+            Assert.Contains("-fsltx ..\\fsgame_s2.ltx", Run(() => Program.ServerArgs[1]));
         }
 
         [Fact]

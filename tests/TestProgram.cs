@@ -136,6 +136,37 @@ namespace xrServerManager.Tests
             });
         }
 
+        /// <summary>
+        /// Runs one test in a second test runner on a copy of the test folder, with the variable
+        /// set, for a program that ends its own process; the runner must end with the exit code
+        /// given and without a summary. Gives the copy's folder.
+        /// </summary>
+        public static string RunInCopy(string name, string test, string variable, int exitCode)
+        {
+            string bin = Path.GetDirectoryName(typeof(TestProgram).Assembly.Location);
+            string copy = Path.Combine(bin, "copies", name);
+            if (Directory.Exists(copy)) Directory.Delete(copy, true);
+            foreach (string file in Directory.GetFiles(bin, "*", SearchOption.AllDirectories).Where(f => !f.StartsWith(Path.Combine(bin, "copies"))))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(file.Replace(bin, copy)));
+                File.Copy(file, file.Replace(bin, copy));
+            }
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("mono", "runner/xunit.console.exe xrServerManager.Tests.dll -noshadow -noappdomain -method " + test);
+            start.WorkingDirectory = copy;
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            start.EnvironmentVariables[variable] = "1";
+            start.EnvironmentVariables["XRSM_TESTS"] = Path.GetDirectoryName(GameRoot) + "/" + name;
+            using (System.Diagnostics.Process runner = System.Diagnostics.Process.Start(start))
+            {
+                string output = runner.StandardOutput.ReadToEnd();
+                Assert.True(runner.WaitForExit(60000), "runner still running");
+                Assert.Equal(exitCode, runner.ExitCode);
+                Assert.DoesNotContain("Total:", output);
+            }
+            return copy;
+        }
+
         static string FindStandIns()
         {
             string Dir = Path.GetDirectoryName(typeof(TestProgram).Assembly.Location);
