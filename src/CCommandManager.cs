@@ -16,15 +16,11 @@ namespace xrServerManager
         {
             // не найдена
             NOT_EXIST = 0,
-            /// <summary>
-            /// ENABLED includes the DISABLED bit, so an enabled command tests true for both flags.
-            /// Compare to the whole value instead of testing single bits.
-            /// </summary>
             EXIST = 1 << 0,
 
             // найдена, но команда отключена
             DISABLED = 1 << 1,
-            ENABLED = EXIST | DISABLED,
+            ENABLED = 1 << 2,
         };
         /// <summary>
         /// A null handler is kept to mean a command that is registered but disabled.

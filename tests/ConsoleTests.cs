@@ -102,6 +102,16 @@ namespace xrServerManager.Tests
         }
 
         [Fact]
+        public void CommandManagerTellsADisabledCommand()
+        {
+            CCommandManager manager = new CCommandManager();
+            manager.RegisterCommand("start", a => { });
+            manager.RegisterCommand("stop", null);
+            Assert.Equal(CCommandManager.CommandFlags.ENABLED, manager.GetExist("start") & CCommandManager.CommandFlags.ENABLED);
+            Assert.NotEqual(CCommandManager.CommandFlags.ENABLED, manager.GetExist("stop") & CCommandManager.CommandFlags.ENABLED);
+        }
+
+        [Fact]
         public void RunTestLogsCountTimesHundredLinesAndTheSummary()
         {
             Reset();
