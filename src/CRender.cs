@@ -440,15 +440,12 @@ namespace xrServerManager
             // plus the current draw.
             shutdown = true;
 
-            // ensure it stops, if it's frozen
+            // ensure it stops, with its frame finished and its locks released
             if (rendererThread.IsAlive)
             {
                 try
                 {
-                    // Suspend is obsolete and throws on some thread states, which the empty catch
-                    // absorbs. The thread is a background thread, so it does not keep the process
-                    // alive.
-                    rendererThread.Suspend();
+                    rendererThread.Join();
                 }
                 catch { }
             }

@@ -6,6 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using static xrServerManager.Tests.TestProgram;
@@ -183,6 +185,27 @@ namespace xrServerManager.Tests
             Console.ExecuteCommand(ClearLog);
             Assert.Equal(new[] { "Console Cleared." }, ConsoleLog());
             Assert.True(WaitFor(() => new string(ConsoleField<char[]>("logLengthLabel"), 0, ConsoleField<int>("logLengthLabel_Len")) == "[1]"), "label");
+        }
+
+        /// <summary>
+        /// A renderer of its own over the console is stopped while its frame waits for the log
+        /// lock: once the frame may go on, the log can be written again.
+        /// </summary>
+        [Fact]
+        public void StopRenderingLeavesTheLogLockFree()
+        {
+            Reset();
+            CRender render = Run(() => new CRender(Console));
+            Task stop;
+            lock (ConsoleField<object>("SyncObj_logbuffer"))
+            {
+                render.StartRendering();
+                Thread.Sleep(500);
+                stop = Task.Run(() => render.StopRendering());
+                Thread.Sleep(500);
+            }
+            Assert.True(stop.Wait(5000), "renderer not stopped");
+            Assert.True(Task.Run(() => Console.Log("after")).Wait(5000), "log lock held");
         }
 
         [Fact]
