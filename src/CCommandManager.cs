@@ -202,14 +202,14 @@ namespace xrServerManager
             }
             else
             {
-                c = chars[index++];
+                c = chars[index];
                 if (!(node.kids is null) && node.kids.ContainsKey(c))
                 {
-                    Internal_GetNextNearest(node.kids[c], ref chars, length, index, ref result);
+                    Internal_GetNextNearest(node.kids[c], ref chars, length, index + 1, ref result);
                     return;
                 }
             }
-            // Prefix consumed so far, including the character that had no matching child.
+            // Prefix matched so far, without the character that had no matching child.
             String t = chars.Substring(0, index);
             while (!(node.kids is null))
             {
@@ -221,8 +221,8 @@ namespace xrServerManager
                     return;
                 }
             }
-            // Drops that unmatched character and takes the key after the prefix in sorted order.
-            t = t.Substring(0, index - 1);
+            // The prefix is a whole key with arguments after it: takes the key after it in sorted
+            // order.
             var i = storage.IndexOfKey(t);
             t = storage.Keys[i == storage.Count - 1 ? 0 : i + 1];
             result = t;
@@ -246,10 +246,10 @@ namespace xrServerManager
             }
             else
             {
-                c = chars[index++];
+                c = chars[index];
                 if (!(node.kids is null) && node.kids.ContainsKey(c))
                 {
-                    Internal_GetPrevNearest(node.kids[c], ref chars, length, index, ref result);
+                    Internal_GetPrevNearest(node.kids[c], ref chars, length, index + 1, ref result);
                     return;
                 }
             }
@@ -264,7 +264,6 @@ namespace xrServerManager
                     return;
                 }
             }
-            t = t.Substring(0, index - 1);
             var i = storage.IndexOfKey(t);
             t = storage.Keys[i == 0 ? storage.Count - 1 : i - 1];
             result = t;

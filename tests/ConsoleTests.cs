@@ -104,13 +104,15 @@ namespace xrServerManager.Tests
         }
 
         [Fact]
-        public void CommandManagerTellsADisabledCommand()
+        public void CommandManagerTellsADisabledCommandAndCompletesBackwards()
         {
             CCommandManager manager = new CCommandManager();
             manager.RegisterCommand("start", a => { });
             manager.RegisterCommand("stop", null);
             Assert.Equal(CCommandManager.CommandFlags.ENABLED, manager.GetExist("start") & CCommandManager.CommandFlags.ENABLED);
             Assert.NotEqual(CCommandManager.CommandFlags.ENABLED, manager.GetExist("stop") & CCommandManager.CommandFlags.ENABLED);
+            // A partial entry with a character that no command has there.
+            Assert.Equal("start", manager.GetPrevNearest("stx"));
         }
 
         [Fact]
