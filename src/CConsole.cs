@@ -1138,6 +1138,7 @@ namespace xrServerManager
           }
          }
          
+         Selection.StartIndex = CursorPosition;
          Selection.Length = 0;
         }
      

@@ -67,6 +67,25 @@ namespace xrServerManager.Tests
         }
 
         /// <summary>
+        /// Types into the console's input line on the form's thread: a string as key presses, a
+        /// key as key down and up. Gives the input line.
+        /// </summary>
+        static string Press(params object[] keys)
+        {
+            return Run(() =>
+            {
+                foreach (object k in keys)
+                    if (k is string)
+                        foreach (char c in (string)k)
+                            typeof(CConsole).GetMethod("CConsole_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Console, new object[] { null, new KeyPressEventArgs(c) });
+                    else
+                        foreach (string handler in new[] { "CConsole_KeyDown", "CConsole_KeyUp" })
+                            typeof(CConsole).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Console, new object[] { null, new KeyEventArgs((Keys)k) });
+                return ConsoleField<string>("cmdBuffer");
+            });
+        }
+
+        /// <summary>
         /// Sets UpdateAddress (null: takes it away), which the program reads through
         /// ConfigurationManager from the runner's config (the tests run without an AppDomain of
         /// their own): in the configuration that Mono's ConfigurationManager has read and keeps.
@@ -187,6 +206,17 @@ namespace xrServerManager.Tests
             Console.ExecuteCommand(ClearLog);
             Assert.Equal(new[] { "Console Cleared." }, ConsoleLog());
             Assert.True(WaitFor(() => new string(ConsoleField<char[]>("logLengthLabel"), 0, ConsoleField<int>("logLengthLabel_Len")) == "[1]"), "label");
+        }
+
+        /// <summary>
+        /// Each line starts empty (select all, delete); Shift+Left selects beside the cursor.
+        /// </summary>
+        [Fact]
+        public void InputLineSelectsBesideTheCursorAfterEachEdit()
+        {
+            Reset();
+            Keys clear = Keys.A | Keys.Control, shiftLeft = Keys.Left | Keys.Shift;
+            Assert.Equal("a", Press(clear, Keys.Delete, "abc", Keys.Back, shiftLeft, Keys.Delete));
         }
 
         /// <summary>
