@@ -981,6 +981,8 @@ namespace xrServerManager
            cmdBuffer_Len = cmdBuffer.Length;
 
                 CursorPosition = cmdBuffer_Len;
+           Selection.StartIndex = CursorPosition;
+           Selection.Length = 0;
            
            Render.Pulse( false );
            break;

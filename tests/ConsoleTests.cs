@@ -217,6 +217,7 @@ namespace xrServerManager.Tests
             Reset();
             Keys clear = Keys.A | Keys.Control, shiftLeft = Keys.Left | Keys.Shift;
             Assert.Equal("a", Press(clear, Keys.Delete, "abc", Keys.Back, shiftLeft, Keys.Delete));
+            Assert.Equal(RunTest, Press(clear, Keys.Delete, "s6210", Keys.Tab, shiftLeft, Keys.Delete));
         }
 
         /// <summary>
