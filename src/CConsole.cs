@@ -1003,7 +1003,7 @@ namespace xrServerManager
 
            e.SuppressKeyPress = true;
            Selection.Length = 0;
-           Selection.StartIndex = 0;
+           Selection.StartIndex = CursorPosition;
            Render.Pulse( false );
            break;
      

@@ -218,6 +218,7 @@ namespace xrServerManager.Tests
             Keys clear = Keys.A | Keys.Control, shiftLeft = Keys.Left | Keys.Shift;
             Assert.Equal("a", Press(clear, Keys.Delete, "abc", Keys.Back, shiftLeft, Keys.Delete));
             Assert.Equal(RunTest, Press(clear, Keys.Delete, "s6210", Keys.Tab, shiftLeft, Keys.Delete));
+            Assert.Equal("ac", Press(clear, Keys.Delete, "abc", Keys.Left, Keys.Escape, shiftLeft, Keys.Delete));
         }
 
         /// <summary>
