@@ -1057,6 +1057,7 @@ namespace xrServerManager
          Input_Delete();
          cmdBuffer = cmdBuffer.Insert( CursorPosition, e.KeyChar.ToString() );
          ++cmdBuffer_Len;
+         MoveCursorRight();
         }
         else if ( Selection.Length != 0 )
         {

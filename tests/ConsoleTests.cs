@@ -219,6 +219,7 @@ namespace xrServerManager.Tests
             Assert.Equal("a", Press(clear, Keys.Delete, "abc", Keys.Back, shiftLeft, Keys.Delete));
             Assert.Equal(RunTest, Press(clear, Keys.Delete, "s6210", Keys.Tab, shiftLeft, Keys.Delete));
             Assert.Equal("ac", Press(clear, Keys.Delete, "abc", Keys.Left, Keys.Escape, shiftLeft, Keys.Delete));
+            Assert.Equal("abxy", Press(clear, Keys.Delete, "abc", shiftLeft, "xy"));
         }
 
         /// <summary>
