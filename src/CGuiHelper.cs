@@ -16,6 +16,7 @@ namespace xrServerManager
             var bitmap = new Bitmap(1, height);
             var graph = Graphics.FromImage(bitmap);
             graph.Clear(System.Drawing.SystemColors.Control);
+            graph.Dispose();
             bitmap.SetPixel(0, 0, Color.FromArgb(137, 140, 149));
             bitmap.SetPixel(0, 1, SystemColors.ControlLight);
             return bitmap;
