@@ -294,8 +294,11 @@ namespace xrServerManager
                     try
                     {
                         ActivateRules = Convert.ToInt32(sNum.Substring(sNum.IndexOf('=') + 1).Trim());
+                        // A number outside the control's range of 0 to 60 is reported as unreadable
+                        // text is, and 0 is kept.
+                        if (ActivateRules < 0 || ActivateRules > 60) { ActivateRules = 0; throw new OverflowException(); }
                     }
-                    catch { AddNewEvent("~ Invalid syntax in call to \"activaterules\""); AddNewEvent("~ Valid arguments: integer value in range [0,1]"); }
+                    catch { AddNewEvent("~ Invalid syntax in call to \"activaterules\""); AddNewEvent("~ Valid arguments: integer value in range [0,60]"); }
                 }
                 else if (sNum.ToLower().StartsWith("strongsync"))
                 {
@@ -306,6 +309,9 @@ namespace xrServerManager
                         try
                         {
                             StrongSync = Convert.ToInt32(sNum.Substring(sNum.IndexOf('=') + 1).Trim());
+                            // A number outside the range is reported as unreadable text is, and
+                            // strong sync stays off.
+                            if (StrongSync < 0 || StrongSync > 10) { StrongSync = 0; throw new OverflowException(); }
                         }
                         catch { AddNewEvent("~ Invalid syntax in call to \"strongsync\""); AddNewEvent("~ Valid arguments: integer value in range [0,10]"); }
                     }
@@ -316,6 +322,9 @@ namespace xrServerManager
                             // The file writes the decimal with '.', so it is parsed in the
                             // invariant culture, and the closing code changes ',' back to '.'.
                             StrongSyncValue = Convert.ToDecimal(sNum.Substring(sNum.IndexOf('=') + 1).Trim(), System.Globalization.CultureInfo.InvariantCulture);
+                            // 0 is off; any other value outside the control's range of 0.1 to 10 is
+                            // reported as unreadable text is, and strong sync stays off.
+                            if (StrongSyncValue != 0 && (StrongSyncValue < 0.1m || StrongSyncValue > 10)) { StrongSyncValue = 0; throw new OverflowException(); }
                         }
                         catch { AddNewEvent("~ Invalid syntax in call to \"strongsync\""); AddNewEvent("~ Valid arguments: float value in range [0,10]"); }
                     }
@@ -445,7 +454,7 @@ namespace xrServerManager
             }
 
             ServerRulesTBox.Text = ServerRules;
-            // Setting Value outside the control's range of 0 to 60 throws.
+            // The reading above keeps the value within the control's range of 0 to 60.
             PrintRulesDeltaNum.Value = ActivateRules;
 
             if (GameType == "cs")
@@ -465,6 +474,8 @@ namespace xrServerManager
             }
             else
             {
+                // With one decimal place the least value of strong sync on is 0.1, not the 1 of "cs".
+                StrongSyncNum.Minimum = new decimal(1, 0, 0, false, 1);
                 if (StrongSyncValue == 0)
                 {
                     StrongSyncCbox.Checked = false;

@@ -139,12 +139,14 @@ namespace xrServerManager.Tests
             Assert.StartsWith("; STAND-IN", Lines[0]);
         }
 
-        [Fact]
-        public void ControllerOptionsReportABadValueInTheEventLog()
+        [Theory]
+        [InlineData("often")]
+        [InlineData("90")]
+        public void ControllerOptionsReportABadValueInTheEventLog(string Value)
         {
             Reset();
             string Ini = GameRoot + "/cs/bin/stalker_ccs.ini";
-            File.WriteAllText(Ini, File.ReadAllText(Ini).Replace("ActivateRules=0", "ActivateRules=often"));
+            File.WriteAllText(Ini, File.ReadAllText(Ini).Replace("ActivateRules=0", "ActivateRules=" + Value));
             ControllerOptions f = OpenControllerOptions();
             Assert.Contains("~ Invalid syntax in call to \"activaterules\"", Run(() => Main.EventLog.ToArray()));
             Answer(DialogResult.Cancel, x => x is ControllerOptions);
@@ -156,12 +158,12 @@ namespace xrServerManager.Tests
         {
             Reset(Settings().Replace(@"\cs\bin", @"\cop\bin"));
             string Ini = GameRoot + "/cop/bin/stalker_ccop.ini";
-            File.WriteAllText(Ini, File.ReadAllText(Ini).Replace("StrongSync=0.0", "StrongSync=1.5"));
+            File.WriteAllText(Ini, File.ReadAllText(Ini).Replace("StrongSync=0.0", "StrongSync=0.5"));
             ControllerOptions f = OpenControllerOptions();
             Run(() =>
             {
                 Assert.True(Get<CheckBox>(f, "StrongSyncCbox").Checked);
-                Assert.Equal(1.5m, Get<NumericUpDown>(f, "StrongSyncNum").Value);
+                Assert.Equal(0.5m, Get<NumericUpDown>(f, "StrongSyncNum").Value);
                 Get<NumericUpDown>(f, "StrongSyncNum").Value = 2.5m;
             });
             Answer(DialogResult.OK, x => x is ControllerOptions);
