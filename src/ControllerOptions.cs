@@ -673,7 +673,11 @@ namespace xrServerManager
 
                     Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
                     // Changes ',' back to '.' so the file keeps the format the constructor parses.
-                    Lines[i] = Lines[i] + StrongSyncNum.Value.ToString().Replace(',', '.') + buf;
+                    // An unticked box writes 0, which the constructor reads back as "off".
+                    if (StrongSyncCbox.Checked)
+                        Lines[i] = Lines[i] + StrongSyncNum.Value.ToString().Replace(',', '.') + buf;
+                    else
+                        Lines[i] = Lines[i] + "0" + buf;
                 }
                 else if (Lines[i].Trim().ToLower().StartsWith("disablerename"))
                 {

@@ -132,6 +132,7 @@ namespace xrServerManager.Tests
             Answer(DialogResult.OK, x => x is ControllerOptions);
             string[] Lines = File.ReadAllLines(Ini);
             Assert.Contains("InitialMoney=7000; money at start", Lines);
+            Assert.Contains("StrongSync=0", Lines);
             Assert.Contains("HighlightClients=1", Lines);
             Assert.Contains("DenyObject=59", Lines);
             Assert.Contains("KickReason3=Spam", Lines);
