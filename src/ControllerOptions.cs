@@ -654,9 +654,10 @@ namespace xrServerManager
                         buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
 
                     // Keeps the key and the '=' exactly as written, including their case and
-                    // spacing, and replaces only the value.
+                    // spacing, and replaces only the value. The rules take one config line, so
+                    // the lines of the box are joined with spaces.
                     Lines[i] = Lines[i].Remove(Lines[i].IndexOf('=') + 1);
-                    Lines[i] = Lines[i] + ServerRulesTBox.Text + buf;
+                    Lines[i] = Lines[i] + String.Join(" ", ServerRulesTBox.Lines) + buf;
                 }
                 else if (Lines[i].Trim().ToLower().StartsWith("activaterules"))
                 {

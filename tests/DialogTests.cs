@@ -128,11 +128,13 @@ namespace xrServerManager.Tests
                 Get<CheckBox>(f, "HighlightClientsCBox").Checked = true;
                 Get<CheckedListBox>(f, "ItemsCheckList").SetItemChecked(0, true);
                 Get<TextBox>(f, "BanReasonPresetsTBox").Text = "Cheating\r\nBad language\r\nSpam";
+                Get<TextBox>(f, "ServerRulesTBox").Text = "No cheats\r\nNo spam";
             });
             Answer(DialogResult.OK, x => x is ControllerOptions);
             string[] Lines = File.ReadAllLines(Ini);
             Assert.Contains("InitialMoney=7000; money at start", Lines);
             Assert.Contains("StrongSync=0", Lines);
+            Assert.Contains("ServerRules=No cheats No spam", Lines);
             Assert.Contains("HighlightClients=1", Lines);
             Assert.Contains("DenyObject=59", Lines);
             Assert.Contains("KickReason3=Spam", Lines);
