@@ -595,9 +595,9 @@ namespace xrServerManager {
                 TempConfigLine = "";
                 if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87092) ) ) {
                     if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87118) ) ) {
-                        // Keeps only the text after the first ';', without the ';' itself, and
-                        // appends it after the new value.
-                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) + 1 );
+                        // Keeps the text from the first ';' on, the ';' with it, and appends it
+                        // after the new value.
+                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     // A rules line is cut after '=' only when '=' is not already its last
                     // character. The other keys always cut there. If a line has no '=', IndexOf
@@ -615,7 +615,7 @@ namespace xrServerManager {
                 }
                 if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87138) ) ) {
                     if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87168) ) ) {
-                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) + 1 );
+                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     Config[i] = Config[i] + PrintRulesDeltaNum.Value.ToString() + TempConfigLine;
@@ -623,7 +623,7 @@ namespace xrServerManager {
                 }
                 if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87174) ) ) {
                     if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87198) ) ) {
-                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) + 1 );
+                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     // decimal.ToString follows the current culture. Swapping ',' for '.' keeps the
@@ -633,7 +633,7 @@ namespace xrServerManager {
                 }
                 if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87204) ) ) {
                     if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87234) ) ) {
-                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) + 1 );
+                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     if( DisableRenameCbox.Checked ) {
@@ -645,7 +645,7 @@ namespace xrServerManager {
                 }
                 if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87252) ) ) {
                     if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87284) ) ) {
-                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) + 1 );
+                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     if( ForceSaceCBox.Checked ) {
@@ -657,7 +657,7 @@ namespace xrServerManager {
                 }
                 if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87302) ) ) {
                     if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87336) ) ) {
-                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) + 1 );
+                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     if( AutoCheckCBox.Checked ) {
@@ -669,7 +669,7 @@ namespace xrServerManager {
                 }
                 if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87354) ) ) {
                     if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87378) ) ) {
-                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) + 1 );
+                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     if( FreezeTimeCbox.Checked ) {
@@ -681,7 +681,7 @@ namespace xrServerManager {
                 }
                 if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87396) ) ) {
                     if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87424) ) ) {
-                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) + 1 );
+                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     if( StartMoneyCBox.Checked ) {
@@ -693,7 +693,7 @@ namespace xrServerManager {
                 }
                 if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87436) ) ) {
                     if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87460) ) ) {
-                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) + 1 );
+                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     Config[i] = Config[i] + BanTimePresetTBox.Text + TempConfigLine;
@@ -701,7 +701,7 @@ namespace xrServerManager {
                 }
                 if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87466) ) ) {
                     if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87490) ) ) {
-                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) + 1 );
+                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     Config[i] = Config[i] + GetDenyObjectsConfig() + TempConfigLine;
@@ -709,7 +709,7 @@ namespace xrServerManager {
                 }
                 if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87496) ) ) {
                     if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87532) ) ) {
-                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) + 1 );
+                        TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     if( HighlightClientsCBox.Checked ) {
@@ -736,7 +736,7 @@ namespace xrServerManager {
                         // continue the numbering from there.
                         index++;
                         if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87574) ) ) {
-                            TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) + 1 );
+                            TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                         }
                         Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                         Config[i] = Config[i] + BanReasonPresets[0] + TempConfigLine;
