@@ -271,6 +271,7 @@ namespace xrServerManager
 				Message = Message.Substring(5);   //< clear "[----]" 
 				Message = DateTime.Now.ToString("HH:mm:ss.ffff") + Message + "</i>";   //< added the string data round off from display
 			}
+			Message += "\n";   //< each message is a line of its own, which Write_r and its 100-line cap count on
 			#endregion
 
 			// The formatted line is stored even when another tab is selected, so Update can show
