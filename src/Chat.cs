@@ -174,9 +174,9 @@ namespace xrServerManager
                     cOffset = 0;
                     rtbChatHistory.Select(SelBegin, 0);
                 }
-                // The first character picks the colour: '-' is green, '@' is blue, anything else
-                // is red.
-                if (Message[0] == '-')
+                // The first character after the 19 of the timestamp that Write puts first picks the
+                // colour: '-' is green, '@' is blue, anything else is red.
+                if (Message[19] == '-')
                 {
                     rtbChatHistory.SelectedText = Message;
                     // Colours only the text just inserted, from where it began to the new end of
@@ -184,7 +184,7 @@ namespace xrServerManager
                     rtbChatHistory.Select(SelBegin - cOffset, rtbChatHistory.Text.Length - SelBegin);
                     rtbChatHistory.SelectionColor = cGreen;
                 }
-                else if (Message[0] == '@')
+                else if (Message[19] == '@')
                 {
                     rtbChatHistory.SelectedText = Message;
                     rtbChatHistory.Select(SelBegin - cOffset, rtbChatHistory.Text.Length - SelBegin);

@@ -288,7 +288,8 @@ namespace xrServerManager
 				Invoke(ccd, server, message);
 				return;
 			}
-			// Blank lines are skipped, so message[0] below always has a first character.
+			// Blank lines are skipped. Every message from Write begins with its 13-character
+			// timestamp, so message[13] below exists.
 			if (message.Trim() == "")
 			{
 				return;
@@ -323,15 +324,15 @@ namespace xrServerManager
 					rtbChatHistory.Select(oldSelection, 0);
 				}
                 
-            	// The first character chooses the colour: '-' is green, '@' is blue, anything else
-            	// is red.
-            	if (message[0] == '-')
+            	// The first character after the timestamp chooses the colour: '-' is green, '@' is
+            	// blue, anything else is red.
+            	if (message[13] == '-')
 				{
 					rtbChatHistory.SelectedText = message;
 					rtbChatHistory.Select(oldSelection - postfix, rtbChatHistory.Text.Length - oldSelection);
 					rtbChatHistory.SelectionColor = cGreen;
 				}
-				else if (message[0] == '@')
+				else if (message[13] == '@')
 				{
 					rtbChatHistory.SelectedText = message;
 					rtbChatHistory.Select(oldSelection - postfix, rtbChatHistory.Text.Length - oldSelection);
