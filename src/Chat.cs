@@ -269,7 +269,10 @@ namespace xrServerManager
 
         private void Chat_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing only hides the form so the tabs and the form instance stay alive for reuse.
+            // Closing by the user only hides the form so the tabs and the form instance stay alive
+            // for reuse. An application exit or a Windows shutdown closes it.
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
             e.Cancel = true;
             Hide();
         }

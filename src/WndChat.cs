@@ -412,8 +412,10 @@ namespace xrServerManager
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void Chat_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Closing only hides the form, so tabs and state survive and the window can be shown
-			// again.
+			// Closing by the user only hides the form, so tabs and state survive and the window can
+			// be shown again. An application exit or a Windows shutdown closes it.
+			if (e.CloseReason != CloseReason.UserClosing)
+				return;
 			e.Cancel = true;
 			Hide();
 		}
