@@ -250,8 +250,8 @@ namespace xrServerManager {
                         // A non-numeric value is caught and logged, and ActivateRules keeps its
                         // default of 0.
                         ActivateRules = Convert.ToInt32( TempConfigLine.Substring( TempConfigLine.IndexOf( '=' ) + 1 ).Trim() );
-                        // Negative values fall back to 0.
-                        if( ActivateRules < 0 ) {
+                        // Values outside PrintRulesDeltaNum's range of 0..60 fall back to 0.
+                        if( ActivateRules < 0 || ActivateRules > 60 ) {
                             Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83174) );
                             Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83264) );
                             ActivateRules = 0;
