@@ -179,8 +179,8 @@ namespace xrServerManager
                     }
                     else
                     {
-                        AddNewEvent("! ERROR: xrServerManager caused exception with code " + "0x" + exc.NativeErrorCode.ToString("X8") + " on attempt to get process [" + xrServers[CTableID(CKey)].ProcessName + ", ID:" + xrServers[CTableID(CKey)].Id + "] handle.");
-                        MessageBox.Show("Ошибка при получении дескриптора процесса: "+exc.Message+". \nКод ошибки: "+"0x" + exc.NativeErrorCode.ToString("X8"), @"xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        AddNewEvent("! ERROR: xrServerManager caused exception with code 0x" + exc.NativeErrorCode.ToString("X8") + " on attempt to get process [" + xrServers[CTableID(CKey)].ProcessName + ", ID:" + xrServers[CTableID(CKey)].Id + "] handle.");
+                        MessageBox.Show("Ошибка при получении дескриптора процесса: "+exc.Message+". \nКод ошибки: 0x" + exc.NativeErrorCode.ToString("X8"), @"xrServerManager", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     }
                     ServerStartTimeStamps[CTableID(CKey)] = "N/A";
                     RefreshStartTimeStamp(CTableID(CKey));
