@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 
-using static IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq;
 
 namespace xrServerManager
 {
@@ -98,7 +97,7 @@ namespace xrServerManager
 
             // The font must be selected and measured before the back buffer is made, because
             // Render positions every line with charHeight.
-            InitializeFont(hDC_Screen, ck(93784));
+            InitializeFont(hDC_Screen, EncodedStrings.Table.Get(93784));
 
             InitializeCursor();
             InitializeBackbuffer();
@@ -114,7 +113,7 @@ namespace xrServerManager
         public void StartRendering()
         {
             rendererThread = new Thread(RendererProc);
-            rendererThread.Name = ck(93798);
+            rendererThread.Name = EncodedStrings.Table.Get(93798);
             rendererThread.IsBackground = true;
             rendererThread.Start();
 
@@ -301,7 +300,7 @@ namespace xrServerManager
             WinAPI.SetTextColor(hDC_BackBuf, ConsoleBrushes.iDefault);
             // The prompt string is drawn with a fixed 4 characters, so the string must be at least
             // 4 characters long.
-            WinAPI.TextOutW(hDC_BackBuf, 0, drawOffsetY, ck(93818), 4);
+            WinAPI.TextOutW(hDC_BackBuf, 0, drawOffsetY, EncodedStrings.Table.Get(93818), 4);
 
             WinAPI.SetTextColor(hDC_BackBuf, 0x69_CD_CD);
             var selection = pConsole.Selection;

@@ -55,10 +55,10 @@ namespace xrServerManager {
             this.ServerRulesLabel.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.ServerRulesLabel.AutoSize = true;
             this.ServerRulesLabel.Location = new System.Drawing.Point(12, 29);
-            this.ServerRulesLabel.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76028);
+            this.ServerRulesLabel.Name = EncodedStrings.Table.Get(76028);
             this.ServerRulesLabel.Size = new System.Drawing.Size(96, 13);
             this.ServerRulesLabel.TabIndex = 0;
-            this.ServerRulesLabel.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76064);
+            this.ServerRulesLabel.Text = EncodedStrings.Table.Get(76064);
             // 
             // ServerRulesTBox
             // 
@@ -66,7 +66,7 @@ namespace xrServerManager {
             this.ServerRulesTBox.Location = new System.Drawing.Point(15, 45);
             this.ServerRulesTBox.MaxLength = 260;
             this.ServerRulesTBox.Multiline = true;
-            this.ServerRulesTBox.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76098);
+            this.ServerRulesTBox.Name = EncodedStrings.Table.Get(76098);
             this.ServerRulesTBox.Size = new System.Drawing.Size(444, 58);
             this.ServerRulesTBox.TabIndex = 1;
             // 
@@ -75,10 +75,10 @@ namespace xrServerManager {
             this.lServerSettings.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.lServerSettings.AutoSize = true;
             this.lServerSettings.Location = new System.Drawing.Point(30, 111);
-            this.lServerSettings.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76132);
+            this.lServerSettings.Name = EncodedStrings.Table.Get(76132);
             this.lServerSettings.Size = new System.Drawing.Size(143, 13);
             this.lServerSettings.TabIndex = 2;
-            this.lServerSettings.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76166);
+            this.lServerSettings.Text = EncodedStrings.Table.Get(76166);
             // 
             // PrintRulesDeltaNum
             // 
@@ -89,7 +89,7 @@ namespace xrServerManager {
             0,
             0,
             0});
-            this.PrintRulesDeltaNum.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76220);
+            this.PrintRulesDeltaNum.Name = EncodedStrings.Table.Get(76220);
             this.PrintRulesDeltaNum.Size = new System.Drawing.Size(44, 20);
             this.PrintRulesDeltaNum.TabIndex = 3;
             // 
@@ -102,7 +102,7 @@ namespace xrServerManager {
             0,
             0,
             0});
-            this.StrongSyncNum.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76260);
+            this.StrongSyncNum.Name = EncodedStrings.Table.Get(76260);
             this.StrongSyncNum.Size = new System.Drawing.Size(44, 20);
             this.StrongSyncNum.TabIndex = 5;
             // 
@@ -111,10 +111,10 @@ namespace xrServerManager {
             this.DisableRenameCbox.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.DisableRenameCbox.AutoSize = true;
             this.DisableRenameCbox.Location = new System.Drawing.Point(15, 159);
-            this.DisableRenameCbox.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76290);
+            this.DisableRenameCbox.Name = EncodedStrings.Table.Get(76290);
             this.DisableRenameCbox.Size = new System.Drawing.Size(171, 17);
             this.DisableRenameCbox.TabIndex = 7;
-            this.DisableRenameCbox.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76328);
+            this.DisableRenameCbox.Text = EncodedStrings.Table.Get(76328);
             this.DisableRenameCbox.UseVisualStyleBackColor = true;
             // 
             // ForceSaceCBox
@@ -122,10 +122,10 @@ namespace xrServerManager {
             this.ForceSaceCBox.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.ForceSaceCBox.AutoSize = true;
             this.ForceSaceCBox.Location = new System.Drawing.Point(15, 182);
-            this.ForceSaceCBox.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76382);
+            this.ForceSaceCBox.Name = EncodedStrings.Table.Get(76382);
             this.ForceSaceCBox.Size = new System.Drawing.Size(201, 17);
             this.ForceSaceCBox.TabIndex = 8;
-            this.ForceSaceCBox.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76412);
+            this.ForceSaceCBox.Text = EncodedStrings.Table.Get(76412);
             this.ForceSaceCBox.UseVisualStyleBackColor = true;
             // 
             // AutoCheckCBox
@@ -133,10 +133,10 @@ namespace xrServerManager {
             this.AutoCheckCBox.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.AutoCheckCBox.AutoSize = true;
             this.AutoCheckCBox.Location = new System.Drawing.Point(15, 205);
-            this.AutoCheckCBox.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76476);
+            this.AutoCheckCBox.Name = EncodedStrings.Table.Get(76476);
             this.AutoCheckCBox.Size = new System.Drawing.Size(205, 17);
             this.AutoCheckCBox.TabIndex = 9;
-            this.AutoCheckCBox.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76506);
+            this.AutoCheckCBox.Text = EncodedStrings.Table.Get(76506);
             this.AutoCheckCBox.UseVisualStyleBackColor = true;
             // 
             // FreezeTimeCbox
@@ -144,10 +144,10 @@ namespace xrServerManager {
             this.FreezeTimeCbox.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.FreezeTimeCbox.AutoSize = true;
             this.FreezeTimeCbox.Location = new System.Drawing.Point(15, 228);
-            this.FreezeTimeCbox.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76572);
+            this.FreezeTimeCbox.Name = EncodedStrings.Table.Get(76572);
             this.FreezeTimeCbox.Size = new System.Drawing.Size(155, 17);
             this.FreezeTimeCbox.TabIndex = 10;
-            this.FreezeTimeCbox.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76604);
+            this.FreezeTimeCbox.Text = EncodedStrings.Table.Get(76604);
             this.FreezeTimeCbox.UseVisualStyleBackColor = true;
             // 
             // StartMoneyCBox
@@ -155,10 +155,10 @@ namespace xrServerManager {
             this.StartMoneyCBox.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.StartMoneyCBox.AutoSize = true;
             this.StartMoneyCBox.Location = new System.Drawing.Point(15, 251);
-            this.StartMoneyCBox.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76652);
+            this.StartMoneyCBox.Name = EncodedStrings.Table.Get(76652);
             this.StartMoneyCBox.Size = new System.Drawing.Size(119, 17);
             this.StartMoneyCBox.TabIndex = 11;
-            this.StartMoneyCBox.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76684);
+            this.StartMoneyCBox.Text = EncodedStrings.Table.Get(76684);
             this.StartMoneyCBox.UseVisualStyleBackColor = true;
             this.StartMoneyCBox.CheckedChanged += new System.EventHandler(this.StartMoneyCBox_CheckedChanged);
             // 
@@ -171,7 +171,7 @@ namespace xrServerManager {
             0,
             0,
             0});
-            this.StartMoneyNum.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76720);
+            this.StartMoneyNum.Name = EncodedStrings.Table.Get(76720);
             this.StartMoneyNum.Size = new System.Drawing.Size(60, 20);
             this.StartMoneyNum.TabIndex = 12;
             // 
@@ -182,7 +182,7 @@ namespace xrServerManager {
             this.ItemsCheckList.CheckOnClick = true;
             this.ItemsCheckList.FormattingEnabled = true;
             this.ItemsCheckList.Location = new System.Drawing.Point(229, 131);
-            this.ItemsCheckList.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76750);
+            this.ItemsCheckList.Name = EncodedStrings.Table.Get(76750);
             this.ItemsCheckList.Size = new System.Drawing.Size(230, 167);
             this.ItemsCheckList.TabIndex = 13;
             this.ItemsCheckList.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.ItemsCheckList_ItemCheck);
@@ -192,20 +192,20 @@ namespace xrServerManager {
             this.DenyItemsLabel.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.DenyItemsLabel.AutoSize = true;
             this.DenyItemsLabel.Location = new System.Drawing.Point(229, 112);
-            this.DenyItemsLabel.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76782);
+            this.DenyItemsLabel.Name = EncodedStrings.Table.Get(76782);
             this.DenyItemsLabel.Size = new System.Drawing.Size(204, 13);
             this.DenyItemsLabel.TabIndex = 14;
-            this.DenyItemsLabel.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76814);
+            this.DenyItemsLabel.Text = EncodedStrings.Table.Get(76814);
             // 
             // HighlightClientsCBox
             // 
             this.HighlightClientsCBox.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.HighlightClientsCBox.AutoSize = true;
             this.HighlightClientsCBox.Location = new System.Drawing.Point(15, 274);
-            this.HighlightClientsCBox.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76886);
+            this.HighlightClientsCBox.Name = EncodedStrings.Table.Get(76886);
             this.HighlightClientsCBox.Size = new System.Drawing.Size(125, 17);
             this.HighlightClientsCBox.TabIndex = 15;
-            this.HighlightClientsCBox.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76930);
+            this.HighlightClientsCBox.Text = EncodedStrings.Table.Get(76930);
             this.HighlightClientsCBox.UseVisualStyleBackColor = true;
             // 
             // BanTimePresetTBox
@@ -213,7 +213,7 @@ namespace xrServerManager {
             this.BanTimePresetTBox.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.BanTimePresetTBox.Location = new System.Drawing.Point(15, 415);
             this.BanTimePresetTBox.MaxLength = 64;
-            this.BanTimePresetTBox.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 76968);
+            this.BanTimePresetTBox.Name = EncodedStrings.Table.Get(76968);
             this.BanTimePresetTBox.Size = new System.Drawing.Size(444, 20);
             this.BanTimePresetTBox.TabIndex = 16;
             this.BanTimePresetTBox.TextChanged += new System.EventHandler(this.BanTimePresetTBox_TextChanged);
@@ -223,10 +223,10 @@ namespace xrServerManager {
             this.label2.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(12, 399);
-            this.label2.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77006);
+            this.label2.Name = EncodedStrings.Table.Get(77006);
             this.label2.Size = new System.Drawing.Size(179, 13);
             this.label2.TabIndex = 17;
-            this.label2.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77022);
+            this.label2.Text = EncodedStrings.Table.Get(77022);
             // 
             // BanReasonPresetsTBox
             // 
@@ -234,7 +234,7 @@ namespace xrServerManager {
             this.BanReasonPresetsTBox.Location = new System.Drawing.Point(15, 316);
             this.BanReasonPresetsTBox.MaxLength = 1024;
             this.BanReasonPresetsTBox.Multiline = true;
-            this.BanReasonPresetsTBox.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77088);
+            this.BanReasonPresetsTBox.Name = EncodedStrings.Table.Get(77088);
             this.BanReasonPresetsTBox.Size = new System.Drawing.Size(444, 80);
             this.BanReasonPresetsTBox.TabIndex = 18;
             // 
@@ -243,29 +243,29 @@ namespace xrServerManager {
             this.label3.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(12, 300);
-            this.label3.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77132);
+            this.label3.Name = EncodedStrings.Table.Get(77132);
             this.label3.Size = new System.Drawing.Size(292, 13);
             this.label3.TabIndex = 19;
-            this.label3.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77148);
+            this.label3.Text = EncodedStrings.Table.Get(77148);
             // 
             // lInfo
             // 
             this.lInfo.AutoSize = true;
             this.lInfo.Location = new System.Drawing.Point(12, 9);
-            this.lInfo.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77256);
+            this.lInfo.Name = EncodedStrings.Table.Get(77256);
             this.lInfo.Size = new System.Drawing.Size(324, 13);
             this.lInfo.TabIndex = 20;
-            this.lInfo.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77270);
+            this.lInfo.Text = EncodedStrings.Table.Get(77270);
             // 
             // lStrongSync
             // 
             this.lStrongSync.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.lStrongSync.AutoSize = true;
             this.lStrongSync.Location = new System.Drawing.Point(30, 137);
-            this.lStrongSync.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77386);
+            this.lStrongSync.Name = EncodedStrings.Table.Get(77386);
             this.lStrongSync.Size = new System.Drawing.Size(133, 13);
             this.lStrongSync.TabIndex = 21;
-            this.lStrongSync.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77412);
+            this.lStrongSync.Text = EncodedStrings.Table.Get(77412);
             // 
             // tbArgs
             // 
@@ -273,7 +273,7 @@ namespace xrServerManager {
             this.tbArgs.Location = new System.Drawing.Point(15, 454);
             this.tbArgs.MaxLength = 256;
             this.tbArgs.Multiline = true;
-            this.tbArgs.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77458);
+            this.tbArgs.Name = EncodedStrings.Table.Get(77458);
             this.tbArgs.Size = new System.Drawing.Size(444, 46);
             this.tbArgs.TabIndex = 22;
             // 
@@ -282,10 +282,10 @@ namespace xrServerManager {
             this.label5.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.label5.AutoSize = true;
             this.label5.Location = new System.Drawing.Point(12, 438);
-            this.label5.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77474);
+            this.label5.Name = EncodedStrings.Table.Get(77474);
             this.label5.Size = new System.Drawing.Size(199, 13);
             this.label5.TabIndex = 24;
-            this.label5.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77490);
+            this.label5.Text = EncodedStrings.Table.Get(77490);
             // 
             // WndControllerOptions
             // 
@@ -316,9 +316,9 @@ namespace xrServerManager {
             this.Controls.Add(this.ServerRulesLabel);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;
-            this.Name = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77558);
+            this.Name = EncodedStrings.Table.Get(77558);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77596);
+            this.Text = EncodedStrings.Table.Get(77596);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ControllerOptions_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.PrintRulesDeltaNum)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.StrongSyncNum)).EndInit();

@@ -11,157 +11,157 @@ namespace xrServerManager {
         /// reordering entries changes which boxes map to which keys.
         /// </summary>
         private List<string[]> CopItems = new List<string[]>() {
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77656), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77664) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77674), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77682) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77700), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77708) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77732), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77740) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77754), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77762) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77786), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77794) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77824), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77832) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77866), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77874) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77888), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77896) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77914), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77922) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77942), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77950) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77960), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77968) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77982), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 77990) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78024), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78032) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78054), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78062) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78080), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78088) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78108), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78116) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78138), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78146) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78166), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78174) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78192), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78200) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78220), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78228) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78254), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78262) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78282), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78290) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78302), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78310) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78328), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78336) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78352), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78360) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78372), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78380) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78394), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78402) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78420), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78428) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78456), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78464) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78480), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78488) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78510), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78518) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78536), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78544) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78560), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78568) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78594), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78602) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78642), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78650) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78696), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78704) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78728), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78736) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78766), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78774) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78800), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78808) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78838), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78846) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78874), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78882) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78912), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78920) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78952), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78960) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78978), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 78986) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79008), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79016) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79044), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79052) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79080), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79088) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79150), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79158) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79208), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79216) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79250), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79258) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79326), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79334) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79354), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79362) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79394), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79402) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79414), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79420) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79448), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79456) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79490), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79498) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79534), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79542) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79578), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79584) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79624), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79630) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79664), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79670) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79704), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79710) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79750), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79756) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79798), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79806) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79850), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79858) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79896), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79902) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79936), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79942) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79980), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 79986) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80028), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80034) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80076), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80084) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80124), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80132) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80188), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80196) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80232), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80240) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80258), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80266) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80304), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80312) }
+            new string[2] { EncodedStrings.Table.Get(77656), EncodedStrings.Table.Get(77664) },
+            new string[2] { EncodedStrings.Table.Get(77674), EncodedStrings.Table.Get(77682) },
+            new string[2] { EncodedStrings.Table.Get(77700), EncodedStrings.Table.Get(77708) },
+            new string[2] { EncodedStrings.Table.Get(77732), EncodedStrings.Table.Get(77740) },
+            new string[2] { EncodedStrings.Table.Get(77754), EncodedStrings.Table.Get(77762) },
+            new string[2] { EncodedStrings.Table.Get(77786), EncodedStrings.Table.Get(77794) },
+            new string[2] { EncodedStrings.Table.Get(77824), EncodedStrings.Table.Get(77832) },
+            new string[2] { EncodedStrings.Table.Get(77866), EncodedStrings.Table.Get(77874) },
+            new string[2] { EncodedStrings.Table.Get(77888), EncodedStrings.Table.Get(77896) },
+            new string[2] { EncodedStrings.Table.Get(77914), EncodedStrings.Table.Get(77922) },
+            new string[2] { EncodedStrings.Table.Get(77942), EncodedStrings.Table.Get(77950) },
+            new string[2] { EncodedStrings.Table.Get(77960), EncodedStrings.Table.Get(77968) },
+            new string[2] { EncodedStrings.Table.Get(77982), EncodedStrings.Table.Get(77990) },
+            new string[2] { EncodedStrings.Table.Get(78024), EncodedStrings.Table.Get(78032) },
+            new string[2] { EncodedStrings.Table.Get(78054), EncodedStrings.Table.Get(78062) },
+            new string[2] { EncodedStrings.Table.Get(78080), EncodedStrings.Table.Get(78088) },
+            new string[2] { EncodedStrings.Table.Get(78108), EncodedStrings.Table.Get(78116) },
+            new string[2] { EncodedStrings.Table.Get(78138), EncodedStrings.Table.Get(78146) },
+            new string[2] { EncodedStrings.Table.Get(78166), EncodedStrings.Table.Get(78174) },
+            new string[2] { EncodedStrings.Table.Get(78192), EncodedStrings.Table.Get(78200) },
+            new string[2] { EncodedStrings.Table.Get(78220), EncodedStrings.Table.Get(78228) },
+            new string[2] { EncodedStrings.Table.Get(78254), EncodedStrings.Table.Get(78262) },
+            new string[2] { EncodedStrings.Table.Get(78282), EncodedStrings.Table.Get(78290) },
+            new string[2] { EncodedStrings.Table.Get(78302), EncodedStrings.Table.Get(78310) },
+            new string[2] { EncodedStrings.Table.Get(78328), EncodedStrings.Table.Get(78336) },
+            new string[2] { EncodedStrings.Table.Get(78352), EncodedStrings.Table.Get(78360) },
+            new string[2] { EncodedStrings.Table.Get(78372), EncodedStrings.Table.Get(78380) },
+            new string[2] { EncodedStrings.Table.Get(78394), EncodedStrings.Table.Get(78402) },
+            new string[2] { EncodedStrings.Table.Get(78420), EncodedStrings.Table.Get(78428) },
+            new string[2] { EncodedStrings.Table.Get(78456), EncodedStrings.Table.Get(78464) },
+            new string[2] { EncodedStrings.Table.Get(78480), EncodedStrings.Table.Get(78488) },
+            new string[2] { EncodedStrings.Table.Get(78510), EncodedStrings.Table.Get(78518) },
+            new string[2] { EncodedStrings.Table.Get(78536), EncodedStrings.Table.Get(78544) },
+            new string[2] { EncodedStrings.Table.Get(78560), EncodedStrings.Table.Get(78568) },
+            new string[2] { EncodedStrings.Table.Get(78594), EncodedStrings.Table.Get(78602) },
+            new string[2] { EncodedStrings.Table.Get(78642), EncodedStrings.Table.Get(78650) },
+            new string[2] { EncodedStrings.Table.Get(78696), EncodedStrings.Table.Get(78704) },
+            new string[2] { EncodedStrings.Table.Get(78728), EncodedStrings.Table.Get(78736) },
+            new string[2] { EncodedStrings.Table.Get(78766), EncodedStrings.Table.Get(78774) },
+            new string[2] { EncodedStrings.Table.Get(78800), EncodedStrings.Table.Get(78808) },
+            new string[2] { EncodedStrings.Table.Get(78838), EncodedStrings.Table.Get(78846) },
+            new string[2] { EncodedStrings.Table.Get(78874), EncodedStrings.Table.Get(78882) },
+            new string[2] { EncodedStrings.Table.Get(78912), EncodedStrings.Table.Get(78920) },
+            new string[2] { EncodedStrings.Table.Get(78952), EncodedStrings.Table.Get(78960) },
+            new string[2] { EncodedStrings.Table.Get(78978), EncodedStrings.Table.Get(78986) },
+            new string[2] { EncodedStrings.Table.Get(79008), EncodedStrings.Table.Get(79016) },
+            new string[2] { EncodedStrings.Table.Get(79044), EncodedStrings.Table.Get(79052) },
+            new string[2] { EncodedStrings.Table.Get(79080), EncodedStrings.Table.Get(79088) },
+            new string[2] { EncodedStrings.Table.Get(79150), EncodedStrings.Table.Get(79158) },
+            new string[2] { EncodedStrings.Table.Get(79208), EncodedStrings.Table.Get(79216) },
+            new string[2] { EncodedStrings.Table.Get(79250), EncodedStrings.Table.Get(79258) },
+            new string[2] { EncodedStrings.Table.Get(79326), EncodedStrings.Table.Get(79334) },
+            new string[2] { EncodedStrings.Table.Get(79354), EncodedStrings.Table.Get(79362) },
+            new string[2] { EncodedStrings.Table.Get(79394), EncodedStrings.Table.Get(79402) },
+            new string[2] { EncodedStrings.Table.Get(79414), EncodedStrings.Table.Get(79420) },
+            new string[2] { EncodedStrings.Table.Get(79448), EncodedStrings.Table.Get(79456) },
+            new string[2] { EncodedStrings.Table.Get(79490), EncodedStrings.Table.Get(79498) },
+            new string[2] { EncodedStrings.Table.Get(79534), EncodedStrings.Table.Get(79542) },
+            new string[2] { EncodedStrings.Table.Get(79578), EncodedStrings.Table.Get(79584) },
+            new string[2] { EncodedStrings.Table.Get(79624), EncodedStrings.Table.Get(79630) },
+            new string[2] { EncodedStrings.Table.Get(79664), EncodedStrings.Table.Get(79670) },
+            new string[2] { EncodedStrings.Table.Get(79704), EncodedStrings.Table.Get(79710) },
+            new string[2] { EncodedStrings.Table.Get(79750), EncodedStrings.Table.Get(79756) },
+            new string[2] { EncodedStrings.Table.Get(79798), EncodedStrings.Table.Get(79806) },
+            new string[2] { EncodedStrings.Table.Get(79850), EncodedStrings.Table.Get(79858) },
+            new string[2] { EncodedStrings.Table.Get(79896), EncodedStrings.Table.Get(79902) },
+            new string[2] { EncodedStrings.Table.Get(79936), EncodedStrings.Table.Get(79942) },
+            new string[2] { EncodedStrings.Table.Get(79980), EncodedStrings.Table.Get(79986) },
+            new string[2] { EncodedStrings.Table.Get(80028), EncodedStrings.Table.Get(80034) },
+            new string[2] { EncodedStrings.Table.Get(80076), EncodedStrings.Table.Get(80084) },
+            new string[2] { EncodedStrings.Table.Get(80124), EncodedStrings.Table.Get(80132) },
+            new string[2] { EncodedStrings.Table.Get(80188), EncodedStrings.Table.Get(80196) },
+            new string[2] { EncodedStrings.Table.Get(80232), EncodedStrings.Table.Get(80240) },
+            new string[2] { EncodedStrings.Table.Get(80258), EncodedStrings.Table.Get(80266) },
+            new string[2] { EncodedStrings.Table.Get(80304), EncodedStrings.Table.Get(80312) }
         };
         /// <summary>
         /// Same pair layout and index rule as the COP table, used for the CS version.
         /// </summary>
         private List<string[]> CsItems = new List<string[]>() {
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80366), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80374) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80382), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80390) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80408), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80416) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80440), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80448) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80462), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80470) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80494), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80502) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80532), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80540) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80574), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80582) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80596), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80604) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80614), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80622) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80636), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80644) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80678), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80686) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80708), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80716) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80734), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80742) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80764), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80772) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80792), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80800) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80818), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80826) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80846), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80854) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80880), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80888) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80908), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80916) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80928), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80936) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80954), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80962) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80978), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80986) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 80998), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81006) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81020), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81028) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81046), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81054) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81082), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81090) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81106), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81114) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81136), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81144) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81162), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81170) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81186), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81194) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81220), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81228) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81268), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81276) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81322), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81330) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81354), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81362) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81392), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81400) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81426), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81434) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81462), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81470) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81500), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81508) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81538), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81546) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81578), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81586) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81620), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81628) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81646), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81654) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81676), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81684) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81712), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81720) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81748), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81756) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81818), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81826) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81880), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81888) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81922), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81930) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81958), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 81966) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82000), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82008) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82044), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82052) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82104), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82112) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82148), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82156) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82208), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82214) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82248), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82254) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82282), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82288) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82322), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82328) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82368), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82374) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82410), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82418) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82456), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82464) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82502), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82508) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82542), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82548) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82586), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82592) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82634), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82640) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82684), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82690) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82732), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82740) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82780), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82788) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82844), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82852) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82888), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82896) },
-            new string[2] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82914), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82922) }
+            new string[2] { EncodedStrings.Table.Get(80366), EncodedStrings.Table.Get(80374) },
+            new string[2] { EncodedStrings.Table.Get(80382), EncodedStrings.Table.Get(80390) },
+            new string[2] { EncodedStrings.Table.Get(80408), EncodedStrings.Table.Get(80416) },
+            new string[2] { EncodedStrings.Table.Get(80440), EncodedStrings.Table.Get(80448) },
+            new string[2] { EncodedStrings.Table.Get(80462), EncodedStrings.Table.Get(80470) },
+            new string[2] { EncodedStrings.Table.Get(80494), EncodedStrings.Table.Get(80502) },
+            new string[2] { EncodedStrings.Table.Get(80532), EncodedStrings.Table.Get(80540) },
+            new string[2] { EncodedStrings.Table.Get(80574), EncodedStrings.Table.Get(80582) },
+            new string[2] { EncodedStrings.Table.Get(80596), EncodedStrings.Table.Get(80604) },
+            new string[2] { EncodedStrings.Table.Get(80614), EncodedStrings.Table.Get(80622) },
+            new string[2] { EncodedStrings.Table.Get(80636), EncodedStrings.Table.Get(80644) },
+            new string[2] { EncodedStrings.Table.Get(80678), EncodedStrings.Table.Get(80686) },
+            new string[2] { EncodedStrings.Table.Get(80708), EncodedStrings.Table.Get(80716) },
+            new string[2] { EncodedStrings.Table.Get(80734), EncodedStrings.Table.Get(80742) },
+            new string[2] { EncodedStrings.Table.Get(80764), EncodedStrings.Table.Get(80772) },
+            new string[2] { EncodedStrings.Table.Get(80792), EncodedStrings.Table.Get(80800) },
+            new string[2] { EncodedStrings.Table.Get(80818), EncodedStrings.Table.Get(80826) },
+            new string[2] { EncodedStrings.Table.Get(80846), EncodedStrings.Table.Get(80854) },
+            new string[2] { EncodedStrings.Table.Get(80880), EncodedStrings.Table.Get(80888) },
+            new string[2] { EncodedStrings.Table.Get(80908), EncodedStrings.Table.Get(80916) },
+            new string[2] { EncodedStrings.Table.Get(80928), EncodedStrings.Table.Get(80936) },
+            new string[2] { EncodedStrings.Table.Get(80954), EncodedStrings.Table.Get(80962) },
+            new string[2] { EncodedStrings.Table.Get(80978), EncodedStrings.Table.Get(80986) },
+            new string[2] { EncodedStrings.Table.Get(80998), EncodedStrings.Table.Get(81006) },
+            new string[2] { EncodedStrings.Table.Get(81020), EncodedStrings.Table.Get(81028) },
+            new string[2] { EncodedStrings.Table.Get(81046), EncodedStrings.Table.Get(81054) },
+            new string[2] { EncodedStrings.Table.Get(81082), EncodedStrings.Table.Get(81090) },
+            new string[2] { EncodedStrings.Table.Get(81106), EncodedStrings.Table.Get(81114) },
+            new string[2] { EncodedStrings.Table.Get(81136), EncodedStrings.Table.Get(81144) },
+            new string[2] { EncodedStrings.Table.Get(81162), EncodedStrings.Table.Get(81170) },
+            new string[2] { EncodedStrings.Table.Get(81186), EncodedStrings.Table.Get(81194) },
+            new string[2] { EncodedStrings.Table.Get(81220), EncodedStrings.Table.Get(81228) },
+            new string[2] { EncodedStrings.Table.Get(81268), EncodedStrings.Table.Get(81276) },
+            new string[2] { EncodedStrings.Table.Get(81322), EncodedStrings.Table.Get(81330) },
+            new string[2] { EncodedStrings.Table.Get(81354), EncodedStrings.Table.Get(81362) },
+            new string[2] { EncodedStrings.Table.Get(81392), EncodedStrings.Table.Get(81400) },
+            new string[2] { EncodedStrings.Table.Get(81426), EncodedStrings.Table.Get(81434) },
+            new string[2] { EncodedStrings.Table.Get(81462), EncodedStrings.Table.Get(81470) },
+            new string[2] { EncodedStrings.Table.Get(81500), EncodedStrings.Table.Get(81508) },
+            new string[2] { EncodedStrings.Table.Get(81538), EncodedStrings.Table.Get(81546) },
+            new string[2] { EncodedStrings.Table.Get(81578), EncodedStrings.Table.Get(81586) },
+            new string[2] { EncodedStrings.Table.Get(81620), EncodedStrings.Table.Get(81628) },
+            new string[2] { EncodedStrings.Table.Get(81646), EncodedStrings.Table.Get(81654) },
+            new string[2] { EncodedStrings.Table.Get(81676), EncodedStrings.Table.Get(81684) },
+            new string[2] { EncodedStrings.Table.Get(81712), EncodedStrings.Table.Get(81720) },
+            new string[2] { EncodedStrings.Table.Get(81748), EncodedStrings.Table.Get(81756) },
+            new string[2] { EncodedStrings.Table.Get(81818), EncodedStrings.Table.Get(81826) },
+            new string[2] { EncodedStrings.Table.Get(81880), EncodedStrings.Table.Get(81888) },
+            new string[2] { EncodedStrings.Table.Get(81922), EncodedStrings.Table.Get(81930) },
+            new string[2] { EncodedStrings.Table.Get(81958), EncodedStrings.Table.Get(81966) },
+            new string[2] { EncodedStrings.Table.Get(82000), EncodedStrings.Table.Get(82008) },
+            new string[2] { EncodedStrings.Table.Get(82044), EncodedStrings.Table.Get(82052) },
+            new string[2] { EncodedStrings.Table.Get(82104), EncodedStrings.Table.Get(82112) },
+            new string[2] { EncodedStrings.Table.Get(82148), EncodedStrings.Table.Get(82156) },
+            new string[2] { EncodedStrings.Table.Get(82208), EncodedStrings.Table.Get(82214) },
+            new string[2] { EncodedStrings.Table.Get(82248), EncodedStrings.Table.Get(82254) },
+            new string[2] { EncodedStrings.Table.Get(82282), EncodedStrings.Table.Get(82288) },
+            new string[2] { EncodedStrings.Table.Get(82322), EncodedStrings.Table.Get(82328) },
+            new string[2] { EncodedStrings.Table.Get(82368), EncodedStrings.Table.Get(82374) },
+            new string[2] { EncodedStrings.Table.Get(82410), EncodedStrings.Table.Get(82418) },
+            new string[2] { EncodedStrings.Table.Get(82456), EncodedStrings.Table.Get(82464) },
+            new string[2] { EncodedStrings.Table.Get(82502), EncodedStrings.Table.Get(82508) },
+            new string[2] { EncodedStrings.Table.Get(82542), EncodedStrings.Table.Get(82548) },
+            new string[2] { EncodedStrings.Table.Get(82586), EncodedStrings.Table.Get(82592) },
+            new string[2] { EncodedStrings.Table.Get(82634), EncodedStrings.Table.Get(82640) },
+            new string[2] { EncodedStrings.Table.Get(82684), EncodedStrings.Table.Get(82690) },
+            new string[2] { EncodedStrings.Table.Get(82732), EncodedStrings.Table.Get(82740) },
+            new string[2] { EncodedStrings.Table.Get(82780), EncodedStrings.Table.Get(82788) },
+            new string[2] { EncodedStrings.Table.Get(82844), EncodedStrings.Table.Get(82852) },
+            new string[2] { EncodedStrings.Table.Get(82888), EncodedStrings.Table.Get(82896) },
+            new string[2] { EncodedStrings.Table.Get(82914), EncodedStrings.Table.Get(82922) }
         };
         /// <summary>
         /// Filled from the config at load. On close it is rebuilt from the textbox and drained as
@@ -179,7 +179,7 @@ namespace xrServerManager {
         /// <summary>
         /// The set of characters allowed in the ban time preset box.
         /// </summary>
-        private string LegalSetTimeBanChars = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82940);
+        private string LegalSetTimeBanChars = EncodedStrings.Table.Get(82940);
         private string TempConfigLine = "";
         private string gConfigPath = "";
         private GameVersion gGameType;
@@ -223,10 +223,10 @@ namespace xrServerManager {
                 TempConfigLine = Config[I].Trim();
 
                 // Whole-line comments are skipped before any key test.
-                if( TempConfigLine.StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82966) ) ) {
+                if( TempConfigLine.StartsWith( EncodedStrings.Table.Get(82966) ) ) {
                     continue;
                 }
-                if( TempConfigLine.Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82972) ) ) {
+                if( TempConfigLine.Contains( EncodedStrings.Table.Get(82972) ) ) {
                     // Everything from the first ';' onward is dropped, so a trailing comment
                     // cannot become part of a value.
                     TempConfigLine = TempConfigLine.Remove( TempConfigLine.IndexOf( ';' ) );
@@ -234,35 +234,35 @@ namespace xrServerManager {
                 // Keys are matched on a lowercased line, so their case in the file does not
                 // matter. When a key appears more than once, the last occurrence wins, except for
                 // ban reason presets, which accumulate.
-                if( TempConfigLine.ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 82978) ) ) {
+                if( TempConfigLine.ToLower().StartsWith( EncodedStrings.Table.Get(82978) ) ) {
                     try {
                         // With no '=', IndexOf gives -1 and Substring(0) returns the whole line,
                         // so the value becomes the full line text instead of raising an exception.
                         ServerRules = TempConfigLine.Substring( TempConfigLine.IndexOf( '=' ) + 1 ).Trim();
                     } catch {
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83004) );
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83090) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(83004) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(83090) );
                     }
                     continue;
                 }
-                if( TempConfigLine.ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83144) ) ) {
+                if( TempConfigLine.ToLower().StartsWith( EncodedStrings.Table.Get(83144) ) ) {
                     try {
                         // A non-numeric value is caught and logged, and ActivateRules keeps its
                         // default of 0.
                         ActivateRules = Convert.ToInt32( TempConfigLine.Substring( TempConfigLine.IndexOf( '=' ) + 1 ).Trim() );
                         // Values outside PrintRulesDeltaNum's range of 0..60 fall back to 0.
                         if( ActivateRules < 0 || ActivateRules > 60 ) {
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83174) );
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83264) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(83174) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(83264) );
                             ActivateRules = 0;
                         }
                     } catch {
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83368) );
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83458) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(83368) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(83458) );
                     }
                     continue;
                 }
-                if( TempConfigLine.ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83562) ) ) {
+                if( TempConfigLine.ToLower().StartsWith( EncodedStrings.Table.Get(83562) ) ) {
                     // Strong sync is only read for the CS version. For other versions the line is
                     // skipped and the control stays at 0.
                     if( srv.Version == GameVersion.CS ) {
@@ -271,31 +271,31 @@ namespace xrServerManager {
                             // The accepted range 0..10 matches StrongSyncNum.Maximum. Out-of-range
                             // values are logged and reset to 0.
                             if( StrongSync < 0 || StrongSync > 10 ) {
-                                Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83586) );
-                                Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83670) );
+                                Root.g_Main.Log( EncodedStrings.Table.Get(83586) );
+                                Root.g_Main.Log( EncodedStrings.Table.Get(83670) );
                                 StrongSync = 0;
                             }
                         } catch {
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83770) );
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83854) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(83770) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(83854) );
                         }
                     }
                     continue;
                 }
-                if( TempConfigLine.ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83954) ) ) {
+                if( TempConfigLine.ToLower().StartsWith( EncodedStrings.Table.Get(83954) ) ) {
                     try {
                         Temp = Convert.ToInt32( TempConfigLine.Substring( TempConfigLine.IndexOf( '=' ) + 1 ).Trim() );
                         // Only 0 or 1 are accepted. Any other number, or text that does not parse,
                         // is logged and the flag keeps its previous value, which is false unless
                         // an earlier line set it. The same rule applies to every on/off key below.
                         if( Temp != 0 && Temp != 1 ) {
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 83984) );
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 84074) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(83984) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(84074) );
                             continue;
                         }
                     } catch {
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 84172) );
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 84262) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(84172) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(84262) );
                         continue;
                     }
                     if( Temp == 1 ) {
@@ -305,17 +305,17 @@ namespace xrServerManager {
                     }
                     continue;
                 }
-                if( TempConfigLine.ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 84360) ) ) {
+                if( TempConfigLine.ToLower().StartsWith( EncodedStrings.Table.Get(84360) ) ) {
                     try {
                         Temp = Convert.ToInt32( TempConfigLine.Substring( TempConfigLine.IndexOf( '=' ) + 1 ).Trim() );
                         if( Temp != 0 && Temp != 1 ) {
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 84392) );
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 84484) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(84392) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(84484) );
                             continue;
                         }
                     } catch {
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 84582) );
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 84674) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(84582) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(84674) );
                         continue;
                     }
                     if( Temp == 1 ) {
@@ -325,17 +325,17 @@ namespace xrServerManager {
                     }
                     continue;
                 }
-                if( TempConfigLine.ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 84772) ) ) {
+                if( TempConfigLine.ToLower().StartsWith( EncodedStrings.Table.Get(84772) ) ) {
                     try {
                         Temp = Convert.ToInt32( TempConfigLine.Substring( TempConfigLine.IndexOf( '=' ) + 1 ).Trim() );
                         if( Temp != 0 && Temp != 1 ) {
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 84806) );
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 84900) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(84806) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(84900) );
                             continue;
                         }
                     } catch {
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 84998) );
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 85092) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(84998) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(85092) );
                         continue;
                     }
                     if( Temp == 1 ) {
@@ -345,17 +345,17 @@ namespace xrServerManager {
                     }
                     continue;
                 }
-                if( TempConfigLine.ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 85190) ) ) {
+                if( TempConfigLine.ToLower().StartsWith( EncodedStrings.Table.Get(85190) ) ) {
                     try {
                         Temp = Convert.ToInt32( TempConfigLine.Substring( TempConfigLine.IndexOf( '=' ) + 1 ).Trim() );
                         if( Temp != 0 && Temp != 1 ) {
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 85214) );
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 85298) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(85214) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(85298) );
                             continue;
                         }
                     } catch {
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 85396) );
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 85480) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(85396) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(85480) );
                         continue;
                     }
                     if( Temp == 1 ) {
@@ -365,48 +365,48 @@ namespace xrServerManager {
                     }
                     continue;
                 }
-                if( TempConfigLine.ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 85578) ) ) {
+                if( TempConfigLine.ToLower().StartsWith( EncodedStrings.Table.Get(85578) ) ) {
                     try {
                         InitialMoney = Convert.ToInt32( TempConfigLine.Substring( TempConfigLine.IndexOf( '=' ) + 1 ).Trim() );
                         // The accepted range matches StartMoneyNum.Maximum of 999999. Out-of-range
                         // values become 0, which leaves the start-money box unchecked when the
                         // controls are filled.
                         if( InitialMoney < 0 || InitialMoney > 999999 ) {
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 85606) );
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 85694) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(85606) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(85694) );
                             InitialMoney = 0;
                             continue;
                         }
                     } catch {
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 85802) );
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 85890) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(85802) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(85890) );
                     }
                     continue;
                 }
-                if( TempConfigLine.ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 85998) ) ) {
+                if( TempConfigLine.ToLower().StartsWith( EncodedStrings.Table.Get(85998) ) ) {
                     try {
                         SetTimeBan = TempConfigLine.Substring( TempConfigLine.IndexOf( '=' ) + 1 ).Trim();
                     } catch {
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86022) );
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86106) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(86022) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(86106) );
                     }
                     continue;
                 }
-                if( TempConfigLine.ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86160) ) ) {
+                if( TempConfigLine.ToLower().StartsWith( EncodedStrings.Table.Get(86160) ) ) {
                     try {
                         // The denied item list is stored as one value with entries separated by
                         // '/'.
                         DenyObject = TempConfigLine.Substring( TempConfigLine.IndexOf( '=' ) + 1 ).Trim().Split( '/' );
                     } catch {
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86184) );
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86268) );
-                        DenyObject = new string[1] { global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86322) };
+                        Root.g_Main.Log( EncodedStrings.Table.Get(86184) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(86268) );
+                        DenyObject = new string[1] { EncodedStrings.Table.Get(86322) };
                         continue;
                     }
                     // A lone sentinel entry stands for "nothing denied" and is turned into an
                     // empty list. This is the form GetDenyObjectsConfig writes when no box is
                     // checked.
-                    if( DenyObject.Length == 1 && Array.IndexOf( DenyObject, global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86328) ) != -1 ) {
+                    if( DenyObject.Length == 1 && Array.IndexOf( DenyObject, EncodedStrings.Table.Get(86328) ) != -1 ) {
                         DenyObject = new string[0];
                     }
                     // Only the first 30 entries are kept, which is the same limit the checklist
@@ -420,17 +420,17 @@ namespace xrServerManager {
                     }
                     continue;
                 }
-                if( TempConfigLine.ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86334) ) ) {
+                if( TempConfigLine.ToLower().StartsWith( EncodedStrings.Table.Get(86334) ) ) {
                     try {
                         Temp = Convert.ToInt32( TempConfigLine.Substring( TempConfigLine.IndexOf( '=' ) + 1 ).Trim() );
                         if( Temp != 0 && Temp != 1 ) {
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86370) );
-                            Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86466) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(86370) );
+                            Root.g_Main.Log( EncodedStrings.Table.Get(86466) );
                             continue;
                         }
                     } catch {
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86564) );
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86660) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(86564) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(86660) );
                         continue;
                     }
                     if( Temp == 1 ) {
@@ -440,13 +440,13 @@ namespace xrServerManager {
                     }
                     continue;
                 }
-                if( TempConfigLine.ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86758) ) ) {
+                if( TempConfigLine.ToLower().StartsWith( EncodedStrings.Table.Get(86758) ) ) {
                     try {
                         // Each preset line adds one entry, so presets keep their file order.
                         BanReasonPresets.Add( TempConfigLine.Substring( TempConfigLine.IndexOf( '=' ) + 1 ).Trim() );
                     } catch {
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86782) );
-                        Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86866) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(86782) );
+                        Root.g_Main.Log( EncodedStrings.Table.Get(86866) );
                     }
                     continue;
                 }
@@ -482,7 +482,7 @@ namespace xrServerManager {
                 if( BanReasonPresets[i].Length > 96 ) {
                     BanReasonPresets[i] = BanReasonPresets[i].Remove( 96 );
                 }
-                BanReasonPresetsTBox.Text += BanReasonPresets[i] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86920);
+                BanReasonPresetsTBox.Text += BanReasonPresets[i] + EncodedStrings.Table.Get(86920);
             }
 
             // The checklist is filled only for CS or COP, in table order, so checklist index i
@@ -508,7 +508,7 @@ namespace xrServerManager {
             }
             // Shows how many of the 30 slots are still free. For example, 12 checked items gives
             // 18.
-            DenyItemsLabel.Text = string.Concat( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86928), 30 - ItemsCheckList.CheckedItems.Count, global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 86994) );
+            DenyItemsLabel.Text = string.Concat( EncodedStrings.Table.Get(86928), 30 - ItemsCheckList.CheckedItems.Count, EncodedStrings.Table.Get(86994) );
             // Collapses the selection so the rules text is not shown fully selected when the form
             // opens.
             ServerRulesTBox.Select( 0, 0 );
@@ -538,7 +538,7 @@ namespace xrServerManager {
             } else {
                 i--;
             }
-            DenyItemsLabel.Text = string.Concat( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87000), 30 - i, global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87066) );
+            DenyItemsLabel.Text = string.Concat( EncodedStrings.Table.Get(87000), 30 - i, EncodedStrings.Table.Get(87066) );
         }
         private void StartMoneyCBox_CheckedChanged( object sender, System.EventArgs e ) {
             // The amount can only be edited while start money is enabled.
@@ -567,7 +567,7 @@ namespace xrServerManager {
             args = tbArgs.Text.Trim();
             // Multiline argument text goes through this replacement before it is stored on the
             // server object.
-            args = args.Replace( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87072), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87080) );
+            args = args.Replace( EncodedStrings.Table.Get(87072), EncodedStrings.Table.Get(87080) );
             Server.ControllerArgs = args;
 
             // Each non-blank line of the textbox becomes one preset. Lines that are empty or
@@ -587,14 +587,14 @@ namespace xrServerManager {
             for( int i = 0; i < Config.Length; i++ ) {
                 // Commented and blank lines pass through unchanged, so the file keeps its layout
                 // when it is written back.
-                if( Config[i].Trim().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87086) ) || Config[i].Trim() == "" ) {
+                if( Config[i].Trim().StartsWith( EncodedStrings.Table.Get(87086) ) || Config[i].Trim() == "" ) {
                     continue;
                 }
                 // Cleared for every line so that a trailing comment kept from one key is never
                 // appended to a different key's line.
                 TempConfigLine = "";
-                if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87092) ) ) {
-                    if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87118) ) ) {
+                if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87092) ) ) {
+                    if( Config[i].Contains( EncodedStrings.Table.Get(87118) ) ) {
                         // Keeps the text from the first ';' on, the ';' with it, and appends it
                         // after the new value.
                         TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
@@ -609,20 +609,20 @@ namespace xrServerManager {
                     args = ServerRulesTBox.Text;
                     // The rules box is multiline, so its text is passed through this replacement
                     // before it goes onto a single config line.
-                    args = args.Replace( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87124), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87132) );
+                    args = args.Replace( EncodedStrings.Table.Get(87124), EncodedStrings.Table.Get(87132) );
                     Config[i] = Config[i] + args + TempConfigLine;
                     continue;
                 }
-                if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87138) ) ) {
-                    if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87168) ) ) {
+                if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87138) ) ) {
+                    if( Config[i].Contains( EncodedStrings.Table.Get(87168) ) ) {
                         TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     Config[i] = Config[i] + PrintRulesDeltaNum.Value.ToString() + TempConfigLine;
                     continue;
                 }
-                if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87174) ) ) {
-                    if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87198) ) ) {
+                if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87174) ) ) {
+                    if( Config[i].Contains( EncodedStrings.Table.Get(87198) ) ) {
                         TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
@@ -631,98 +631,98 @@ namespace xrServerManager {
                     Config[i] = Config[i] + StrongSyncNum.Value.ToString().Replace( ',', '.' ) + TempConfigLine;
                     continue;
                 }
-                if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87204) ) ) {
-                    if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87234) ) ) {
+                if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87204) ) ) {
+                    if( Config[i].Contains( EncodedStrings.Table.Get(87234) ) ) {
                         TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     if( DisableRenameCbox.Checked ) {
-                        Config[i] = Config[i] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87240) + TempConfigLine;
+                        Config[i] = Config[i] + EncodedStrings.Table.Get(87240) + TempConfigLine;
                     } else {
-                        Config[i] = Config[i] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87246) + TempConfigLine;
+                        Config[i] = Config[i] + EncodedStrings.Table.Get(87246) + TempConfigLine;
                     }
                     continue;
                 }
-                if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87252) ) ) {
-                    if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87284) ) ) {
+                if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87252) ) ) {
+                    if( Config[i].Contains( EncodedStrings.Table.Get(87284) ) ) {
                         TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     if( ForceSaceCBox.Checked ) {
-                        Config[i] = Config[i] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87290) + TempConfigLine;
+                        Config[i] = Config[i] + EncodedStrings.Table.Get(87290) + TempConfigLine;
                     } else {
-                        Config[i] = Config[i] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87296) + TempConfigLine;
+                        Config[i] = Config[i] + EncodedStrings.Table.Get(87296) + TempConfigLine;
                     }
                     continue;
                 }
-                if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87302) ) ) {
-                    if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87336) ) ) {
+                if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87302) ) ) {
+                    if( Config[i].Contains( EncodedStrings.Table.Get(87336) ) ) {
                         TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     if( AutoCheckCBox.Checked ) {
-                        Config[i] = Config[i] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87342) + TempConfigLine;
+                        Config[i] = Config[i] + EncodedStrings.Table.Get(87342) + TempConfigLine;
                     } else {
-                        Config[i] = Config[i] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87348) + TempConfigLine;
+                        Config[i] = Config[i] + EncodedStrings.Table.Get(87348) + TempConfigLine;
                     }
                     continue;
                 }
-                if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87354) ) ) {
-                    if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87378) ) ) {
+                if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87354) ) ) {
+                    if( Config[i].Contains( EncodedStrings.Table.Get(87378) ) ) {
                         TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     if( FreezeTimeCbox.Checked ) {
-                        Config[i] = Config[i] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87384) + TempConfigLine;
+                        Config[i] = Config[i] + EncodedStrings.Table.Get(87384) + TempConfigLine;
                     } else {
-                        Config[i] = Config[i] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87390) + TempConfigLine;
+                        Config[i] = Config[i] + EncodedStrings.Table.Get(87390) + TempConfigLine;
                     }
                     continue;
                 }
-                if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87396) ) ) {
-                    if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87424) ) ) {
+                if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87396) ) ) {
+                    if( Config[i].Contains( EncodedStrings.Table.Get(87424) ) ) {
                         TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     if( StartMoneyCBox.Checked ) {
                         Config[i] = Config[i] + StartMoneyNum.Value.ToString() + TempConfigLine;
                     } else {
-                        Config[i] = Config[i] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87430) + TempConfigLine;
+                        Config[i] = Config[i] + EncodedStrings.Table.Get(87430) + TempConfigLine;
                     }
                     continue;
                 }
-                if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87436) ) ) {
-                    if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87460) ) ) {
+                if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87436) ) ) {
+                    if( Config[i].Contains( EncodedStrings.Table.Get(87460) ) ) {
                         TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     Config[i] = Config[i] + BanTimePresetTBox.Text + TempConfigLine;
                     continue;
                 }
-                if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87466) ) ) {
-                    if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87490) ) ) {
+                if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87466) ) ) {
+                    if( Config[i].Contains( EncodedStrings.Table.Get(87490) ) ) {
                         TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     Config[i] = Config[i] + GetDenyObjectsConfig() + TempConfigLine;
                     continue;
                 }
-                if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87496) ) ) {
-                    if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87532) ) ) {
+                if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87496) ) ) {
+                    if( Config[i].Contains( EncodedStrings.Table.Get(87532) ) ) {
                         TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                     }
                     Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
                     if( HighlightClientsCBox.Checked ) {
-                        Config[i] = Config[i] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87538) + TempConfigLine;
+                        Config[i] = Config[i] + EncodedStrings.Table.Get(87538) + TempConfigLine;
                     } else {
-                        Config[i] = Config[i] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87544) + TempConfigLine;
+                        Config[i] = Config[i] + EncodedStrings.Table.Get(87544) + TempConfigLine;
                     }
                     continue;
                 }
                 // Existing preset lines are reused in file order, each taking the next preset from
                 // the front of the list. When the list runs out, every later preset line is
                 // deleted from the file.
-                if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87550) ) ) {
+                if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87550) ) ) {
                     if( BanReasonPresets.Count == 0 ) {
                         temparr = new List<string>( Config );
                         temparr.RemoveAt( i );
@@ -735,7 +735,7 @@ namespace xrServerManager {
                         // Counts the preset lines rewritten in place, so that any appended lines
                         // continue the numbering from there.
                         index++;
-                        if( Config[i].Contains( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87574) ) ) {
+                        if( Config[i].Contains( EncodedStrings.Table.Get(87574) ) ) {
                             TempConfigLine = Config[i].Remove( 0, Config[i].IndexOf( ';' ) );
                         }
                         Config[i] = Config[i].Remove( Config[i].IndexOf( '=' ) + 1 );
@@ -751,7 +751,7 @@ namespace xrServerManager {
             if( BanReasonPresets.Count > 0 ) {
                 Temp = 0;
                 for( int i = 0; i < Config.Length; i++ ) {
-                    if( Config[i].Trim().ToLower().StartsWith( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87580) ) ) {
+                    if( Config[i].Trim().ToLower().StartsWith( EncodedStrings.Table.Get(87580) ) ) {
                         Temp = i;
                     }
                 }
@@ -763,7 +763,7 @@ namespace xrServerManager {
                     // Temp moves forward with each insert so the new lines keep their list order
                     // and do not land in front of one another.
                     Temp++;
-                    configList.Insert( Temp, global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87604) + index.ToString() + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87628) + BanReasonPresets[i] );
+                    configList.Insert( Temp, EncodedStrings.Table.Get(87604) + index.ToString() + EncodedStrings.Table.Get(87628) + BanReasonPresets[i] );
                     index++;
                 }
                 Config = configList.ToArray();
@@ -774,8 +774,8 @@ namespace xrServerManager {
             try {
                 File.WriteAllLines( gConfigPath, Config, Encoding.Default );
             } catch {
-                Root.g_Main.Log( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87634) + gConfigPath + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87692) );
-                System.Windows.Forms.MessageBox.Show( global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87698) + gConfigPath + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87752), global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87758), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error );
+                Root.g_Main.Log( EncodedStrings.Table.Get(87634) + gConfigPath + EncodedStrings.Table.Get(87692) );
+                System.Windows.Forms.MessageBox.Show( EncodedStrings.Table.Get(87698) + gConfigPath + EncodedStrings.Table.Get(87752), EncodedStrings.Table.Get(87758), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error );
             }
         }
         /// <summary>
@@ -788,7 +788,7 @@ namespace xrServerManager {
             if( gGameType == GameVersion.CS ) {
                 for( int i = 0; i < CsItems.Count; i++ ) {
                     if( ItemsCheckList.GetItemChecked( i ) ) {
-                        Result += CsItems[i][0] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87792);
+                        Result += CsItems[i][0] + EncodedStrings.Table.Get(87792);
                     }
                 }
                 // Removes the trailing '/' so that splitting the value on read does not produce an
@@ -800,13 +800,13 @@ namespace xrServerManager {
                 } else {
                     // With nothing checked, the sentinel value is written. The constructor reads
                     // that value back as an empty list.
-                    Result = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87798);
+                    Result = EncodedStrings.Table.Get(87798);
                 }
                 return Result;
             } else if( gGameType == GameVersion.COP ) {
                 for( int i = 0; i < CopItems.Count; i++ ) {
                     if( ItemsCheckList.GetItemChecked( i ) ) {
-                        Result += CopItems[i][0] + global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87804);
+                        Result += CopItems[i][0] + EncodedStrings.Table.Get(87804);
                     }
                 }
                 if( Result.Length > 0 ) {
@@ -814,13 +814,13 @@ namespace xrServerManager {
                         Result = Result.Remove( Result.Length - 1 );
                     }
                 } else {
-                    Result = global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87810);
+                    Result = EncodedStrings.Table.Get(87810);
                 }
                 return Result;
             }
             // For game versions other than CS and COP, this fixed value is returned because no
             // checklist exists for them.
-            return global::IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck( 87816);
+            return EncodedStrings.Table.Get(87816);
         }
     }
 }

@@ -50,7 +50,7 @@ private void InitializeComponent()
 	0 , 
 	0 }
 	);
-	this.numRespondingLim.Name = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51366);
+	this.numRespondingLim.Name = EncodedStrings.Table.Get(51366);
 	this.numRespondingLim.Size = new System.Drawing.Size ( 44 , 20 );
 	this.numRespondingLim.TabIndex = 0;
 	this.numRespondingLim.Value = new decimal ( new int[] {
@@ -62,16 +62,16 @@ private void InitializeComponent()
 	this.numRespondingLim.ValueChanged += new System.EventHandler ( this.g_responding_limitNum_ValueChanged );
 	this.lRespondingLim.AutoSize = true;
 	this.lRespondingLim.Location = new System.Drawing.Point ( 12 , 11 );
-	this.lRespondingLim.Name = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51402);
+	this.lRespondingLim.Name = EncodedStrings.Table.Get(51402);
 	this.lRespondingLim.Size = new System.Drawing.Size ( 239 , 13 );
 	this.lRespondingLim.TabIndex = 1;
-	this.lRespondingLim.Text = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51434);
+	this.lRespondingLim.Text = EncodedStrings.Table.Get(51434);
 	this.cbAutostopCrash.AutoSize = true;
 	this.cbAutostopCrash.Location = new System.Drawing.Point ( 15 , 62 );
-	this.cbAutostopCrash.Name = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51520);
+	this.cbAutostopCrash.Name = EncodedStrings.Table.Get(51520);
 	this.cbAutostopCrash.Size = new System.Drawing.Size ( 179 , 17 );
 	this.cbAutostopCrash.TabIndex = 36;
-	this.cbAutostopCrash.Text = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51554);
+	this.cbAutostopCrash.Text = EncodedStrings.Table.Get(51554);
 	this.cbAutostopCrash.UseVisualStyleBackColor = true;
 	this.cbAutostopCrash.CheckedChanged += new System.EventHandler ( this.AutostopCrashCB_CheckedChanged );
 	this.numAutostopCrashLim.Enabled = false;
@@ -88,7 +88,7 @@ private void InitializeComponent()
 	0 , 
 	0 }
 	);
-	this.numAutostopCrashLim.Name = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51612);
+	this.numAutostopCrashLim.Name = EncodedStrings.Table.Get(51612);
 	this.numAutostopCrashLim.Size = new System.Drawing.Size ( 44 , 20 );
 	this.numAutostopCrashLim.TabIndex = 37;
 	this.numAutostopCrashLim.Value = new decimal ( new int[] {
@@ -100,16 +100,16 @@ private void InitializeComponent()
 	this.numAutostopCrashLim.ValueChanged += new System.EventHandler ( this.AutostopCrashLimitNum_ValueChanged );
 	this.label3.AutoSize = true;
 	this.label3.Location = new System.Drawing.Point ( 250 , 62 );
-	this.label3.Name = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51654);
+	this.label3.Name = EncodedStrings.Table.Get(51654);
 	this.label3.Size = new System.Drawing.Size ( 129 , 13 );
 	this.label3.TabIndex = 38;
-	this.label3.Text = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51670);
+	this.label3.Text = EncodedStrings.Table.Get(51670);
 	this.cbFastMapsDetection.AutoSize = true;
 	this.cbFastMapsDetection.Location = new System.Drawing.Point ( 15 , 87 );
-	this.cbFastMapsDetection.Name = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51718);
+	this.cbFastMapsDetection.Name = EncodedStrings.Table.Get(51718);
 	this.cbFastMapsDetection.Size = new System.Drawing.Size ( 339 , 17 );
 	this.cbFastMapsDetection.TabIndex = 39;
-	this.cbFastMapsDetection.Text = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51760);
+	this.cbFastMapsDetection.Text = EncodedStrings.Table.Get(51760);
 	this.cbFastMapsDetection.UseVisualStyleBackColor = true;
 	this.cbFastMapsDetection.CheckedChanged += new System.EventHandler ( this.FastMapsDetectionCB_CheckedChanged );
 	this.numRestartDelay.DecimalPlaces = 2;
@@ -126,16 +126,16 @@ private void InitializeComponent()
 	0 , 
 	0 }
 	);
-	this.numRestartDelay.Name = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51872);
+	this.numRestartDelay.Name = EncodedStrings.Table.Get(51872);
 	this.numRestartDelay.Size = new System.Drawing.Size ( 44 , 20 );
 	this.numRestartDelay.TabIndex = 40;
 	this.numRestartDelay.ValueChanged += new System.EventHandler ( this.numRestartDelay_ValueChanged );
 	this.lRestartDelay.AutoSize = true;
 	this.lRestartDelay.Location = new System.Drawing.Point ( 12 , 37 );
-	this.lRestartDelay.Name = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51906);
+	this.lRestartDelay.Name = EncodedStrings.Table.Get(51906);
 	this.lRestartDelay.Size = new System.Drawing.Size ( 144 , 13 );
 	this.lRestartDelay.TabIndex = 41;
-	this.lRestartDelay.Text = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51936);
+	this.lRestartDelay.Text = EncodedStrings.Table.Get(51936);
 	this.AutoScaleDimensions = new System.Drawing.SizeF ( 6F , 13F );
 	this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 	this.AutoSize = true;
@@ -150,9 +150,9 @@ private void InitializeComponent()
 	this.Controls.Add ( this.numRespondingLim );
 	this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
 	this.MaximizeBox = false;
-	this.Name = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(51990);
+	this.Name = EncodedStrings.Table.Get(51990);
 	this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-	this.Text = IBhWnaI9j6ZhEjKky1.WHFCqNrnw2YEqlVSJq.ck(52016);
+	this.Text = EncodedStrings.Table.Get(52016);
 	((System.ComponentModel.ISupportInitialize)(this.numRespondingLim)).EndInit ();
 	((System.ComponentModel.ISupportInitialize)(this.numAutostopCrashLim)).EndInit ();
 	((System.ComponentModel.ISupportInitialize)(this.numRestartDelay)).EndInit ();

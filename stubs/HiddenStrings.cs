@@ -12,18 +12,6 @@ namespace EncodedStrings
     }
 }
 
-// The same table under the name that WndSettings and CRender use.
-namespace IBhWnaI9j6ZhEjKky1
-{
-    public static class WHFCqNrnw2YEqlVSJq
-    {
-        public static string ck(int id)
-        {
-            return EncodedStrings.Table.Get(id);
-        }
-    }
-}
-
 // Stand-in for the same tool's start-up call in WndSettings' constructor: it does nothing.
 namespace vh4QXnkZ5qQgvn2Q0J
 {
