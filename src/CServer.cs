@@ -3,7 +3,7 @@ using System;
 namespace xrServerManager
 {
     /// <summary>
-    /// One server of the main form, seen through its stable key (UID, the value that fm holds
+    /// One server of the main form, seen through its stable key (UID, the value that ServerKeys holds
     /// for its row). Status and StatusQueue are that server's entries in ServerStatuses and
     /// ServerStatusQueues, found again through the key wherever the row has moved to.
     /// </summary>

@@ -34,7 +34,7 @@ namespace xrServerManager
             ServersCount = 0;
             foreach (string line in CfgFileLines)
                 if (line.Trim().StartsWith("[server_")) ServersCount++;
-            fm = new SortedList<int, int>();
+            ServerKeys = new SortedList<int, int>();
             Server = new List<CServer>();
 
             xrServers = new List<Process>();
@@ -662,8 +662,8 @@ namespace xrServerManager
             while (true)
             {
                 Thread.Sleep(100);
-                if (WindowState == FormWindowState.Minimized) fo(e);
-                else if (WindowState == FormWindowState.Normal) fp(e);
+                if (WindowState == FormWindowState.Minimized) WindowMinimized(e);
+                else if (WindowState == FormWindowState.Normal) WindowNormalized(e);
             }
         }
 
@@ -732,7 +732,7 @@ namespace xrServerManager
                             }
                         }
                     }
-                    CGAA1(c);
+                    ResUsageChanged(c);
                 }
                 Thread.Sleep(1000);
             }

@@ -13,25 +13,21 @@ namespace xrServerManager
     {
         #region [Fields]
         // Event log window, one at a time.
-        public static LogViewer gk;
+        public static LogViewer LogWindow;
 
         // Window state and resource usage notifications of the two worker threads.
-        private event WindowStateHandler fo;
-        private event WindowStateHandler fp;
-        private event ResUsageHandler CGAA1;
-        private Thread fn;
-        private Thread BGAAA;
+        private event WindowStateHandler WindowMinimized;
+        private event WindowStateHandler WindowNormalized;
+        private event ResUsageHandler ResUsageChanged;
+        private Thread WindowStateThread;
+        private Thread ResUsageThread;
 
         // Row position -> stable key of the server.
-        public SortedList<int, int> fm;
+        public SortedList<int, int> ServerKeys;
 
         // Window search of SLCM_SWChange_Click: the server's process id and the windows found.
-        private int fl;
-        private List<IntPtr> fh = new List<IntPtr>();
-        private d fi
-        {
-            get { return ServerWindowCallback; }
-        }
+        private int WindowSearchPid;
+        private List<IntPtr> FoundWindows = new List<IntPtr>();
 
         // Per-server lists, indexed by row.
         public List<CServer> Server;
@@ -237,7 +233,7 @@ namespace xrServerManager
             int Key;
             do
                 Key = KeyGen.Next(1, int.MaxValue);
-            while (fm.ContainsValue(Key));
+            while (ServerKeys.ContainsValue(Key));
             return Key;
         }
 
@@ -349,13 +345,13 @@ namespace xrServerManager
             return true;
         }
 
-        // Collects the windows of the process fl for SLCM_SWChange_Click.
+        // Collects the windows of the process WindowSearchPid for SLCM_SWChange_Click.
         private unsafe bool ServerWindowCallback(IntPtr hWnd, IntPtr lParam)
         {
             int pid = 0;
             GetWindowThreadProcessId(hWnd, &pid);
-            if (pid == fl)
-                fh.Add(hWnd);
+            if (pid == WindowSearchPid)
+                FoundWindows.Add(hWnd);
             return true;
         }
         #endregion

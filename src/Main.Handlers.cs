@@ -135,15 +135,15 @@ namespace xrServerManager
         {
             // Only one log window is kept. A new one is created only if none exists or the old one
             // was closed, otherwise the existing one is restored and focused.
-            if((gk == null) || (gk.IsDisposed))
+            if((LogWindow == null) || (LogWindow.IsDisposed))
             {
-                gk = new LogViewer();
-                gk.StartPosition = FormStartPosition.CenterScreen;
-                gk.Show();
+                LogWindow = new LogViewer();
+                LogWindow.StartPosition = FormStartPosition.CenterScreen;
+                LogWindow.Show();
                 return;
             }
-            gk.WindowState = FormWindowState.Normal;
-            gk.Activate();
+            LogWindow.WindowState = FormWindowState.Normal;
+            LogWindow.Activate();
         }
         #endregion
         #region #ServerPathTextBox-KeyPress;

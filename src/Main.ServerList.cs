@@ -16,7 +16,7 @@ namespace xrServerManager
 {
     public partial class Main : Form
     {
-        private delegate bool d(IntPtr hWnd, IntPtr lParam);
+        private delegate bool EnumDesktopWindowsProc(IntPtr hWnd, IntPtr lParam);
 
         private void Menu_New_Click(object sender, EventArgs e)
         {
@@ -25,10 +25,10 @@ namespace xrServerManager
             int tcpPortClient = -1;
 
             ServersCount++;
-            // fm maps the row position to a stable key that does not change when rows before it
+            // ServerKeys maps the row position to a stable key that does not change when rows before it
             // are deleted. The running server threads use this key to find their row again.
-            fm.Add(ServersCount - 1, GetNewKey());
-            Server.Add(new CServer(this, fm[ServersCount - 1]));
+            ServerKeys.Add(ServersCount - 1, GetNewKey());
+            Server.Add(new CServer(this, ServerKeys[ServersCount - 1]));
             // Every per-server list must stay parallel to the grid rows. Add and remove an entry
             // in each of them in the same order as the others.
             xrServers.Add(null);
@@ -424,24 +424,24 @@ namespace xrServerManager
         private void SLCM_SWChange_Click(object sender, EventArgs e)
         {
             int localServerIndex = GetServerIndex();
-            fl = xrServers[localServerIndex].Id;
-            fh.Clear();
-            _EnumDesktopWindows(IntPtr.Zero, fi, IntPtr.Zero);
+            WindowSearchPid = xrServers[localServerIndex].Id;
+            FoundWindows.Clear();
+            _EnumDesktopWindows(IntPtr.Zero, ServerWindowCallback, IntPtr.Zero);
             // A non-zero main window handle means the server's windows are visible, so they are
             // hidden with ShowWindow 0 and a copy of the handles is saved in the row's Tag.
             // Otherwise the saved handles are shown again with ShowWindow 5; with none saved
             // (a server that was never hidden here), the windows just found are shown.
             if (xrServers[localServerIndex].MainWindowHandle != IntPtr.Zero)
             {
-                ServerListBox.Rows[localServerIndex].Tag = new List<IntPtr>(fh);
-                foreach (IntPtr WHnd in fh)
+                ServerListBox.Rows[localServerIndex].Tag = new List<IntPtr>(FoundWindows);
+                foreach (IntPtr WHnd in FoundWindows)
                 {
                     ShowWindow(WHnd, 0);
                 }
             }
             else
             {
-                foreach (IntPtr WHnd in (List<IntPtr>)ServerListBox.Rows[localServerIndex].Tag ?? fh)
+                foreach (IntPtr WHnd in (List<IntPtr>)ServerListBox.Rows[localServerIndex].Tag ?? FoundWindows)
                 {
                     ShowWindow(WHnd, 5);
                 }
@@ -476,7 +476,7 @@ namespace xrServerManager
                 == DialogResult.Yes)
             {
                 List<int> tempL = new List<int>();
-                // Rebuilds fm with positions shifted down past the deleted row. Each remaining
+                // Rebuilds ServerKeys with positions shifted down past the deleted row. Each remaining
                 // server keeps its stable key, so running threads still find it through CTableID.
                 for (int Index = 0; Index < ServersCount; Index++)
                     if (Index != localServerIndex)
@@ -484,9 +484,9 @@ namespace xrServerManager
 
                 SortedList<int, int> tempSL = new SortedList<int, int>();
                 for (int Index = 0; Index < tempL.Count; Index++)
-                    tempSL.Add(Index, fm[fm.IndexOfKey(tempL[Index])]);
+                    tempSL.Add(Index, ServerKeys[ServerKeys.IndexOfKey(tempL[Index])]);
 
-                fm = tempSL;
+                ServerKeys = tempSL;
 
                 string currentServerName = ServerListBox.Rows[localServerIndex].Cells[0].Value.ToString();
                 ServersCount--;
@@ -532,8 +532,8 @@ namespace xrServerManager
         {
             // Events may come from server threads, so they are marshalled onto the log control's
             // UI thread.
-            if (gk != null && !gk.IsDisposed)
-                if (gk.InvokeRequired) { gk.Invoke(new AddEventCallback(this.AddEventInvoke), new object[] { EventString }); return; }
+            if (LogWindow != null && !LogWindow.IsDisposed)
+                if (LogWindow.InvokeRequired) { LogWindow.Invoke(new AddEventCallback(this.AddEventInvoke), new object[] { EventString }); return; }
             AddEventInvoke(EventString);
         }
 
@@ -612,17 +612,17 @@ namespace xrServerManager
         internal int CTableID(int CKey)
         {
             // Reverse lookup that returns the current row position of a stable key. If the key has
-            // been removed from fm, IndexOfValue returns -1 and Keys[-1] throws.
-            return fm.Keys[fm.IndexOfValue(CKey)];
+            // been removed from ServerKeys, IndexOfValue returns -1 and Keys[-1] throws.
+            return ServerKeys.Keys[ServerKeys.IndexOfValue(CKey)];
         }
 
         private void StartServer_Host(int ID)
         {
             SwitchMainControlsStatus(1);
-            // LKey is the stable key that fm holds for this server. ID is only its position at
+            // LKey is the stable key that ServerKeys holds for this server. ID is only its position at
             // start time, so everything after this line uses LKey and maps it back to the current
             // row.
-            int LKey = fm[ID];
+            int LKey = ServerKeys[ID];
 
             int rCount = 0;
             Queue<double> LD = new Queue<double>(60);
@@ -718,7 +718,7 @@ namespace xrServerManager
         private void StartServerWithController_Host(int ID)
         {
             SwitchMainControlsStatus(1);
-            int LKey = fm[ID];
+            int LKey = ServerKeys[ID];
 
             int rCount = 0;
             Queue<double> LD = new Queue<double>(60);

@@ -188,19 +188,19 @@ namespace xrServerManager {
             xrsNotifyIcon.DoubleClick += new EventHandler(xrsNotifyIcon_DoubleClick);
             this.Icon = xrServerManager.Properties.Resources.xrServerManager;
 
-            fo += MainFormMinimized;
-            fp += MainFormNormalized;
+            WindowMinimized += MainFormMinimized;
+            WindowNormalized += MainFormNormalized;
 
             // Both workers are background threads, so they never keep the process alive once the
             // form closes.
-            fn = new Thread(WindowStateDetecter);
-            fn.IsBackground = true;
-            fn.Start();
+            WindowStateThread = new Thread(WindowStateDetecter);
+            WindowStateThread.IsBackground = true;
+            WindowStateThread.Start();
 
-            CGAA1 += ResUsageUpdated;
-            BGAAA = new Thread(ResUsageUpdater);
-            BGAAA.IsBackground = true;
-            BGAAA.Start();
+            ResUsageChanged += ResUsageUpdated;
+            ResUsageThread = new Thread(ResUsageUpdater);
+            ResUsageThread.IsBackground = true;
+            ResUsageThread.Start();
 
             InitToolTips();
 
@@ -274,7 +274,7 @@ namespace xrServerManager {
                 // entries must be added or removed together in every list, or the indexes drift
                 // apart. They are only created here when no config exists; otherwise CfgLoad is
                 // expected to have filled them.
-                fm = new SortedList<Int32, Int32>();
+                ServerKeys = new SortedList<Int32, Int32>();
                 Server = new List<CServer>();
 
                 xrServers = new List<Process>();
@@ -356,8 +356,8 @@ namespace xrServerManager {
                 ServerListBox.Rows.Add(DataRow);
 
                 // Each row gets a key from GetNewKey, stored under its server index.
-                fm.Add(i, GetNewKey());
-                Server.Add(new CServer(this, fm[i]));
+                ServerKeys.Add(i, GetNewKey());
+                Server.Add(new CServer(this, ServerKeys[i]));
             }
 
             // With no servers, tabServerSettings is disabled, since it would need a selected row. Otherwise the
@@ -486,10 +486,10 @@ namespace xrServerManager {
         }
 
         public static void RefreshLogBox(String Entry) {
-            // Entries are dropped while gk is null, closed or has no text, for example before the
+            // Entries are dropped while LogWindow is null, closed or has no text, for example before the
             // UI exists. That is why events raised early are kept only in the event list.
-            if (gk != null && !gk.IsDisposed && gk.Text != null && gk.Text != "")
-                gk.AddEntry(Entry);
+            if (LogWindow != null && !LogWindow.IsDisposed && LogWindow.Text != null && LogWindow.Text != "")
+                LogWindow.AddEntry(Entry);
         }
     }
 }

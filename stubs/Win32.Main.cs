@@ -96,7 +96,7 @@ namespace xrServerManager
             return WinAPI.GetProcessTimes(hProcess, lpCreationTime, lpExitTime, lpKernelTime, lpUserTime);
         }
 
-        private static bool _EnumDesktopWindows(IntPtr hDesktop, d lpfn, IntPtr lParam)
+        private static bool _EnumDesktopWindows(IntPtr hDesktop, EnumDesktopWindowsProc lpfn, IntPtr lParam)
         {
             return true;
         }

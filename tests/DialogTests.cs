@@ -257,7 +257,7 @@ namespace xrServerManager.Tests
             Assert.Equal(System.Drawing.Color.FromArgb(255, 255, 0, 0), Run(() => Box.Rows[Box.Rows.Count - 2].Cells[0].Style.ForeColor));
             Assert.Equal(255, Run(() => Box.Rows[Box.Rows.Count - 1].Cells[0].Style.ForeColor.A));
             Call("ViewLogLinkLabel_LinkClicked", null, null);
-            Assert.Same(f, Main.gk);
+            Assert.Same(f, Main.LogWindow);
             Assert.Single(Run(() => Application.OpenForms.OfType<LogViewer>().ToArray()));
 
             string Saved = GameRoot + "/saved.log";
