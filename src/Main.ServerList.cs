@@ -428,7 +428,7 @@ namespace xrServerManager
             FoundWindows.Clear();
             _EnumDesktopWindows(IntPtr.Zero, ServerWindowCallback, IntPtr.Zero);
             // A non-zero main window handle means the server's windows are visible, so they are
-            // hidden with ShowWindow 0 and a copy of the handles is saved in the row's Tag.
+            // hidden with SW_HIDE and a copy of the handles is saved in the row's Tag.
             // Otherwise the saved handles are shown again with ShowWindow 5; with none saved
             // (a server that was never hidden here), the windows just found are shown.
             if (xrServers[localServerIndex].MainWindowHandle != IntPtr.Zero)
@@ -436,7 +436,7 @@ namespace xrServerManager
                 ServerListBox.Rows[localServerIndex].Tag = new List<IntPtr>(FoundWindows);
                 foreach (IntPtr WHnd in FoundWindows)
                 {
-                    ShowWindow(WHnd, 0);
+                    ShowWindow(WHnd, WinAPI.SW_HIDE);
                 }
             }
             else
