@@ -662,8 +662,8 @@ namespace xrServerManager
             while (true)
             {
                 Thread.Sleep(100);
-                if (WindowState == FormWindowState.Minimized) WindowMinimized(e);
-                else if (WindowState == FormWindowState.Normal) WindowNormalized(e);
+                if (WindowState == FormWindowState.Minimized) WindowMinimized(WindowStateEventArgs);
+                else if (WindowState == FormWindowState.Normal) WindowNormalized(WindowStateEventArgs);
             }
         }
 
@@ -732,7 +732,7 @@ namespace xrServerManager
                             }
                         }
                     }
-                    ResUsageChanged(c);
+                    ResUsageChanged(ResUsageEventArgs);
                 }
                 Thread.Sleep(1000);
             }

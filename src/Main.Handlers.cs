@@ -103,8 +103,8 @@ namespace xrServerManager
         /// </summary>
         public static int DefaultAffinity = (int)Math.Pow(2, Environment.ProcessorCount) - 1;
         public static NotifyIcon xrsNotifyIcon = new NotifyIcon();
-        public static EventArgs c = null;
-        public static EventArgs e = null;
+        public static EventArgs ResUsageEventArgs = null;
+        public static EventArgs WindowStateEventArgs = null;
         public static Version xrsmver = Assembly.GetExecutingAssembly().GetName().Version;
         #endregion
 
@@ -149,9 +149,7 @@ namespace xrServerManager
         #region #ServerPathTextBox-KeyPress;
         private void ServerPathTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // For a char, GetHashCode is c | (c << 16). Enter ('\r' = 13) gives 13 | 13 << 16 =
-            // 851981.
-            if(e.KeyChar.GetHashCode() == 851981) // Enter
+            if(e.KeyChar == '\r') // Enter
                 {
                     // Pressing Enter commits the path the same way leaving the box does.
                     ServerPathTextBox_Leave(null, null);
