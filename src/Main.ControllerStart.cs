@@ -67,7 +67,7 @@ namespace xrServerManager
                             // Walks the snapshot from its first entry; the engine counts only when
                             // its parent PID equals the controller's PID. The first entry is
                             // tested separately because Process32First already fills xrEngine.
-                            if (Process32First((IntPtr)handle, xrEngine))
+                            if (Process32First(handle, xrEngine))
                             {
                                 if (Controller.Id == xrEngine.ParentProcID)
                                 {
@@ -76,7 +76,7 @@ namespace xrServerManager
                                     break;
                                 }
                                 else
-                                    while (Process32Next((IntPtr)handle, xrEngine))
+                                    while (Process32Next(handle, xrEngine))
                                     {
                                         if (Controller.Id == xrEngine.ParentProcID)
                                         {
@@ -223,8 +223,8 @@ namespace xrServerManager
                     xrServers[CTableID(CKey)].Refresh();
                     if (xrServers[CTableID(CKey)].HasExited)
                     {
-                        GetExitCodeProcess((IntPtr)pHandle, &ExitCode);
-                        GetProcessTimes((IntPtr)pHandle, &ftCreation, &ftExit, &ftKernel, &ftUser);
+                        GetExitCodeProcess(pHandle, &ExitCode);
+                        GetProcessTimes(pHandle, &ftCreation, &ftExit, &ftKernel, &ftUser);
                         // FILETIME is two 32-bit halves of a count of 100 ns ticks since 1601. The
                         // low half is taken as unsigned so it is not sign-extended. For example,
                         // high 1 and low 5 give 4294967301 ticks.
