@@ -70,8 +70,8 @@ namespace xrServerManager
             IniErrorInfo error    = IniErrorInfo.ERROR_SUCCESS;
             string       str_line = "";
 
-            int save_line = -1;
-            int temp1 = -1;
+            int comment_pos = -1;
+            int eq_pos = -1;
             bool found    = false;
             int line;
             // search key
@@ -80,11 +80,11 @@ namespace xrServerManager
                 str_line = buffer[line].Trim();
 
                 // 1. Strip comment
-                save_line = str_line.IndexOf(';');
-                if (save_line == 0)
+                comment_pos = str_line.IndexOf(';');
+                if (comment_pos == 0)
                     str_line = "";
-                else if (save_line > 0)
-                    str_line = str_line.Substring(0, save_line).Trim();
+                else if (comment_pos > 0)
+                    str_line = str_line.Substring(0, comment_pos).Trim();
 
                 // The section ends where the next section's header begins.
                 if (line > sections[section] && str_line.StartsWith("["))
@@ -92,13 +92,13 @@ namespace xrServerManager
 
                 if (str_line.StartsWith(key))
                 {
-                    temp1 = str_line.IndexOf('=');
+                    eq_pos = str_line.IndexOf('=');
                     // The whole name before '=' must be the key, so key "port" doesn't match
                     // "port_max=5". Index 0 means the line starts with '=' and has no name; such
                     // lines are treated as non-matching and the scan goes on.
-                    if (temp1 > 0 && str_line.Substring(0, temp1).Trim() == key)
+                    if (eq_pos > 0 && str_line.Substring(0, eq_pos).Trim() == key)
                     {
-                        str_line = str_line.Substring(temp1 + 1).Trim();
+                        str_line = str_line.Substring(eq_pos + 1).Trim();
 
                         found = true;
 
