@@ -48,33 +48,33 @@ namespace xrServerManager
         {
             if(Main.EventLog[i].StartsWith("!"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0xFF0000));
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0xFF0000));
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(ConsoleBrushes.iExclamation));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(ConsoleBrushes.iExclamation));
             }
             else if(Main.EventLog[i].StartsWith("*"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0x808080));
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0x808080));
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(ConsoleBrushes.iAsterisk));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(ConsoleBrushes.iAsterisk));
             }
             else if(Main.EventLog[i].StartsWith("@"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0x6464FF));
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0x6464FF));
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(ConsoleBrushes.iAT));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(ConsoleBrushes.iAT));
             }
             else if(Main.EventLog[i].StartsWith("-"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0x00FF00));
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0x00FF00));
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(ConsoleBrushes.iMinus));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(ConsoleBrushes.iMinus));
             }
             else if(Main.EventLog[i].StartsWith("~"))
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0xFFE400));
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0xFFE400));
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(ConsoleBrushes.iTilda));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(ConsoleBrushes.iTilda));
             }
             else
             {
-                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(0xFFFFFF));
-                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(0xFFFFFF));
+                LogBox.Rows[i].Cells[0].Style.ForeColor = Color.FromArgb(255, Color.FromArgb(ConsoleBrushes.iDefault));
+                LogBox.Rows[i].Cells[0].Style.SelectionForeColor = Color.FromArgb(255, Color.FromArgb(ConsoleBrushes.iDefault));
             }
         }
 
