@@ -59,7 +59,7 @@ private void InitializeComponent()
 	0 , 
 	0 }
 	);
-	this.numRespondingLim.ValueChanged += new System.EventHandler ( this.g_responding_limitNum_ValueChanged );
+	this.numRespondingLim.ValueChanged += new System.EventHandler ( this.RespondingLimitNum_ValueChanged );
 	this.lRespondingLim.AutoSize = true;
 	this.lRespondingLim.Location = new System.Drawing.Point ( 12 , 11 );
 	this.lRespondingLim.Name = EncodedStrings.Table.Get(51402);
@@ -219,7 +219,7 @@ private void InitializeComponent()
 			}
 		}
 
-		private void g_responding_limitNum_ValueChanged ( object sender ,
+		private void RespondingLimitNum_ValueChanged ( object sender ,
 			EventArgs e )
 		{
 			Root.g_Main.g_responding_lim = ( int ) numRespondingLim.Value;
