@@ -172,7 +172,7 @@ private void InitializeComponent()
 			// Value throws ArgumentOutOfRangeException outside 10 to 60, so the stored limit must
 			// already be in range; the ValueChanged handler then writes it straight back.
 			numRespondingLim
-				.Value = ( decimal ) Root
+				.Value = Root
 				.g_Main
 				.g_responding_lim;
 
@@ -180,7 +180,7 @@ private void InitializeComponent()
 			// event and the count stays disabled.
 			if ( Root.g_Main.g_autostop_crash_lim != 0 )
 			{
-				numAutostopCrashLim.Value = ( decimal ) Root.g_Main.g_autostop_crash_lim;
+				numAutostopCrashLim.Value = Root.g_Main.g_autostop_crash_lim;
 				cbAutostopCrash.Checked = true;
 			}
 			else
