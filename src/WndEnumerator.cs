@@ -14,7 +14,7 @@ namespace xrServerManager
 	{
 		static List<IntPtr> lWndHandles;
 		static EnumDelegate WndEnum;
-		static int CServerId;
+		static int ServerProcessId;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static unsafe private bool GetServerWndHandles(IntPtr hWnd, int lParam)
@@ -24,7 +24,7 @@ namespace xrServerManager
 			String s = "";
 
 			GetWindowThreadProcessId(hWnd, &iPid);
-			if (iPid == WndEnumerator.CServerId)
+			if (iPid == WndEnumerator.ServerProcessId)
 			{
 				GetWindowText(hWnd, sb, 255);
 				s = sb.ToString().ToLower().Trim();
@@ -43,7 +43,7 @@ namespace xrServerManager
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public WndEnumerator(int processID)
 		{
-			CServerId = processID;
+			ServerProcessId = processID;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -53,7 +53,7 @@ namespace xrServerManager
 			// The delegate is held in a static field so it stays alive while native code calls
 			// back through it.
 			WndEnum = new EnumDelegate(GetServerWndHandles);
-			CServerId = 0;
+			ServerProcessId = 0;
 		}
 
 		private delegate bool EnumDelegate(IntPtr hWnd, int lParam);
