@@ -202,7 +202,7 @@ public static class XRSMAPI {
 		/// </summary>
 		public delegate void Void_CServerSSR(
 			CServer server, 
-			ServerStopReason dt);
+			ServerStopReason ssr);
 		/// <summary>
 		/// Структура с параметрами сервера и дополнительной информацией
 		/// о времени его остановки. Параметры: [1] - Сервер, [2] - Метка
