@@ -85,7 +85,7 @@ namespace xrServerManager
 
 			    FileStream fileOut = new FileStream(archive, FileMode.Create);
 			    // leaveOpen is true, so fileOut must be closed separately after the gzip stream.
-			    GZipStream sw = new GZipStream(fileOut, CompressionMode.Compress, true);
+			    GZipStream gz = new GZipStream(fileOut, CompressionMode.Compress, true);
 
 			    byte[] buf = new byte[1024];
 			    int size = 0;
@@ -98,15 +98,15 @@ namespace xrServerManager
 			        {
 			            break;
 			        }
-			        sw.Write(buf, 0, size);
+			        gz.Write(buf, 0, size);
 			    }
 
 			    readerIn.Close();
 			    fileIn.Close();
 
 			    // The gzip stream is closed before fileOut so its trailing block reaches the file.
-			    sw.Flush();
-			    sw.Close();
+			    gz.Flush();
+			    gz.Close();
 			    fileOut.Close();
 			}
 			catch
