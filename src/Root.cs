@@ -423,8 +423,7 @@ namespace xrServerManager
             }
 
             string[] arr = _args.Split(new char[] { ' ' });
-            int len = arr.Length;
-            if (len == 0)
+            if (arr.Length == 0)
             {
                 Console.OnInvalidSyntax(EncodedStrings.Table.Get(60834),
                     EncodedStrings.Table.Get(60854));

@@ -30,8 +30,7 @@ namespace xrServerManager
 			System.Diagnostics.StackTrace st = new System.Diagnostics.StackTrace(e, true);
 			System.Diagnostics.StackFrame[] sf = st.GetFrames();
 
-			int count = sf.Length;
-			for (int i = 0; i < count; i++)
+			for (int i = 0; i < sf.Length; i++)
 			{
 				// A line number of 0 means no debug symbols for that frame, so only the method is
 				// shown.
