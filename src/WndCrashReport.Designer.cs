@@ -29,7 +29,7 @@ namespace xrServerManager
 		private void InitializeComponent()
 		{
 			this.PictBox_Bug = new System.Windows.Forms.PictureBox();
-			this.lServerSettings = new System.Windows.Forms.Label();
+			this.lUnexpectedError = new System.Windows.Forms.Label();
 			this.ErrorInfoTextBox = new System.Windows.Forms.TextBox();
 			this.btnClose = new System.Windows.Forms.Button();
 			this.label2 = new System.Windows.Forms.Label();
@@ -45,14 +45,14 @@ namespace xrServerManager
 			this.PictBox_Bug.TabIndex = 0;
 			this.PictBox_Bug.TabStop = false;
 			// 
-			// lServerSettings
+			// lUnexpectedError
 			// 
-			this.lServerSettings.AutoSize = true;
-			this.lServerSettings.Location = new System.Drawing.Point(57, 19);
-			this.lServerSettings.Name = "lServerSettings";
-			this.lServerSettings.Size = new System.Drawing.Size(372, 13);
-			this.lServerSettings.TabIndex = 1;
-			this.lServerSettings.Text = "Непредвиденная ошибка. Отправьте информацию в техподдержку через nitro center.";
+			this.lUnexpectedError.AutoSize = true;
+			this.lUnexpectedError.Location = new System.Drawing.Point(57, 19);
+			this.lUnexpectedError.Name = "lUnexpectedError";
+			this.lUnexpectedError.Size = new System.Drawing.Size(372, 13);
+			this.lUnexpectedError.TabIndex = 1;
+			this.lUnexpectedError.Text = "Непредвиденная ошибка. Отправьте информацию в техподдержку через nitro center.";
 			// 
 			// ErrorInfoTextBox
 			// 
@@ -93,7 +93,7 @@ namespace xrServerManager
 			this.Controls.Add(this.label2);
 			this.Controls.Add(this.btnClose);
 			this.Controls.Add(this.ErrorInfoTextBox);
-			this.Controls.Add(this.lServerSettings);
+			this.Controls.Add(this.lUnexpectedError);
 			this.Controls.Add(this.PictBox_Bug);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
@@ -111,7 +111,7 @@ namespace xrServerManager
 		#endregion
 
 		private System.Windows.Forms.PictureBox PictBox_Bug;
-		private System.Windows.Forms.Label lServerSettings;
+		private System.Windows.Forms.Label lUnexpectedError;
 		private System.Windows.Forms.TextBox ErrorInfoTextBox;
 		private System.Windows.Forms.Button btnClose;
 		private System.Windows.Forms.Label label2;
