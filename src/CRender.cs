@@ -216,9 +216,9 @@ namespace xrServerManager
             // First log index that can be seen. For example, with a 600 px client and charHeight
             // 15: (600-12+2)/15 = 39, so the first index is LineIndex-36. Negative results are
             // clamped to 0 below.
-            var ctrl_index = pConsole.LineIndex - (Int32)Math.Truncate((Double)(pConsole.ClientRectangle.Height - 2 * PADDING_VERTICAL + 2) / charHeight) + 3;
-            if (ctrl_index < 0)
-                ctrl_index = 0;
+            var first_index = pConsole.LineIndex - (Int32)Math.Truncate((Double)(pConsole.ClientRectangle.Height - 2 * PADDING_VERTICAL + 2) / charHeight) + 3;
+            if (first_index < 0)
+                first_index = 0;
 
             // draw length label
             WinAPI.SelectObject(hDC_BackBuf, hFont);
@@ -251,7 +251,7 @@ namespace xrServerManager
                 WinAPI.SelectObject(hDC_BackBuf, hFont);
 
                 // do draw loop
-                for (; (log_index >= ctrl_index) && (drawOffsetY > -charHeight); drawOffsetY -= charHeight, log_index--)
+                for (; (log_index >= first_index) && (drawOffsetY > -charHeight); drawOffsetY -= charHeight, log_index--)
                 {
                     WinAPI.SetTextColor(hDC_BackBuf, pConsole.LogStorage[log_index].color);
                     if (pConsole.LogStorage[log_index].color != ConsoleBrushes.iDefault)
@@ -308,12 +308,12 @@ namespace xrServerManager
                 WinAPI.TextOutW(hDC_BackBuf, PADDING_HORIZONTAL_CMD, drawOffsetY, pConsole.cmdBuffer, pConsole.cmdBuffer_Len);
             else
             {
-                Int32 width0, width2;
+                Int32 headWidth, selectionWidth;
                 var startIndex = selection.StartIndex;
                 var length = selection.Length;
                 // Number of characters after the selection. It is 0 when the selection reaches the
                 // end of the command.
-                var endIndex = pConsole.cmdBuffer_Len - (startIndex + length);
+                var tailLength = pConsole.cmdBuffer_Len - (startIndex + length);
                 Size size;
 
                 // Each part is placed by its measured pixel width, because the font is
@@ -321,32 +321,29 @@ namespace xrServerManager
                 if (startIndex > 0)
                 {
                     WinAPI.GetTextExtentPoint32W(hDC_BackBuf, pConsole.cmdBuffer, startIndex, out size);
-                    width0 = size.Width;
+                    headWidth = size.Width;
                     WinAPI.GetTextExtentPoint32W(hDC_BackBuf, pConsole.cmdBuffer.Substring(startIndex), length, out size);
-                    width2 = size.Width;
+                    selectionWidth = size.Width;
 
-                    if (endIndex > 0)
+                    if (tailLength > 0)
                     {
-                        WinAPI.GetTextExtentPoint32W(hDC_BackBuf, pConsole.cmdBuffer.Substring(startIndex + length), endIndex, out size);
-                        var width3 = size.Width;
-
                         // selection region
                         WinAPI.SetBkColor(hDC_BackBuf, NativeConsoleBrushes.iSelectionBackground);
-                        WinAPI.TextOutW(hDC_BackBuf, PADDING_HORIZONTAL_CMD + width0, drawOffsetY, pConsole.cmdBuffer.Substring(startIndex), length);
+                        WinAPI.TextOutW(hDC_BackBuf, PADDING_HORIZONTAL_CMD + headWidth, drawOffsetY, pConsole.cmdBuffer.Substring(startIndex), length);
                         // index 0 region
                         WinAPI.SetBkColor(hDC_BackBuf, ConsoleBrushes.iBackground);
                         WinAPI.TextOutW(hDC_BackBuf, PADDING_HORIZONTAL_CMD, drawOffsetY, pConsole.cmdBuffer, startIndex);
-                        // index endIndex region
-                        WinAPI.TextOutW(hDC_BackBuf, PADDING_HORIZONTAL_CMD + width0 + width2, drawOffsetY, pConsole.cmdBuffer.Substring(startIndex + length), endIndex);
+                        // region after the selection
+                        WinAPI.TextOutW(hDC_BackBuf, PADDING_HORIZONTAL_CMD + headWidth + selectionWidth, drawOffsetY, pConsole.cmdBuffer.Substring(startIndex + length), tailLength);
                     }
                     else
                     {
                         WinAPI.GetTextExtentPoint32W(hDC_BackBuf, pConsole.cmdBuffer, startIndex, out size);
-                        width0 = size.Width;
+                        headWidth = size.Width;
 
                         // selection region
                         WinAPI.SetBkColor(hDC_BackBuf, NativeConsoleBrushes.iSelectionBackground);
-                        WinAPI.TextOutW(hDC_BackBuf, PADDING_HORIZONTAL_CMD + width0, drawOffsetY, pConsole.cmdBuffer.Substring(startIndex), length);
+                        WinAPI.TextOutW(hDC_BackBuf, PADDING_HORIZONTAL_CMD + headWidth, drawOffsetY, pConsole.cmdBuffer.Substring(startIndex), length);
                         // index 0 region
                         WinAPI.SetBkColor(hDC_BackBuf, ConsoleBrushes.iBackground);
                         WinAPI.TextOutW(hDC_BackBuf, PADDING_HORIZONTAL_CMD, drawOffsetY, pConsole.cmdBuffer, startIndex);
@@ -355,19 +352,16 @@ namespace xrServerManager
                 else
                 {
                     WinAPI.GetTextExtentPoint32W(hDC_BackBuf, pConsole.cmdBuffer, length, out size);
-                    width2 = size.Width;
+                    selectionWidth = size.Width;
 
-                    if (endIndex > 0)
+                    if (tailLength > 0)
                     {
-                        WinAPI.GetTextExtentPoint32W(hDC_BackBuf, pConsole.cmdBuffer.Substring(length), endIndex, out size);
-                        var width3 = size.Width;
-
                         // selection region
                         WinAPI.SetBkColor(hDC_BackBuf, NativeConsoleBrushes.iSelectionBackground);
                         WinAPI.TextOutW(hDC_BackBuf, PADDING_HORIZONTAL_CMD, drawOffsetY, pConsole.cmdBuffer, length);
-                        // index endIndex region
+                        // region after the selection
                         WinAPI.SetBkColor(hDC_BackBuf, ConsoleBrushes.iBackground);
-                        WinAPI.TextOutW(hDC_BackBuf, PADDING_HORIZONTAL_CMD + width2, drawOffsetY, pConsole.cmdBuffer.Substring(length), endIndex);
+                        WinAPI.TextOutW(hDC_BackBuf, PADDING_HORIZONTAL_CMD + selectionWidth, drawOffsetY, pConsole.cmdBuffer.Substring(length), tailLength);
                     }
                     else
                     {
