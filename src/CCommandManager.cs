@@ -70,13 +70,13 @@ namespace xrServerManager
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Execute(String command, String args)
         {
-            CommandHandlerCallback d;
+            CommandHandlerCallback handler;
             // The indexer throws KeyNotFoundException for a name that was never registered. Only a
             // registered command with a null handler reaches the disabled branch.
-            d = storage[(command + ' ')];
+            handler = storage[(command + ' ')];
 
-            if (d != null)
-                storage[(command + ' ')].Invoke(args);
+            if (handler != null)
+                handler.Invoke(args);
             else
                 Root.Console.OnDisabledCommand();
         }
@@ -210,22 +210,21 @@ namespace xrServerManager
                 }
             }
             // Prefix matched so far, without the character that had no matching child.
-            String t = chars.Substring(0, index);
+            String prefix = chars.Substring(0, index);
             while (!(node.kids is null))
             {
-                t += node.kids.Keys[0];
+                prefix += node.kids.Keys[0];
                 node = node.kids.Values[0];
-                if (storage.ContainsKey(t))
+                if (storage.ContainsKey(prefix))
                 {
-                    result = t;
+                    result = prefix;
                     return;
                 }
             }
             // The prefix is a whole key with arguments after it: takes the key after it in sorted
             // order.
-            var i = storage.IndexOfKey(t);
-            t = storage.Keys[i == storage.Count - 1 ? 0 : i + 1];
-            result = t;
+            var i = storage.IndexOfKey(prefix);
+            result = storage.Keys[i == storage.Count - 1 ? 0 : i + 1];
         }
 
         /// <summary>
@@ -253,20 +252,19 @@ namespace xrServerManager
                     return;
                 }
             }
-            String t = chars.Substring(0, index);
+            String prefix = chars.Substring(0, index);
             while (!(node.kids is null))
             {
-                t += node.kids.Keys[0];
+                prefix += node.kids.Keys[0];
                 node = node.kids.Values[0];
-                if (storage.ContainsKey(t))
+                if (storage.ContainsKey(prefix))
                 {
-                    result = t;
+                    result = prefix;
                     return;
                 }
             }
-            var i = storage.IndexOfKey(t);
-            t = storage.Keys[i == 0 ? storage.Count - 1 : i - 1];
-            result = t;
+            var i = storage.IndexOfKey(prefix);
+            result = storage.Keys[i == 0 ? storage.Count - 1 : i - 1];
         }
 
         /// <summary>
