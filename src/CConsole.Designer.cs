@@ -277,7 +277,7 @@ namespace xrServerManager
        if ( iChunk >= TotalChunksCount )
        {
         MessageBox.Show( "Oo", "ppp" );
-        return new LogLine( "ASDASDAs", 0xFFFFFF );
+        return new LogLine( "ASDASDAs", ConsoleBrushes.iDefault );
        }
        
        if ( iChunk == LastBufferedChunk )

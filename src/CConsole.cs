@@ -298,7 +298,7 @@ namespace xrServerManager
                 
          // A command starting with one of the colour-prefix characters is rejected as unknown.
          // Only default-coloured text is looked up.
-         if ( GetLineColor( ref command ) == 0xFFFFFF )
+         if ( GetLineColor( ref command ) == ConsoleBrushes.iDefault )
          {
           // The name ends at the first space, and everything after it is passed as the argument
           // string. For example, "kick a b" gives the name "kick" and the arguments "a b". With no
@@ -567,7 +567,7 @@ namespace xrServerManager
     {
      // An empty line gets the default white, so indexing line[0] never happens on an empty string.
      if ( line.Length == 0 )
-      return 0xFFFFFF;
+      return ConsoleBrushes.iDefault;
      
      uint color;
      
@@ -587,7 +587,7 @@ namespace xrServerManager
       case '+': color = 0x8C9B37; break;     
       case '=': color = 0x69CDCD; break;    
       case '/': color = 0xFA8080; break;    
-      default : color = 0xFFFFFF; break;
+      default : color = ConsoleBrushes.iDefault; break;
      }
      
      return color;
