@@ -30,7 +30,7 @@ public unsafe static void memcpy(byte *dst, byte *src, int count){
 public unsafe static void memmove(byte *dst, byte *src, int count){
     // Copying forward is only correct for overlap when dst is below src, because each read lands
     // ahead of every write. Equal pointers take the backward path.
-    if((ulong)dst < (ulong)src){
+    if(dst < src){
         for(int i=0;i<count/8;i++){
             *(long*)dst=*(long*)src;
             dst+=8;
