@@ -176,7 +176,7 @@ namespace xrServerManager
        [MethodImpl(MethodImplOptions.NoInlining)]
        get
        {
-        int chunkLocalIndex = globalIndex / CHUNK_MAX_LINES;
+        int chunkIndex = globalIndex / CHUNK_MAX_LINES;
         int lineLocalIndex = 0;
         
         if ( globalIndex < CHUNK_MAX_LINES )
@@ -193,7 +193,7 @@ namespace xrServerManager
          lineLocalIndex = 0;
         }
         
-        return GetLogLine( chunkLocalIndex, lineLocalIndex );
+        return GetLogLine( chunkIndex, lineLocalIndex );
        }
       }
       
