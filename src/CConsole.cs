@@ -13,11 +13,11 @@ namespace xrServerManager
     public partial class CConsole : Form
     {
 
+        const int LOG_BUFFER_INIT_SIZE = 8;
         /// <summary>
         /// Lines per log chunk. A global line index maps to chunk = index / 512 and local = index %
         /// 512; for example, line 1300 is chunk 2, local line 276.
         /// </summary>
-        const int LOG_BUFFER_INIT_SIZE = 8;
          const int CHUNK_MAX_LINES = 512;
         public bool LogDbgInfo = false;
 
