@@ -36,7 +36,7 @@ namespace xrServerManager
         string ServerRules;
         string BanTimePreset;
 
-        string sNum;
+        string Setting;
         string ConfigPath;
         string GameType;
         string buf;
@@ -268,39 +268,39 @@ namespace xrServerManager
             Lines = File.ReadAllLines(ConfigPath, Encoding.Default);
 
             // Устанавливаем значения параметров
-            foreach (var i in Lines)
+            foreach (var line in Lines)
             {
                 // Keys match case-insensitively by prefix on the trimmed line. The first matching
                 // branch wins.
-                sNum = i.Trim();
-                if (sNum.StartsWith(";"))
+                Setting = line.Trim();
+                if (Setting.StartsWith(";"))
                     continue;
                 // Drops the inline comment so it can't end up in a value. The closing code adds
                 // the comment back from the original line.
-                if (sNum.Contains(';'))
-                    sNum = sNum.Remove(sNum.IndexOf(';'));
-                if (sNum.ToLower().StartsWith("serverrules"))
+                if (Setting.Contains(';'))
+                    Setting = Setting.Remove(Setting.IndexOf(';'));
+                if (Setting.ToLower().StartsWith("serverrules"))
                 {
                     try
                     {
                         // With no '=' on the line, IndexOf returns -1, so the value becomes the
                         // whole line starting from the key.
-                        ServerRules = sNum.Substring(sNum.IndexOf('=') + 1).Trim(); ;
+                        ServerRules = Setting.Substring(Setting.IndexOf('=') + 1).Trim(); ;
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"serverrules\""); AddNewEvent("~ Valid arguments: string"); }
                 }
-                else if (sNum.ToLower().StartsWith("activaterules"))
+                else if (Setting.ToLower().StartsWith("activaterules"))
                 {
                     try
                     {
-                        ActivateRules = Convert.ToInt32(sNum.Substring(sNum.IndexOf('=') + 1).Trim());
+                        ActivateRules = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                         // A number outside the control's range of 0 to 60 is reported as unreadable
                         // text is, and 0 is kept.
                         if (ActivateRules < 0 || ActivateRules > 60) { ActivateRules = 0; throw new OverflowException(); }
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"activaterules\""); AddNewEvent("~ Valid arguments: integer value in range [0,60]"); }
                 }
-                else if (sNum.ToLower().StartsWith("strongsync"))
+                else if (Setting.ToLower().StartsWith("strongsync"))
                 {
                     // In "cs" strong sync is an integer. In other types it is a number with one
                     // decimal place.
@@ -308,7 +308,7 @@ namespace xrServerManager
                     {
                         try
                         {
-                            StrongSync = Convert.ToInt32(sNum.Substring(sNum.IndexOf('=') + 1).Trim());
+                            StrongSync = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                             // A number outside the range is reported as unreadable text is, and
                             // strong sync stays off.
                             if (StrongSync < 0 || StrongSync > 10) { StrongSync = 0; throw new OverflowException(); }
@@ -321,7 +321,7 @@ namespace xrServerManager
                         {
                             // The file writes the decimal with '.', so it is parsed in the
                             // invariant culture, and the closing code changes ',' back to '.'.
-                            StrongSyncValue = Convert.ToDecimal(sNum.Substring(sNum.IndexOf('=') + 1).Trim(), System.Globalization.CultureInfo.InvariantCulture);
+                            StrongSyncValue = Convert.ToDecimal(Setting.Substring(Setting.IndexOf('=') + 1).Trim(), System.Globalization.CultureInfo.InvariantCulture);
                             // 0 is off; any other value outside the control's range of 0.1 to 10 is
                             // reported as unreadable text is, and strong sync stays off.
                             if (StrongSyncValue != 0 && (StrongSyncValue < 0.1m || StrongSyncValue > 10)) { StrongSyncValue = 0; throw new OverflowException(); }
@@ -329,11 +329,11 @@ namespace xrServerManager
                         catch { AddNewEvent("~ Invalid syntax in call to \"strongsync\""); AddNewEvent("~ Valid arguments: float value in range [0,10]"); }
                     }
                 }
-                else if (sNum.ToLower().StartsWith("disablerename"))
+                else if (Setting.ToLower().StartsWith("disablerename"))
                 {
                     try
                     {
-                        ips = Convert.ToInt32(sNum.Substring(sNum.IndexOf('=') + 1).Trim());
+                        ips = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"disablerename\""); AddNewEvent("~ Valid arguments: integer value in range [0,1]"); continue; }
 
@@ -342,11 +342,11 @@ namespace xrServerManager
                     else
                         DisableRename = false;
                 }
-                else if (sNum.ToLower().StartsWith("forceanticheat"))
+                else if (Setting.ToLower().StartsWith("forceanticheat"))
                 {
                     try
                     {
-                        ips = Convert.ToInt32(sNum.Substring(sNum.IndexOf('=') + 1).Trim());
+                        ips = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"forceanticheat\""); AddNewEvent("~ Valid arguments: integer value in range [0,1]"); continue; }
 
@@ -355,11 +355,11 @@ namespace xrServerManager
                     else
                         ForceSaCE = false;
                 }
-                else if (sNum.ToLower().StartsWith("autocheckenable"))
+                else if (Setting.ToLower().StartsWith("autocheckenable"))
                 {
                     try
                     {
-                        ips = Convert.ToInt32(sNum.Substring(sNum.IndexOf('=') + 1).Trim());
+                        ips = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"autocheckenable\""); AddNewEvent("~ Valid arguments: integer value in range [0,1]"); continue; }
 
@@ -368,11 +368,11 @@ namespace xrServerManager
                     else
                         AutoCheckEnable = false;
                 }
-                else if (sNum.ToLower().StartsWith("freezetime"))
+                else if (Setting.ToLower().StartsWith("freezetime"))
                 {
                     try
                     {
-                        ips = Convert.ToInt32(sNum.Substring(sNum.IndexOf('=') + 1).Trim());
+                        ips = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"freezetime\""); AddNewEvent("~ Valid arguments: integer value in range [0,1]"); continue; }
 
@@ -381,28 +381,28 @@ namespace xrServerManager
                     else
                         FreezeTime = false;
                 }
-                else if (sNum.ToLower().StartsWith("initialmoney"))
+                else if (Setting.ToLower().StartsWith("initialmoney"))
                 {
                     try
                     {
-                        StartMoney = Convert.ToInt32(sNum.Substring(sNum.IndexOf('=') + 1).Trim());
+                        StartMoney = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"initialmoney\""); AddNewEvent("~ Valid arguments: integer value in range [0,999999]"); }
                 }
-                else if (sNum.ToLower().StartsWith("settimeban"))
+                else if (Setting.ToLower().StartsWith("settimeban"))
                 {
                     try
                     {
-                        BanTimePreset = sNum.Substring(sNum.IndexOf('=') + 1).Trim();
+                        BanTimePreset = Setting.Substring(Setting.IndexOf('=') + 1).Trim();
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"settimeban\""); AddNewEvent("~ Valid arguments: string"); }
                 }
-                else if (sNum.ToLower().StartsWith("denyobject"))
+                else if (Setting.ToLower().StartsWith("denyobject"))
                 {
                     try
                     {
                         // The item mask is a '/'-separated list of ids, for example "5/12/40".
-                        ItemArray = sNum.Substring(sNum.IndexOf('=') + 1).Trim().Split('/');
+                        ItemArray = Setting.Substring(Setting.IndexOf('=') + 1).Trim().Split('/');
                     }
                     catch
                     {
@@ -428,11 +428,11 @@ namespace xrServerManager
                         Array.Copy(fullArray, ItemArray, 30);
                     }
                 }
-                else if (sNum.ToLower().StartsWith("highlightclients"))
+                else if (Setting.ToLower().StartsWith("highlightclients"))
                 {
                     try
                     {
-                        ips = Convert.ToInt32(sNum.Substring(sNum.IndexOf('=') + 1).Trim());
+                        ips = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"highlightclients\""); AddNewEvent("~ Valid arguments: integer value in range [0,1]"); continue; }
 
@@ -441,13 +441,13 @@ namespace xrServerManager
                     else
                         HighlightClients = false;
                 }
-                else if (sNum.ToLower().StartsWith("kickreason"))
+                else if (Setting.ToLower().StartsWith("kickreason"))
                 {
                     try
                     {
                         // Each matching line adds one reason, so several KickReason lines collect
                         // in file order.
-                        KickReasons.Add(sNum.Substring(sNum.IndexOf('=') + 1).Trim());
+                        KickReasons.Add(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"kickreason\""); AddNewEvent("~ Valid arguments: integer value in range [0,1]"); continue; }
                 }
