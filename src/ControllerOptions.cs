@@ -285,7 +285,7 @@ namespace xrServerManager
                     {
                         // With no '=' on the line, IndexOf returns -1, so the value becomes the
                         // whole line starting from the key.
-                        ServerRules = Setting.Substring(Setting.IndexOf('=') + 1).Trim(); ;
+                        ServerRules = Setting.Substring(Setting.IndexOf('=') + 1).Trim();
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"serverrules\""); AddNewEvent("~ Valid arguments: string"); }
                 }
