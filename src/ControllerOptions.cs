@@ -66,7 +66,7 @@ namespace xrServerManager
         /// <summary>
         /// Scratch value for the 0/1 switches. Any value other than 1 counts as off.
         /// </summary>
-        int ips;
+        int SwitchValue;
 
         /// <summary>
         /// Pairs of (item id, display name) for "cop". The position in this list must match the
@@ -333,11 +333,11 @@ namespace xrServerManager
                 {
                     try
                     {
-                        ips = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
+                        SwitchValue = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"disablerename\""); AddNewEvent("~ Valid arguments: integer value in range [0,1]"); continue; }
 
-                    if (ips == 1)
+                    if (SwitchValue == 1)
                         DisableRename = true;
                     else
                         DisableRename = false;
@@ -346,11 +346,11 @@ namespace xrServerManager
                 {
                     try
                     {
-                        ips = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
+                        SwitchValue = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"forceanticheat\""); AddNewEvent("~ Valid arguments: integer value in range [0,1]"); continue; }
 
-                    if (ips == 1)
+                    if (SwitchValue == 1)
                         ForceSaCE = true;
                     else
                         ForceSaCE = false;
@@ -359,11 +359,11 @@ namespace xrServerManager
                 {
                     try
                     {
-                        ips = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
+                        SwitchValue = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"autocheckenable\""); AddNewEvent("~ Valid arguments: integer value in range [0,1]"); continue; }
 
-                    if (ips == 1)
+                    if (SwitchValue == 1)
                         AutoCheckEnable = true;
                     else
                         AutoCheckEnable = false;
@@ -372,11 +372,11 @@ namespace xrServerManager
                 {
                     try
                     {
-                        ips = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
+                        SwitchValue = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"freezetime\""); AddNewEvent("~ Valid arguments: integer value in range [0,1]"); continue; }
 
-                    if (ips == 1)
+                    if (SwitchValue == 1)
                         FreezeTime = true;
                     else
                         FreezeTime = false;
@@ -432,11 +432,11 @@ namespace xrServerManager
                 {
                     try
                     {
-                        ips = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
+                        SwitchValue = Convert.ToInt32(Setting.Substring(Setting.IndexOf('=') + 1).Trim());
                     }
                     catch { AddNewEvent("~ Invalid syntax in call to \"highlightclients\""); AddNewEvent("~ Valid arguments: integer value in range [0,1]"); continue; }
 
-                    if (ips == 1)
+                    if (SwitchValue == 1)
                         HighlightClients = true;
                     else
                         HighlightClients = false;
@@ -801,14 +801,14 @@ namespace xrServerManager
             {
                 // Insert position. If the file has no KickReason line, it stays 0 and the new
                 // lines go right after the first line.
-                ips = 0;
+                int insertAt = 0;
 
                 // Выясним селектор указывающий на последнюю причину в исходном массиве
                 for (int i = 0; i < Lines.Length; i++)
                 {
                     // Finds the last KickReason line so that new reasons follow it.
                     if (Lines[i].Trim().ToLower().StartsWith("kickreason"))
-                        ips = i;
+                        insertAt = i;
                 }
 
                 // Добавляем причины
@@ -819,8 +819,8 @@ namespace xrServerManager
                 i1++;
                 for (int i = 0; i < KickReasons.Count; i++)
                 {
-                    ips++;
-                    temp2.Insert(ips, "KickReason" + i1.ToString() + "=" + KickReasons[i]);
+                    insertAt++;
+                    temp2.Insert(insertAt, "KickReason" + i1.ToString() + "=" + KickReasons[i]);
                     i1++;
                 }
                 Lines = temp2.ToArray();
