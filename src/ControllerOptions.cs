@@ -633,7 +633,7 @@ namespace xrServerManager
 
             // Counts the KickReason lines reused in the file. New lines are numbered on from this
             // count.
-            int i1 = 0;
+            int reasonNumber = 0;
 
             // Если в исходном файле уже существовали причины, то удаляем все, ставим новые
             // Если получится - старые присутствующие опции заменяем на новые, иначе - добавляем новые опции
@@ -782,7 +782,7 @@ namespace xrServerManager
                     }
                     else
                     {
-                        i1++;
+                        reasonNumber++;
 
                         if (Lines[i].Contains(';'))
                             buf = Lines[i].Remove(0, Lines[i].IndexOf(';'));
@@ -816,12 +816,12 @@ namespace xrServerManager
                 // Numbers the new lines after the reused ones. For example, with 2 reused lines
                 // and 4 reasons, KickReason3 and KickReason4 are added after the last existing
                 // one.
-                i1++;
+                reasonNumber++;
                 for (int i = 0; i < KickReasons.Count; i++)
                 {
                     insertAt++;
-                    temp2.Insert(insertAt, "KickReason" + i1.ToString() + "=" + KickReasons[i]);
-                    i1++;
+                    temp2.Insert(insertAt, "KickReason" + reasonNumber.ToString() + "=" + KickReasons[i]);
+                    reasonNumber++;
                 }
                 Lines = temp2.ToArray();
             }
