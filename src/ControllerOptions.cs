@@ -775,9 +775,9 @@ namespace xrServerManager
                     // Lines. The i-- checks the line that moves into this slot.
                     if (KickReasons.Count == 0)
                     {
-                        List<string> temp = new List<string>(Lines);
-                        temp.RemoveAt(i);
-                        Lines = temp.ToArray();
+                        List<string> editedLines = new List<string>(Lines);
+                        editedLines.RemoveAt(i);
+                        Lines = editedLines.ToArray();
                         i--;
                     }
                     else
@@ -812,7 +812,7 @@ namespace xrServerManager
                 }
 
                 // Добавляем причины
-                List<string> temp2 = new List<string>(Lines);
+                List<string> editedLines = new List<string>(Lines);
                 // Numbers the new lines after the reused ones. For example, with 2 reused lines
                 // and 4 reasons, KickReason3 and KickReason4 are added after the last existing
                 // one.
@@ -820,10 +820,10 @@ namespace xrServerManager
                 for (int i = 0; i < KickReasons.Count; i++)
                 {
                     insertAt++;
-                    temp2.Insert(insertAt, "KickReason" + reasonNumber.ToString() + "=" + KickReasons[i]);
+                    editedLines.Insert(insertAt, "KickReason" + reasonNumber.ToString() + "=" + KickReasons[i]);
                     reasonNumber++;
                 }
-                Lines = temp2.ToArray();
+                Lines = editedLines.ToArray();
             }
 
             // Записываем файл
