@@ -475,20 +475,19 @@ namespace xrServerManager
             else
             {
                 // With one decimal place the least value of strong sync on is 0.1, not the 1 of "cs".
-                StrongSyncNum.Minimum = new decimal(1, 0, 0, false, 1);
+                StrongSyncNum.Minimum = 0.1m;
                 if (StrongSyncValue == 0)
                 {
                     StrongSyncCbox.Checked = false;
                     StrongSyncNum.DecimalPlaces = 1;
-                    // This value is 0.1 (1 with scale 1), paired with one decimal place.
-                    StrongSyncNum.Increment = new decimal(1, 0, 0, false, 1);
+                    StrongSyncNum.Increment = 0.1m;
                     StrongSyncNum.Enabled = false;
                 }
                 else
                 {
                     StrongSyncCbox.Checked = true;
                     StrongSyncNum.DecimalPlaces = 1;
-                    StrongSyncNum.Increment = new decimal(1, 0, 0, false, 1);
+                    StrongSyncNum.Increment = 0.1m;
                     StrongSyncNum.Value = StrongSyncValue;
                 }
             }
