@@ -76,19 +76,19 @@ namespace xrServerManager
             // 
             this.lServerSettings.AutoSize = true;
             this.lServerSettings.Location = new System.Drawing.Point(12, 15);
-            this.lServerSettings.Name = obf.s("label1");
+            this.lServerSettings.Name = "label1";
             this.lServerSettings.Size = new System.Drawing.Size(154, 13);
             this.lServerSettings.TabIndex = 95;
-            this.lServerSettings.Text = obf.s("Кол-во оружия на карте");
+            this.lServerSettings.Text = "Кол-во оружия на карте";
             // 
             // label2
             // 
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(12, 42);
-            this.label2.Name = obf.s("label2");
+            this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(158, 13);
             this.label2.TabIndex = 96;
-            this.label2.Text = obf.s("Остаток трупа на карте");
+            this.label2.Text = "Остаток трупа на карте";
             // 
             // cbRemoveWpn
             // 
@@ -97,14 +97,14 @@ namespace xrServerManager
             this.cbRemoveWpn.FormattingEnabled = true;
             this.cbRemoveWpn.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.cbRemoveWpn.Items.AddRange(new object[] {
-            obf.s("30 секунд(по умолчанию)"),
-            obf.s("15 секунд"),
-            obf.s("1 минута")});
+            "30 секунд(по умолчанию)",
+            "15 секунд",
+            "1 минута"});
             this.cbRemoveWpn.Location = new System.Drawing.Point(242, 12);
-            this.cbRemoveWpn.Name = obf.s("cbRemoveWpn");
+            this.cbRemoveWpn.Name = "cbRemoveWpn";
             this.cbRemoveWpn.Size = new System.Drawing.Size(230, 21);
             this.cbRemoveWpn.TabIndex = 97;
-            this.cbRemoveWpn.Text = obf.s("30 секунд(по умолчанию)");
+            this.cbRemoveWpn.Text = "30 секунд(по умолчанию)";
             // 
             // cbRemoveCorpse
             // 
@@ -113,14 +113,14 @@ namespace xrServerManager
             this.cbRemoveCorpse.FormattingEnabled = true;
             this.cbRemoveCorpse.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.cbRemoveCorpse.Items.AddRange(new object[] {
-            obf.s("5 секунд(по умолчанию)"),
-            obf.s("2 секунды"),
-            obf.s("15 секунд")});
+            "5 секунд(по умолчанию)",
+            "2 секунды",
+            "15 секунд"});
             this.cbRemoveCorpse.Location = new System.Drawing.Point(242, 39);
-            this.cbRemoveCorpse.Name = obf.s("cbRemoveCorpse");
+            this.cbRemoveCorpse.Name = "cbRemoveCorpse";
             this.cbRemoveCorpse.Size = new System.Drawing.Size(230, 21);
             this.cbRemoveCorpse.TabIndex = 98;
-            this.cbRemoveCorpse.Text = obf.s("2 секунды");
+            this.cbRemoveCorpse.Text = "2 секунды";
             // 
             // BearerCantSprintCBox
             // 
@@ -128,20 +128,20 @@ namespace xrServerManager
             this.BearerCantSprintCBox.Checked = true;
             this.BearerCantSprintCBox.CheckState = System.Windows.Forms.CheckState.Checked;
             this.BearerCantSprintCBox.Location = new System.Drawing.Point(15, 203);
-            this.BearerCantSprintCBox.Name = obf.s("bearerCantSprintCBox");
+            this.BearerCantSprintCBox.Name = "bearerCantSprintCBox";
             this.BearerCantSprintCBox.Size = new System.Drawing.Size(173, 17);
             this.BearerCantSprintCBox.TabIndex = 100;
-            this.BearerCantSprintCBox.Text = obf.s("Носитель артефакта бессмертен");
+            this.BearerCantSprintCBox.Text = "Носитель артефакта бессмертен";
             this.BearerCantSprintCBox.UseVisualStyleBackColor = true;
             // 
             // KickTeamkillersCBox
             // 
             this.KickTeamkillersCBox.AutoSize = true;
             this.KickTeamkillersCBox.Location = new System.Drawing.Point(15, 153);
-            this.KickTeamkillersCBox.Name = obf.s("kickTeamkillersCBox");
+            this.KickTeamkillersCBox.Name = "kickTeamkillersCBox";
             this.KickTeamkillersCBox.Size = new System.Drawing.Size(286, 17);
             this.KickTeamkillersCBox.TabIndex = 101;
-            this.KickTeamkillersCBox.Text = obf.s("Кикать предателей после                           TK за игру");
+            this.KickTeamkillersCBox.Text = "Кикать предателей после                           TK за игру";
             this.KickTeamkillersCBox.UseVisualStyleBackColor = true;
             this.KickTeamkillersCBox.CheckedChanged += new System.EventHandler(this.KickTeamkillersCBox_CheckedChanged);
             // 
@@ -149,7 +149,7 @@ namespace xrServerManager
             // 
             this.TeamkillLimNum.Enabled = false;
             this.TeamkillLimNum.Location = new System.Drawing.Point(391, 152);
-            this.TeamkillLimNum.Name = obf.s("teamkillLimNum");
+            this.TeamkillLimNum.Name = "teamkillLimNum";
             this.TeamkillLimNum.Size = new System.Drawing.Size(50, 20);
             this.TeamkillLimNum.TabIndex = 103;
             this.TeamkillLimNum.Value = new decimal(new int[] {
@@ -162,10 +162,10 @@ namespace xrServerManager
             // 
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(447, 153);
-            this.label3.Name = obf.s("label3");
+            this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(25, 13);
             this.label3.TabIndex = 104;
-            this.label3.Text = obf.s("раза");
+            this.label3.Text = "раза";
             // 
             // ShieldedBasedCBox
             // 
@@ -173,10 +173,10 @@ namespace xrServerManager
             this.ShieldedBasedCBox.Checked = true;
             this.ShieldedBasedCBox.CheckState = System.Windows.Forms.CheckState.Checked;
             this.ShieldedBasedCBox.Location = new System.Drawing.Point(15, 226);
-            this.ShieldedBasedCBox.Name = obf.s("shieldedBasedCBox");
+            this.ShieldedBasedCBox.Name = "shieldedBasedCBox";
             this.ShieldedBasedCBox.Size = new System.Drawing.Size(147, 17);
             this.ShieldedBasedCBox.TabIndex = 105;
-            this.ShieldedBasedCBox.Text = obf.s("Проверка бронепробиваемости");
+            this.ShieldedBasedCBox.Text = "Проверка бронепробиваемости";
             this.ShieldedBasedCBox.UseVisualStyleBackColor = true;
             // 
             // HailToWinnerNum
@@ -187,7 +187,7 @@ namespace xrServerManager
             0,
             0,
             0});
-            this.HailToWinnerNum.Name = obf.s("hailToWinnerNum");
+            this.HailToWinnerNum.Name = "hailToWinnerNum";
             this.HailToWinnerNum.Size = new System.Drawing.Size(50, 20);
             this.HailToWinnerNum.TabIndex = 107;
             this.HailToWinnerNum.Value = new decimal(new int[] {
@@ -200,19 +200,19 @@ namespace xrServerManager
             // 
             this.label4.AutoSize = true;
             this.label4.Location = new System.Drawing.Point(12, 180);
-            this.label4.Name = obf.s("label4");
+            this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(232, 13);
             this.label4.TabIndex = 108;
-            this.label4.Text = obf.s("Хвалить победителя в течении (в секундах)");
+            this.label4.Text = "Хвалить победителя в течении (в секундах)";
             // 
             // label5
             // 
             this.label5.AutoSize = true;
             this.label5.Location = new System.Drawing.Point(12, 68);
-            this.label5.Name = obf.s("label5");
+            this.label5.Name = "label5";
             this.label5.Size = new System.Drawing.Size(137, 13);
             this.label5.TabIndex = 110;
-            this.label5.Text = obf.s("Кол-во обновлений в с.");
+            this.label5.Text = "Кол-во обновлений в с.";
             // 
             // ServerUpdateRateNum
             // 
@@ -227,7 +227,7 @@ namespace xrServerManager
             0,
             0,
             0});
-            this.ServerUpdateRateNum.Name = obf.s("serverUpdateRateNum");
+            this.ServerUpdateRateNum.Name = "serverUpdateRateNum";
             this.ServerUpdateRateNum.Size = new System.Drawing.Size(50, 20);
             this.ServerUpdateRateNum.TabIndex = 109;
             this.ServerUpdateRateNum.Value = new decimal(new int[] {
@@ -240,10 +240,10 @@ namespace xrServerManager
             // 
             this.label6.AutoSize = true;
             this.label6.Location = new System.Drawing.Point(32, 117);
-            this.label6.Name = obf.s("label6");
+            this.label6.Name = "label6";
             this.label6.Size = new System.Drawing.Size(122, 13);
             this.label6.TabIndex = 112;
-            this.label6.Text = obf.s("Уровень оптим. передачи");
+            this.label6.Text = "Уровень оптим. передачи";
             // 
             // TrafficOptLevelNum
             // 
@@ -253,7 +253,7 @@ namespace xrServerManager
             0,
             0,
             0});
-            this.TrafficOptLevelNum.Name = obf.s("trafficOptLevelNum");
+            this.TrafficOptLevelNum.Name = "trafficOptLevelNum";
             this.TrafficOptLevelNum.Size = new System.Drawing.Size(50, 20);
             this.TrafficOptLevelNum.TabIndex = 111;
             this.TrafficOptLevelNum.Value = new decimal(new int[] {
@@ -268,10 +268,10 @@ namespace xrServerManager
             this.NetCompressorCBox.Checked = true;
             this.NetCompressorCBox.CheckState = System.Windows.Forms.CheckState.Checked;
             this.NetCompressorCBox.Location = new System.Drawing.Point(15, 92);
-            this.NetCompressorCBox.Name = obf.s("netCompressorCBox");
+            this.NetCompressorCBox.Name = "netCompressorCBox";
             this.NetCompressorCBox.Size = new System.Drawing.Size(184, 17);
             this.NetCompressorCBox.TabIndex = 113;
-            this.NetCompressorCBox.Text = obf.s("Сжатие сетевого трафика (LZO)");
+            this.NetCompressorCBox.Text = "Сжатие сетевого трафика (LZO)";
             this.NetCompressorCBox.UseVisualStyleBackColor = true;
             // 
             // AutoNotifyTextBox
@@ -279,7 +279,7 @@ namespace xrServerManager
             this.AutoNotifyTextBox.Location = new System.Drawing.Point(15, 262);
             this.AutoNotifyTextBox.MaxLength = 512;
             this.AutoNotifyTextBox.Multiline = true;
-            this.AutoNotifyTextBox.Name = obf.s("autoNotifyTextBox");
+            this.AutoNotifyTextBox.Name = "autoNotifyTextBox";
             this.AutoNotifyTextBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.AutoNotifyTextBox.Size = new System.Drawing.Size(457, 80);
             this.AutoNotifyTextBox.TabIndex = 114;
@@ -288,10 +288,10 @@ namespace xrServerManager
             // 
             this.labelAutoNotifyDelta.AutoSize = true;
             this.labelAutoNotifyDelta.Location = new System.Drawing.Point(12, 351);
-            this.labelAutoNotifyDelta.Name = obf.s("labelAutoNotifyDelta");
+            this.labelAutoNotifyDelta.Name = "labelAutoNotifyDelta";
             this.labelAutoNotifyDelta.Size = new System.Drawing.Size(286, 13);
             this.labelAutoNotifyDelta.TabIndex = 116;
-            this.labelAutoNotifyDelta.Text = obf.s("Публиковать в чат данное сообщение каждые (в минутах)");
+            this.labelAutoNotifyDelta.Text = "Публиковать в чат данное сообщение каждые (в минутах)";
             // 
             // AutoNotifyDeltaNum
             // 
@@ -307,17 +307,17 @@ namespace xrServerManager
             0,
             0,
             0});
-            this.AutoNotifyDeltaNum.Name = obf.s("autoNotifyDeltaNum");
+            this.AutoNotifyDeltaNum.Name = "autoNotifyDeltaNum";
             this.AutoNotifyDeltaNum.Size = new System.Drawing.Size(50, 20);
             this.AutoNotifyDeltaNum.TabIndex = 115;
             // 
             // btnNotifyNow
             // 
             this.btnNotifyNow.Location = new System.Drawing.Point(354, 348);
-            this.btnNotifyNow.Name = obf.s("btnNotifyNow");
+            this.btnNotifyNow.Name = "btnNotifyNow";
             this.btnNotifyNow.Size = new System.Drawing.Size(118, 22);
             this.btnNotifyNow.TabIndex = 117;
-            this.btnNotifyNow.Text = obf.s("Опубликовать сейчас");
+            this.btnNotifyNow.Text = "Опубликовать сейчас";
             this.btnNotifyNow.UseVisualStyleBackColor = true;
             this.btnNotifyNow.Click += new System.EventHandler(this.btnNotifyNow_Click);
             // 
@@ -326,7 +326,7 @@ namespace xrServerManager
             this.AutoRunCmdTextBox.Location = new System.Drawing.Point(15, 389);
             this.AutoRunCmdTextBox.MaxLength = 8196;
             this.AutoRunCmdTextBox.Multiline = true;
-            this.AutoRunCmdTextBox.Name = obf.s("autoRunCmdTextBox");
+            this.AutoRunCmdTextBox.Name = "autoRunCmdTextBox";
             this.AutoRunCmdTextBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.AutoRunCmdTextBox.Size = new System.Drawing.Size(457, 80);
             this.AutoRunCmdTextBox.TabIndex = 118;
@@ -335,10 +335,10 @@ namespace xrServerManager
             // 
             this.labelAutoRunCmdDelta.AutoSize = true;
             this.labelAutoRunCmdDelta.Location = new System.Drawing.Point(12, 477);
-            this.labelAutoRunCmdDelta.Name = obf.s("labelAutoRunCmdDelta");
+            this.labelAutoRunCmdDelta.Name = "labelAutoRunCmdDelta";
             this.labelAutoRunCmdDelta.Size = new System.Drawing.Size(77, 13);
             this.labelAutoRunCmdDelta.TabIndex = 120;
-            this.labelAutoRunCmdDelta.Text = obf.s("Дельта (в минут.)");
+            this.labelAutoRunCmdDelta.Text = "Дельта (в минут.)";
             // 
             // AutoRunCmdDeltaNum
             // 
@@ -354,17 +354,17 @@ namespace xrServerManager
             0,
             0,
             0});
-            this.AutoRunCmdDeltaNum.Name = obf.s("autoRunCmdDeltaNum");
+            this.AutoRunCmdDeltaNum.Name = "autoRunCmdDeltaNum";
             this.AutoRunCmdDeltaNum.Size = new System.Drawing.Size(50, 20);
             this.AutoRunCmdDeltaNum.TabIndex = 119;
             // 
             // btnRunCmdNow
             // 
             this.btnRunCmdNow.Location = new System.Drawing.Point(354, 474);
-            this.btnRunCmdNow.Name = obf.s("btnRunCmdNow");
+            this.btnRunCmdNow.Name = "btnRunCmdNow";
             this.btnRunCmdNow.Size = new System.Drawing.Size(118, 22);
             this.btnRunCmdNow.TabIndex = 121;
-            this.btnRunCmdNow.Text = obf.s("Выполнить сейчас");
+            this.btnRunCmdNow.Text = "Выполнить сейчас";
             this.btnRunCmdNow.UseVisualStyleBackColor = true;
             this.btnRunCmdNow.Click += new System.EventHandler(this.btnRunCmdNow_Click);
             // 
@@ -372,47 +372,47 @@ namespace xrServerManager
             // 
             this.labelAutoNotify.AutoSize = true;
             this.labelAutoNotify.Location = new System.Drawing.Point(12, 246);
-            this.labelAutoNotify.Name = obf.s("labelAutoNotify");
+            this.labelAutoNotify.Name = "labelAutoNotify";
             this.labelAutoNotify.Size = new System.Drawing.Size(345, 13);
             this.labelAutoNotify.TabIndex = 122;
-            this.labelAutoNotify.Text = obf.s("Рассылать в чат данный список сообщений (для каждой строки одно сообщение):");
+            this.labelAutoNotify.Text = "Рассылать в чат данный список сообщений (для каждой строки одно сообщение):";
             // 
             // labelAutoRunCmd
             // 
             this.labelAutoRunCmd.AutoSize = true;
             this.labelAutoRunCmd.Location = new System.Drawing.Point(12, 373);
-            this.labelAutoRunCmd.Name = obf.s("labelAutoRunCmd");
+            this.labelAutoRunCmd.Name = "labelAutoRunCmd";
             this.labelAutoRunCmd.Size = new System.Drawing.Size(294, 13);
             this.labelAutoRunCmd.TabIndex = 123;
-            this.labelAutoRunCmd.Text = obf.s("Выполнять данный список команд (для каждой строки своя команда):");
+            this.labelAutoRunCmd.Text = "Выполнять данный список команд (для каждой строки своя команда):";
             // 
             // btnApply
             // 
             this.btnApply.Location = new System.Drawing.Point(391, 513);
-            this.btnApply.Name = obf.s("btnApply");
+            this.btnApply.Name = "btnApply";
             this.btnApply.Size = new System.Drawing.Size(81, 22);
             this.btnApply.TabIndex = 124;
-            this.btnApply.Text = obf.s("Применить");
+            this.btnApply.Text = "Применить";
             this.btnApply.UseVisualStyleBackColor = true;
             this.btnApply.Click += new System.EventHandler(this.btnApply_Click);
             // 
             // btnCancel
             // 
             this.btnCancel.Location = new System.Drawing.Point(304, 513);
-            this.btnCancel.Name = obf.s("btnCancel");
+            this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(81, 22);
             this.btnCancel.TabIndex = 125;
-            this.btnCancel.Text = obf.s("Отмена");
+            this.btnCancel.Text = "Отмена";
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // btnOK
             // 
             this.btnOK.Location = new System.Drawing.Point(217, 513);
-            this.btnOK.Name = obf.s("btnOK");
+            this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(81, 22);
             this.btnOK.TabIndex = 126;
-            this.btnOK.Text = obf.s("Закрыть");
+            this.btnOK.Text = "Закрыть";
             this.btnOK.UseVisualStyleBackColor = true;
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             // 
@@ -452,9 +452,9 @@ namespace xrServerManager
             this.Controls.Add(this.lServerSettings);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
-            this.Name = obf.s("ExtendedOptions");
+            this.Name = "ExtendedOptions";
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = obf.s("Расширенные настройки сервера \"\"");
+            this.Text = "Расширенные настройки сервера \"\"";
             this.Deactivate += new System.EventHandler(this.ExtendedOptions_Deactivate);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ExtendedOptions_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.TeamkillLimNum)).EndInit();

@@ -22,7 +22,7 @@ namespace xrServerManager
         public void Initialize(CServer srv)
         {
             Server = srv;
-            Text = obf.s("Расширенные настройки сервера") + Server.CommandLine.hname + obf.s("\"");
+            Text = "Расширенные настройки сервера" + Server.CommandLine.hname + "\"";
 
 			// Without the DLLs, the scheduling controls are disabled but still filled and saved
 			// from the stored values.
@@ -40,38 +40,38 @@ namespace xrServerManager
             // A missing key is written back with its default at once, so the server entry changes
             // on opening the dialog even if the user cancels. The same applies to every key read
             // below.
-            switch (Server.GetLtxParam(obf.s("respawn_time")))
+            switch (Server.GetLtxParam("respawn_time"))
             {
-                case null: Server.SetLtxParam(obf.s("respawn_time"), obf.s("30")); cbRemoveWpn.SelectedIndex = 0; break;
+                case null: Server.SetLtxParam("respawn_time", "30"); cbRemoveWpn.SelectedIndex = 0; break;
                 case "15": cbRemoveWpn.SelectedIndex = 1; break;
                 case "30": cbRemoveWpn.SelectedIndex = 0; break;
                 default: cbRemoveWpn.SelectedIndex = 2; break;
             }
 
-            switch (Server.GetLtxParam(obf.s("respawn_corpse_time")))
+            switch (Server.GetLtxParam("respawn_corpse_time"))
             {
-                case null: Server.SetLtxParam(obf.s("respawn_corpse_time"), obf.s("5")); cbRemoveCorpse.SelectedIndex = 0; break;
+                case null: Server.SetLtxParam("respawn_corpse_time", "5"); cbRemoveCorpse.SelectedIndex = 0; break;
                 case "2": cbRemoveCorpse.SelectedIndex = 1; break;
                 case "5": cbRemoveCorpse.SelectedIndex = 0; break;
                 default: cbRemoveCorpse.SelectedIndex = 2; break;
             }
 
-            string val = Server.GetLtxParam(obf.s("server_update_rate"));
+            string val = Server.GetLtxParam("server_update_rate");
             if (val == null)
             {
-                Server.SetLtxParam(obf.s("server_update_rate"), obf.s("100"));
+                Server.SetLtxParam("server_update_rate", "100");
                 ServerUpdateRateNum.Value = 100;
             }
             else
                 ServerUpdateRateNum.Value = Convert.ToInt32(val);
 
-            val = Server.GetLtxParam(obf.s("net_traffic_compression"));
+            val = Server.GetLtxParam("net_traffic_compression");
             if (val == null)
             {
-                Server.SetLtxParam(obf.s("net_traffic_compression"), obf.s("no"));
+                Server.SetLtxParam("net_traffic_compression", "no");
                 NetCompressorCBox.Checked = false;
             }
-            else if (val == obf.s("yes") || val.ToLower() == obf.s("да"))
+            else if (val == "yes" || val.ToLower() == "да")
                 NetCompressorCBox.Checked = true;
             else
                 NetCompressorCBox.Checked = false;
@@ -80,10 +80,10 @@ namespace xrServerManager
             // the control is disabled and the key is left as it is.
             if (Server.Version == GameVersion.COP)
             {
-                val = Server.GetLtxParam(obf.s("net_traffic_optimization_level"));
+                val = Server.GetLtxParam("net_traffic_optimization_level");
                 if (val == null)
                 {
-                    Server.SetLtxParam(obf.s("net_traffic_optimization_level"), "0");
+                    Server.SetLtxParam("net_traffic_optimization_level", "0");
                     TrafficOptLevelNum.Value = 0;
                 }
                 else
@@ -91,53 +91,53 @@ namespace xrServerManager
             }
             else TrafficOptLevelNum.Enabled = false;
 
-            val = Server.GetLtxParam(obf.s("kick_for_td"));
+            val = Server.GetLtxParam("kick_for_td");
             if (val == null)
             {
-                Server.SetLtxParam(obf.s("kick_for_td"), obf.s("no"));
+                Server.SetLtxParam("kick_for_td", "no");
                 KickTeamkillersCBox.Checked = false;
             }
-            else if (val == obf.s("yes") || val.ToLower() == obf.s("да"))
+            else if (val == "yes" || val.ToLower() == "да")
                 KickTeamkillersCBox.Checked = true;
             else
                 KickTeamkillersCBox.Checked = false;
 
-            val = Server.GetLtxParam(obf.s("teamkill_limit"));
+            val = Server.GetLtxParam("teamkill_limit");
             if (val == null)
             {
-                Server.SetLtxParam(obf.s("teamkill_limit"), obf.s("3"));
+                Server.SetLtxParam("teamkill_limit", "3");
                 TeamkillLimNum.Value = 3;
             }
             else
                 TeamkillLimNum.Value = Convert.ToInt32(val);
 
-            val = Server.GetLtxParam(obf.s("hail_to_winner_time"));
+            val = Server.GetLtxParam("hail_to_winner_time");
             if (val == null)
             {
-                Server.SetLtxParam(obf.s("hail_to_winner_time"), obf.s("7"));
+                Server.SetLtxParam("hail_to_winner_time", "7");
                 HailToWinnerNum.Value = 7;
             }
             else
                 HailToWinnerNum.Value = Convert.ToInt32(val);
 
-            val = Server.GetLtxParam(obf.s("immortal"));
+            val = Server.GetLtxParam("immortal");
             if (val == null)
             {
-                Server.SetLtxParam(obf.s("immortal"), obf.s("yes"));
+                Server.SetLtxParam("immortal", "yes");
                 BearerCantSprintCBox.Checked = true;
             }
-            else if (val == obf.s("yes") || val.ToLower() == obf.s("да"))
+            else if (val == "yes" || val.ToLower() == "да")
                 BearerCantSprintCBox.Checked = true;
             else
                 BearerCantSprintCBox.Checked = false;
 
-            val = Server.GetLtxParam(obf.s("spectr_check"));
+            val = Server.GetLtxParam("spectr_check");
             if (val == null)
             {
-                Server.SetLtxParam(obf.s("spectr_check"), obf.s("yes"));
+                Server.SetLtxParam("spectr_check", "yes");
                 ShieldedBasedCBox.Checked = true;
             }
-            else if (val == obf.s("yes") || val.ToLower() == obf.s("да"))
+            else if (val == "yes" || val.ToLower() == "да")
                 ShieldedBasedCBox.Checked = true;
             else
                 ShieldedBasedCBox.Checked = false;
@@ -178,46 +178,46 @@ namespace xrServerManager
             // Удаления оружия и тел
             switch (cbRemoveWpn.SelectedIndex)
             {
-                case 0: Server.SetLtxParam(obf.s("respawn_time"), obf.s("30")); break;
-                case 1: Server.SetLtxParam(obf.s("respawn_time"), obf.s("15")); break;
-                case 2: Server.SetLtxParam(obf.s("respawn_time"), obf.s("60")); break;
+                case 0: Server.SetLtxParam("respawn_time", "30"); break;
+                case 1: Server.SetLtxParam("respawn_time", "15"); break;
+                case 2: Server.SetLtxParam("respawn_time", "60"); break;
             }
 
             switch (cbRemoveCorpse.SelectedIndex)
             {
-                case 0: Server.SetLtxParam(obf.s("respawn_corpse_time"), obf.s("5")); break;
-                case 1: Server.SetLtxParam(obf.s("respawn_corpse_time"), obf.s("2")); break;
-                case 2: Server.SetLtxParam(obf.s("respawn_corpse_time"), obf.s("15")); break;
+                case 0: Server.SetLtxParam("respawn_corpse_time", "5"); break;
+                case 1: Server.SetLtxParam("respawn_corpse_time", "2"); break;
+                case 2: Server.SetLtxParam("respawn_corpse_time", "15"); break;
             }
 
-            Server.SetLtxParam(obf.s("server_update_rate"), ServerUpdateRateNum.Value.ToString());
+            Server.SetLtxParam("server_update_rate", ServerUpdateRateNum.Value.ToString());
 
             if (NetCompressorCBox.Checked)
-                Server.SetLtxParam(obf.s("net_traffic_compression"), obf.s("yes"));
+                Server.SetLtxParam("net_traffic_compression", "yes");
             else
-                Server.SetLtxParam(obf.s("net_traffic_compression"), obf.s("no"));
+                Server.SetLtxParam("net_traffic_compression", "no");
 
             if (Server.Version == GameVersion.COP)
-                Server.SetLtxParam(obf.s("net_traffic_optimization_level"), TrafficOptLevelNum.Value.ToString());
+                Server.SetLtxParam("net_traffic_optimization_level", TrafficOptLevelNum.Value.ToString());
 
             if (KickTeamkillersCBox.Checked)
-                Server.SetLtxParam(obf.s("kick_for_td"), obf.s("yes"));
+                Server.SetLtxParam("kick_for_td", "yes");
             else
-                Server.SetLtxParam(obf.s("kick_for_td"), obf.s("no"));
+                Server.SetLtxParam("kick_for_td", "no");
 
-            Server.SetLtxParam(obf.s("teamkill_limit"), TeamkillLimNum.Value.ToString());
+            Server.SetLtxParam("teamkill_limit", TeamkillLimNum.Value.ToString());
 
-            Server.SetLtxParam(obf.s("hail_to_winner_time"), HailToWinnerNum.Value.ToString());
+            Server.SetLtxParam("hail_to_winner_time", HailToWinnerNum.Value.ToString());
 
             if (BearerCantSprintCBox.Checked)
-                Server.SetLtxParam(obf.s("immortal"), obf.s("yes"));
+                Server.SetLtxParam("immortal", "yes");
             else
-                Server.SetLtxParam(obf.s("immortal"), obf.s("no"));
+                Server.SetLtxParam("immortal", "no");
 
             if (ShieldedBasedCBox.Checked)
-                Server.SetLtxParam(obf.s("spectr_check"), obf.s("yes"));
+                Server.SetLtxParam("spectr_check", "yes");
             else
-                Server.SetLtxParam(obf.s("spectr_check"), obf.s("no"));
+                Server.SetLtxParam("spectr_check", "no");
 
             // Blank lines are removed by stepping the index back after each removal, so two blank
             // lines in a row are both removed.
@@ -269,7 +269,7 @@ namespace xrServerManager
         {
             // Indexing element 0 throws if the list is empty; the button handler only calls this
             // after checking that the first line is non-blank.
-            server.Execute(obf.s("say ") + server.AutoNotify[0]);
+            server.Execute("say " + server.AutoNotify[0]);
         }
         public void ImmediateCmd(CServer server)
         {
