@@ -161,7 +161,7 @@ private void InitializeComponent()
 
 }public WndSettings ()
 		{
-			vh4QXnkZ5qQgvn2Q0J . KiUJN0Vg2ItfYU9bSD . OaMDqNcz1oEV5 ();
+			EncodedStrings.Table.Initialize ();
 
 
 

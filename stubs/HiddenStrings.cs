@@ -9,15 +9,9 @@ namespace EncodedStrings
         {
             return "s" + id;
         }
-    }
-}
 
-// Stand-in for the same tool's start-up call in WndSettings' constructor: it does nothing.
-namespace vh4QXnkZ5qQgvn2Q0J
-{
-    public static class KiUJN0Vg2ItfYU9bSD
-    {
-        public static void OaMDqNcz1oEV5()
+        // The same tool's start-up call in WndSettings' constructor: here it does nothing.
+        public static void Initialize()
         {
         }
     }
